@@ -15,7 +15,6 @@ using System.Drawing;
 using System.Data;
 using System.Management;
 using System.Linq.Expressions;
-using SevenZip;
 
 namespace YouTubeDownloader
 {

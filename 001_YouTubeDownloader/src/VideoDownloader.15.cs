@@ -6,7 +6,6 @@ using System.Management;
 using System.Windows.Forms;
 using System.IO;
 using System.Threading;
-using FastVideoLib;
 using YouTubeDownloader;
 
 namespace YouTubeDownloader

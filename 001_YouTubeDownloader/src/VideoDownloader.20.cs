@@ -8,9 +8,6 @@ using System.Web;
 using System.Windows.Forms;
 using System.Data;
 using System.Security.Cryptography;
-using Microsoft.ClearScript;
-using Microsoft.ClearScript.V8;
-using SevenZip;
 using System.Linq.Expressions;
 
 namespace YouTubeDownloader

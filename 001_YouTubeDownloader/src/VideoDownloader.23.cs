@@ -7,19 +7,16 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 using System.Xml;
-using YouTubeDownloader.Code;
 using System.Collections;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Linq;
 using System.Globalization;
-using YouTubeDownloader.ClosedCaption;
 using System.ServiceProcess;
 using Microsoft.Win32.TaskScheduler;
 using System.ComponentModel;
 using System.Data;
 using Task = System.Threading.Tasks.Task;
-using SevenZip;
 using System.Runtime.CompilerServices;
 
 namespace YouTubeDownloader

@@ -9,7 +9,6 @@ using System.Web;
 using System.Windows.Forms;
 using System.Data;
 using System.Linq;
-using SevenZip;
 
 namespace YouTubeDownloader
 {

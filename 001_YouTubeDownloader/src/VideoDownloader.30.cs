@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using VideoStitch;
 
 namespace YouTubeDownloader
 {

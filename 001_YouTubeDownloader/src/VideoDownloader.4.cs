@@ -10,7 +10,6 @@ using System.Text;
 using System.Web;
 using System.Windows.Forms;
 using YouTubeDownloader;
-using SevenZip;
 
 namespace YouTubeDownloader
 {

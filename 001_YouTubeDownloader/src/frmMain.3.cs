@@ -11,11 +11,8 @@ using System.Runtime.Serialization.Json;
 using System.Web;
 using System.Windows.Forms;
 using Microsoft.Win32.TaskScheduler;
-using SevenZip;
-using SevenZip.Sdk.Compression.Lzma;
 using YouTubeDownloader.Properties;
 using System.ServiceProcess;
-using Microsoft.ClearScript.V8;
 
 #endregion
 

@@ -12,8 +12,6 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Drawing.Imaging;
 using System.ServiceProcess;
-using YouTubeDownloader.Controls;
-using YouTubeDownloader.Controllers;
 using YouTubeDownloader.Properties;
 using YouTubeDownloader.CustomControls;
 using System.Web;
@@ -27,22 +25,6 @@ namespace YouTubeDownloader
 {
     public partial class frmMain : Form
     {
-        cErrorLog oErrorLog;
-        Dictionary<string, VideoDownloader> oDownloadDict;
-        
-        bool bCloseFromContextMenu = false;
-        Dictionary<int, string> oConversionFormat;
-        List<string> oRecommendUrlList = new List<string>();
-        bool bAutostartminimized = false;
-        bool bShowDialogUpdated = false;
-        bool bFormShown = false;
-
-        System.Threading.Timer tmrAvq15;
-        int nAvqTickCount = 0;
-        bool bAvqTimerEnabled = false;
-        bool bNavigatingMiddle = false;
-        System.Threading.Timer tmrStopTimer;
-        Dictionary<string, List<VideoDownloader>> oScheduleWiseDownloads;
 
         private void frmMain_Load(object sender, EventArgs e)
         {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using SevenZip;
 using System.Resources;
 using YouTubeDownloader.Properties;
 

@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using System.ServiceProcess;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Drawing2D;
-using CustomControls.Tween;
 using System.Collections.Generic;
 using System.Net.Mail;
 using System.Net.NetworkInformation;

@@ -535,14 +535,14 @@ namespace YouTubeDownloader
                                 string sLower = sCheck.ToLower();
                                 Uri uri = new Uri(this.m_Videourl);
                                 // Relative links are resolved against the page URL. A leading //
-                                // gets the page's scheme, a leading / gets the scheme and host,
+                                // gets the page's scheme, a leading / gets the scheme, host and port,
                                 // and anything else is joined to the page's folder.
                                 if (!sLower.StartsWith("http") && !sLower.StartsWith("https"))
                                 {
                                     if (sLower.StartsWith("//"))
                                         sUrl = uri.Scheme + ":" + sUrl;
                                     else if (sLower.StartsWith("/"))
-                                        sUrl = uri.Scheme + "://" + uri.Host + sUrl;
+                                        sUrl = uri.Scheme + "://" + uri.Authority + sUrl;
                                     else if (this.m_Videourl.EndsWith("/"))
                                         sUrl = Path.Combine(this.m_Videourl, sUrl);
                                     else

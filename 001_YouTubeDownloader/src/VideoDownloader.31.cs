@@ -593,7 +593,7 @@ namespace YouTubeDownloader
             fastytd,
             brighteon
         }
-        public enum enumScheduletype
+        public enum enumScheduleType
         {
             None,
             Once,

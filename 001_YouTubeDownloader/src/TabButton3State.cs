@@ -74,7 +74,7 @@ namespace YouTubeDownloader
         /// Bit flags: Hover and Down are set and cleared independently by the mouse handlers, so
         /// both can be on at once. Down wins when painting.
         /// </summary>
-        private eButtonState m_ButtonState = eButtonState.Normal;
+        protected eButtonState m_ButtonState = eButtonState.Normal;
         #endregion
 
         #region Close Button settings

@@ -20,10 +20,10 @@ namespace YouTubeDownloader
         {
             components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmCredentials));
-            VD_Components.BorderSettings disabledBorderSettings = new VD_Components.BorderSettings();
-            VD_Components.BorderSettings downBorderSettings = new VD_Components.BorderSettings();
-            VD_Components.BorderSettings hoverBorderSettings = new VD_Components.BorderSettings();
-            VD_Components.BorderSettings normalBorderSettings = new VD_Components.BorderSettings();
+            BorderSettings disabledBorderSettings = new BorderSettings();
+            BorderSettings downBorderSettings = new BorderSettings();
+            BorderSettings hoverBorderSettings = new BorderSettings();
+            BorderSettings normalBorderSettings = new BorderSettings();
             lblSubheading = new System.Windows.Forms.Label();
             txtUser = new System.Windows.Forms.TextBox();
             pMainHeaderBg = new System.Windows.Forms.PictureBox();
@@ -40,7 +40,7 @@ namespace YouTubeDownloader
             btnSave = new System.Windows.Forms.Button();
             pictureBox1 = new System.Windows.Forms.PictureBox();
             panel1 = new System.Windows.Forms.Panel();
-            btnClose = new VD_Components.Button3State();
+            btnClose = new Button3State();
             ((System.ComponentModel.ISupportInitialize)(pMainHeaderBg)).BeginInit();
             pMainHeaderBg.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(pictureBox1)).BeginInit();
@@ -329,6 +329,6 @@ namespace YouTubeDownloader
         private System.Windows.Forms.Button btnSave;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Panel panel1;
-        private VD_Components.Button3State btnClose;
+        private Button3State btnClose;
     }
 }

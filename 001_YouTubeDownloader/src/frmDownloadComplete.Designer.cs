@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Dmnctrls;
+using YouTubeDownloader;
 namespace YouTubeDownloader
 {
     partial class frmDownloadComplete
@@ -31,18 +31,18 @@ namespace YouTubeDownloader
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            Dmnctrls.BorderSettings borderSettings1 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings2 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings3 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings4 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings5 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings6 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings7 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings8 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings9 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings10 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings11 = new Dmnctrls.BorderSettings();
-            Dmnctrls.BorderSettings borderSettings12 = new Dmnctrls.BorderSettings();
+            BorderSettings borderSettings1 = new BorderSettings();
+            BorderSettings borderSettings2 = new BorderSettings();
+            BorderSettings borderSettings3 = new BorderSettings();
+            BorderSettings borderSettings4 = new BorderSettings();
+            BorderSettings borderSettings5 = new BorderSettings();
+            BorderSettings borderSettings6 = new BorderSettings();
+            BorderSettings borderSettings7 = new BorderSettings();
+            BorderSettings borderSettings8 = new BorderSettings();
+            BorderSettings borderSettings9 = new BorderSettings();
+            BorderSettings borderSettings10 = new BorderSettings();
+            BorderSettings borderSettings11 = new BorderSettings();
+            BorderSettings borderSettings12 = new BorderSettings();
             this.lblUpdateText = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
@@ -50,12 +50,12 @@ namespace YouTubeDownloader
             this.panel2 = new System.Windows.Forms.Panel();
             this.lblDownloadComplete = new System.Windows.Forms.Label();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.btnRegisterNow = new Dmnctrls.Button3State();
-            this.btnShareOnFacebook = new Dmnctrls.Button3State();
+            this.btnRegisterNow = new Button3State();
+            this.btnShareOnFacebook = new Button3State();
             this.lblWindowTitle = new System.Windows.Forms.Label();
             this.tmrLoad = new System.Windows.Forms.Timer(this.components);
             this.tmrClose = new System.Windows.Forms.Timer(this.components);
-            this.btnClose = new Dmnctrls.Button3State();
+            this.btnClose = new Button3State();
             this.tmrAutoClose = new System.Windows.Forms.Timer(this.components);
             this.lnkViewDetail = new System.Windows.Forms.LinkLabel();
             this.picImage = new System.Windows.Forms.PictureBox();
@@ -138,7 +138,7 @@ namespace YouTubeDownloader
             // btnRegisterNow
             // 
             this.btnRegisterNow.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(79)))), ((int)(((byte)(1)))));
-            this.btnRegisterNow.ControlId = ((uint)(0u));
+            this.btnRegisterNow.ControlId = 0;
             this.btnRegisterNow.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRegisterNow.DisabledBackColor = System.Drawing.Color.White;
             borderSettings1.BottomBorderColor = System.Drawing.Color.Empty;
@@ -223,7 +223,7 @@ namespace YouTubeDownloader
             // btnShareOnFacebook
             // 
             this.btnShareOnFacebook.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(17)))), ((int)(((byte)(148)))), ((int)(((byte)(0)))));
-            this.btnShareOnFacebook.ControlId = ((uint)(0u));
+            this.btnShareOnFacebook.ControlId = 0;
             this.btnShareOnFacebook.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnShareOnFacebook.DisabledBackColor = System.Drawing.Color.White;
             borderSettings5.BottomBorderColor = System.Drawing.Color.Empty;
@@ -328,7 +328,7 @@ namespace YouTubeDownloader
             // btnClose
             // 
             this.btnClose.BackColor = System.Drawing.Color.Transparent;
-            this.btnClose.ControlId = ((uint)(0u));
+            this.btnClose.ControlId = 0;
             this.btnClose.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnClose.DisabledBackColor = System.Drawing.Color.Transparent;
             borderSettings9.BottomBorderColor = System.Drawing.Color.Empty;

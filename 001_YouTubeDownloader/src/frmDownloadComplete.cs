@@ -25,8 +25,8 @@ namespace YouTubeDownloader
                 // 185 px, which covers both columns (8 to 193).
                 if (!Program.bRegistered)
                 {
-                    Dmnctrls.TextSettings oTextSetting1
-                        = new Dmnctrls.TextSettings()
+                    TextSettings oTextSetting1
+                        = new TextSettings()
                     {
                         Text = YouTubeDownloader.Properties.Resources.DownloadComplete_Upgrade,
                         TextNormalColor = System.Drawing.Color.FromArgb(255, 255, 255),
@@ -34,7 +34,7 @@ namespace YouTubeDownloader
                         TextLeft = 5,
                         TextNormalFont = new System.Drawing.Font(btnRegisterNow.Font.FontFamily, 12, System.Drawing.GraphicsUnit.Pixel)
                     };
-                    Dmnctrls.TextSettings oTextSetting2 = new Dmnctrls.TextSettings()
+                    TextSettings oTextSetting2 = new TextSettings()
                         {
                             Text = Properties.Resources.DownloadComplete_50perOff,
                             TextNormalColor = System.Drawing.Color.FromArgb(255, 255, 255),

@@ -111,5 +111,16 @@ namespace Tests
             Assert.Equal(eProgressState.eError, oLast.ProgressState);
             Assert.Equal("[generic] Unsupported URL: http://site.example/page", oLast.ErrorText);
         }
+
+        [Fact]
+        public void StoppedHelperReportsStopNotFailure()
+        {
+            VideoDownloadHelper oHelper = new VideoDownloadHelper();
+            ProgressEventArgs oLast = null;
+            oHelper.ProgressChanged += (sender, e) => oLast = e;
+            oHelper.StopDownload();
+            oHelper.ProcessExit(137);
+            Assert.Equal(eProgressState.eStopped, oLast.ProgressState);
+        }
     }
 }

@@ -11,7 +11,8 @@ namespace YouTubeDownloader
     /// Runs the helper program (Program.sHelperPath, a yt-dlp build) for a page that has no
     /// handler of its own. The helper's output lines are turned into ProgressChanged reports:
     /// eProgress with the percentage while it downloads, eCompleted with the saved file in
-    /// FileName once it exits cleanly, eError with the helper's last error line otherwise.
+    /// FileName once it exits cleanly, eStopped after StopDownload, eError with the helper's last
+    /// error line otherwise.
     /// </summary>
     public class VideoDownloadHelper
     {
@@ -27,6 +28,8 @@ namespace YouTubeDownloader
         /// <summary>The last "ERROR:" line the helper printed; it becomes the eError text.</summary>
         private string m_ErrorText = string.Empty;
         private Process oHelperProcess = null;
+        /// <summary>Set by StopDownload, so the helper's exit is reported as eStopped.</summary>
+        private bool m_Stopped = false;
 
         public delegate void delProgressChanged(object sender, ProgressEventArgs oProgressEventArgs);
         public event delProgressChanged ProgressChanged;
@@ -89,6 +92,7 @@ namespace YouTubeDownloader
             {
                 m_FileName = m_ErrorText = string.Empty;
                 m_FileSize = 0;
+                m_Stopped = false;
                 m_Progress = 0;
                 string sLocation = m_DownloadLocation.Replace('\\', Path.DirectorySeparatorChar);
                 string sArguments = string.Format("--newline --no-playlist -o \"{0}\"", Path.Combine(sLocation, "%(title)s.%(ext)s"));
@@ -108,6 +112,26 @@ namespace YouTubeDownloader
             {
                 Program.oErrorLog.Write("DownloadVideo", ex.Message, "VideoDownloadHelper");
                 RaiseProgressChanged(new ProgressEventArgs(m_Progress, eProgressState.eError, ex.Message));
+            }
+        }
+
+        /// <summary>
+        /// Ends the running helper download (pause, cancel, or the unregistered version's limit);
+        /// its exit is then reported as eStopped.
+        /// </summary>
+        public void StopDownload()
+        {
+            try
+            {
+                m_Stopped = true;
+                if (oHelperProcess != null && !oHelperProcess.HasExited)
+                {
+                    oHelperProcess.Kill();
+                }
+            }
+            catch (Exception ex)
+            {
+                Program.oErrorLog.Write("StopDownload", ex.Message, "VideoDownloadHelper");
             }
         }
 
@@ -181,14 +205,18 @@ namespace YouTubeDownloader
         }
 
         /// <summary>
-        /// Reports the end of a download: eCompleted on exit code 0, eError with the last error
-        /// line (or the exit code) otherwise.
+        /// Reports the end of a download: eStopped after StopDownload, eCompleted on exit code 0,
+        /// eError with the last error line (or the exit code) otherwise.
         /// </summary>
         internal void ProcessExit(int nExitCode)
         {
             try
             {
-                if (nExitCode == 0)
+                if (m_Stopped)
+                {
+                    RaiseProgressChanged(new ProgressEventArgs(m_Progress, eProgressState.eStopped));
+                }
+                else if (nExitCode == 0)
                 {
                     RaiseProgressChanged(new ProgressEventArgs(100, eProgressState.eCompleted));
                 }

@@ -1000,8 +1000,10 @@ namespace YouTubeDownloader
         #region Helper Reports
         /// <summary>
         /// Turns the helper's reports into this download's events: the first progress report
-        /// also into DownloadStarted, completion into Complete with the helper's file, and a
-        /// failure into the second try of StartDownloadUnknown, which reads the page itself.
+        /// also into DownloadStarted, completion into Complete with the helper's file, a stop into
+        /// Cancelled, and a failure into the second try of StartDownloadUnknown, which reads the
+        /// page itself. Like the other transfers, each progress report checks the stop flags and
+        /// the unregistered version's limit (CheckNotAvailable), and stops the helper on them.
         /// </summary>
         private void oVideoDownloadHelper_ProgressChanged(object sender, ProgressEventArgs e)
         {
@@ -1015,6 +1017,11 @@ namespace YouTubeDownloader
                 }
                 if (e.ProgressState == eProgressState.eProgress)
                 {
+                    // Lines the helper printed before it was stopped by an error change nothing.
+                    if (m_DownloadState == enumDownloadState.ErrorOccured)
+                    {
+                        return;
+                    }
                     if (!bHelperStartReported)
                     {
                         bHelperStartReported = true;
@@ -1026,6 +1033,14 @@ namespace YouTubeDownloader
                     m_Progress = e.Progress;
                     m_ReceiveSize = m_FileSize * e.Progress / 100;
                     ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, m_FileSize, m_ReceiveSize));
+                    if (m_Cancel || m_Pause)
+                    {
+                        m_Stop = true;
+                    }
+                    if (m_Stop || CheckNotAvailable())
+                    {
+                        oHelper.StopDownload();
+                    }
                     return;
                 }
                 m_HelperDownloading = bHelperStartReported = false;
@@ -1037,6 +1052,16 @@ namespace YouTubeDownloader
                     CompleteHandler(this, new EventArgs());
                     SaveDetail();
                     CleanUp();
+                }
+                else if (e.ProgressState == eProgressState.eStopped)
+                {
+                    // After the unregistered version's limit the error is already reported.
+                    if (m_DownloadState != enumDownloadState.ErrorOccured)
+                    {
+                        m_DownloadState = m_Pause ? enumDownloadState.Paused : enumDownloadState.Stopped;
+                        CancelledHandler(this, new EventArgs());
+                        SaveDetail();
+                    }
                 }
                 else if (e.ProgressState == eProgressState.eError)
                 {

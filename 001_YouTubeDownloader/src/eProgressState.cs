@@ -10,6 +10,8 @@ namespace YouTubeDownloader
         eCompleted = 2,
         eStopped = 3,
         eError = 4,
+        /// <summary>A conversion queued behind its download, not yet started.</summary>
+        eConversionAwaiting = 5,
 
     }
 }

@@ -942,6 +942,7 @@ namespace YouTubeDownloader
                                                 oConvFormat = eConversonFormat.eWmv;
                                         }
                                 }
+                                oSelectedConvFormat = oConvFormat;
                                 oDictionary = GetAppRes(oConvFormat);
                                 SetResolutions(oDictionary, oConvFormat);
                         }

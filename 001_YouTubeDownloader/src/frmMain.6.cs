@@ -144,8 +144,8 @@ namespace YouTubeDownloader
         }
 
         /// <summary>
-        /// Stops itself on the fifth tick. Counts past 5 do not recur, because the timer is then
-        /// disabled.
+        /// Stops itself on the fifth tick and shows the combo offer. Counts past 5 do not recur,
+        /// because the timer is then disabled.
         /// </summary>
         private void tmrComboOffer_Tick(object sender, EventArgs e)
         {
@@ -155,6 +155,8 @@ namespace YouTubeDownloader
                 if (nComboTickCount == 5)
                 {
                     tmrComboOffer.Enabled = false;
+                    frmComboOffer oComboOffer = new frmComboOffer();
+                    oComboOffer.ShowAnimated();
                 }
             }
             catch (Exception) { }

@@ -41,7 +41,7 @@ namespace YouTubeDownloader
         {
             try
             {
-                lblIntro = AddText("These downloads failed. Send their addresses so that support can look into them:", 12, 20);
+                lblIntro = AddText("These downloads failed. Send their addresses to support:", 12, 20);
                 lstUrls = new CheckedListBox();
                 lstUrls.CheckOnClick = true;
                 lstUrls.SetBounds(12, 34, ClientSize.Width - 24, 110);

@@ -1,23 +1,10 @@
-using System;
-
 namespace YouTubeDownloader
 {
     /// <summary>
-    /// The nag shown when the free key has expired: Upgrade Now opens the purchase page, Enter Key
-    /// asks the caller (bShowRegisterDialog) to open the register dialog.
+    /// The nag shown once the free key has expired: the upgrade nag of frmRegisterNag4, whose
+    /// Upgrade button opens the purchase page and sets bShowRegisterDialog for the caller.
     /// </summary>
-    public class frmRegisterNag3 : frmPlainScreen
+    public class frmRegisterNag3 : frmRegisterNag4
     {
-        /// <summary>True when the user chose to enter a licence key.</summary>
-        public bool bShowRegisterDialog = false;
-
-        /// <summary>Lays out the message and the three buttons.</summary>
-        public frmRegisterNag3() : base("Free key expired", 420, 130)
-        {
-            AddText("Your free key has expired. Upgrade to the full version to keep all features, or enter your licence key.", 12, 48);
-            AddButton("Upgrade Now", ClientSize.Width - 366, 90, delegate { OpenUrl(GetPurchaseUrl("app_reg3")); });
-            AddButton("Enter Key", ClientSize.Width - 244, 90, delegate { bShowRegisterDialog = true; Close(); });
-            CancelButton = AddButton("Close", ClientSize.Width - 122, 90, delegate { Close(); });
-        }
     }
 }

@@ -107,14 +107,9 @@ namespace YouTubeDownloader
                 }
                 VerifyRegistrationBeforeProceeding();
 
-                VideoDownloader oVideoDownloader = new VideoDownloader(false);
-                oVideoDownloader.Videourl = sUrl.Trim();
-                oVideoDownloader.Location = Program.sLocation;
-                oVideoDownloader.Quality = GetSelectedQuality();
+                VideoDownloader oVideoDownloader = new VideoDownloader(sUrl.Trim(), GetSelectedQuality(), Program.sLocation,
+                                                                       Program.bUseProxy, Program.sAddress, Program.nPort);
                 oVideoDownloader.sSelectedSubLang = sTempSelectedSubLang;
-                oVideoDownloader.UseProxy = Program.bUseProxy;
-                oVideoDownloader.Address = Program.sAddress;
-                oVideoDownloader.Port = Program.nPort;
                 oVideoDownloader.Status = Resources.Main_StatusDownloadNotStarted;
 
                 AddConversion(oVideoDownloader);

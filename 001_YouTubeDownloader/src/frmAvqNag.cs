@@ -9,7 +9,7 @@ namespace YouTubeDownloader
         public frmAvqNag() : base("Free key offer", 340, 110)
         {
             AddText("Your free licence key offer ends soon.", 12, 40);
-            AddButton("Get It", ClientSize.Width - 244, 70, delegate { OpenUrl("https://vendor.example/freekey?utm_source=" + Program.sSetupSource + "&utm_campaign=" + Program.sSetupCampaign); Close(); });
+            AddButton("Get It", ClientSize.Width - 244, 70, delegate { OpenUrl("https://vendor.example/app/freekey?utm_source=" + Program.sSetupSource + "&utm_campaign=" + Program.sSetupCampaign); Close(); });
             AddButton("Close", ClientSize.Width - 122, 70, delegate { Close(); });
         }
     }

@@ -27,7 +27,7 @@ namespace YouTubeDownloader
                 int nDays = Convert.ToInt32(DateTime.Now.Date.Subtract(new DateTime(2013, 7, 10)).TotalDays);
                 bKeyExpired = nDays > Program.nFreekey48hdate + 2;
                 if (!bKeyExpired)
-                    OpenUrl("https://vendor.example/freekey?utm_source=" + Program.sSetupSource + "&utm_campaign=" + Program.sSetupCampaign);
+                    OpenUrl("https://vendor.example/app/freekey?utm_source=" + Program.sSetupSource + "&utm_campaign=" + Program.sSetupCampaign);
                 Close();
             }
             catch (Exception ex)

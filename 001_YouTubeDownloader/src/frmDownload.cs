@@ -18,13 +18,13 @@ namespace YouTubeDownloader
         #region Fields
 
         /// <summary>Where the vendor's component service keeps the component archives.</summary>
-        private const string sComponentServiceUrl = "https://vendor.example/components/";
+        private const string sComponentServiceUrl = "https://vendor.example/app/components/";
 
         /// <summary>True to fetch the components flagged below; false to update the program.</summary>
         public bool CheckFFmpeg;
         /// <summary>True when an update was already found and oUpdateItemRow describes it.</summary>
         public bool bAutoUpdate;
-        /// <summary>The update found by Program.CheckUpdateVersion (its DownloadUrl column is fetched).</summary>
+        /// <summary>The update found by Program.CheckUpdateVersion (its Url is fetched as FileName).</summary>
         public DataRow oUpdateItemRow;
         /// <summary>Which components to fetch: FFmpeg and helper files 1 to 4.</summary>
         public bool m_DownloadFFMpeg, m_DownloadHelperFile1, m_DownloadHelperFile2, m_DownloadHelperFile3, m_DownloadHelperFile4;
@@ -153,8 +153,8 @@ namespace YouTubeDownloader
         /// <summary>Queues the installer of an update row into the temporary folder.</summary>
         private void QueueUpdate(DataRow oRow)
         {
-            string sUrl = Convert.ToString(oRow["DownloadUrl"]);
-            sUpdateFile = Path.Combine(Path.GetTempPath(), Path.GetFileName(new Uri(sUrl).LocalPath));
+            string sUrl = Convert.ToString(oRow["Url"]);
+            sUpdateFile = Path.Combine(Path.GetTempPath(), Convert.ToString(oRow["FileName"]));
             oQueue.Enqueue(new KeyValuePair<string, string>(sUrl, sUpdateFile));
         }
 

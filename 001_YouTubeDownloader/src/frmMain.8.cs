@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
-using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -30,7 +29,7 @@ namespace YouTubeDownloader
         /// <summary>The URL rule of PasteUrlInTextBox: http(s), a host with a top-level domain, an optional path.</summary>
         private const string sVideoUrlPattern = @"(^http[s]{0,1}\://[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,}(/\S*)?$)";
 
-        /// <summary>Registry key (under Software\sRegistrySubLocation) holding one subkey per video schedule.</summary>
+        /// <summary>Registry key (under Program.sRegistryLocation) holding one subkey per video schedule.</summary>
         private const string sVideoScheduleKey = "VideoSchedule";
 
         /// <summary>Conversion format last chosen in the convert options; SetConvFormat keeps it.</summary>
@@ -674,7 +673,7 @@ namespace YouTubeDownloader
 
                 DateTime oStart = dtStartDate.Value.Date + dtStartTime.Value.TimeOfDay;
                 string sScheduleId = Guid.NewGuid().ToString("N");
-                using (RegistryKey oKey = Registry.CurrentUser.CreateSubKey(string.Format("Software\\{0}\\{1}\\{2}", Program.sRegistrySubLocation, sVideoScheduleKey, sScheduleId)))
+                using (RegistryKey oKey = Registry.CurrentUser.CreateSubKey(string.Format("{0}\\{1}\\{2}", Program.sRegistryLocation, sVideoScheduleKey, sScheduleId)))
                 {
                     oKey.SetValue("ScheduleType", nScheduleType);
                     oKey.SetValue("StartTime", oStart.Ticks.ToString());
@@ -724,7 +723,7 @@ namespace YouTubeDownloader
             try
             {
                 List<string> oUnused = new List<string>();
-                using (RegistryKey oKey = Registry.CurrentUser.OpenSubKey(string.Format("Software\\{0}\\{1}", Program.sRegistrySubLocation, sVideoScheduleKey)))
+                using (RegistryKey oKey = Registry.CurrentUser.OpenSubKey(string.Format("{0}\\{1}", Program.sRegistryLocation, sVideoScheduleKey)))
                 {
                     if (oKey == null)
                         return;
@@ -769,7 +768,7 @@ namespace YouTubeDownloader
                     {
                         oErrorLog.Write("CleanVideoSchedule TaskService", ex.Message);
                     }
-                    Registry.CurrentUser.DeleteSubKeyTree(string.Format("Software\\{0}\\{1}\\{2}", Program.sRegistrySubLocation, sVideoScheduleKey, sScheduleId), false);
+                    Registry.CurrentUser.DeleteSubKeyTree(string.Format("{0}\\{1}\\{2}", Program.sRegistryLocation, sVideoScheduleKey, sScheduleId), false);
                 }
             }
             catch (Exception ex)
@@ -879,20 +878,12 @@ namespace YouTubeDownloader
             }
         }
 
-        /// <summary>Reads a web page as text through the proxy setting; empty on failure.</summary>
+        /// <summary>Reads a web page as text through the proxy setting (Program.GetStringFromUrl); empty on failure.</summary>
         private string GetStringFromUrl(string sUrl, string sUserAgent)
         {
             try
             {
-                using (WebClient oClient = new WebClient())
-                {
-                    if (Program.bUseProxy)
-                        oClient.Proxy = new WebProxy(Program.sAddress, Program.nPort);
-                    if (!string.IsNullOrEmpty(sUserAgent))
-                        oClient.Headers[HttpRequestHeader.UserAgent] = sUserAgent;
-                    oClient.Encoding = Encoding.UTF8;
-                    return oClient.DownloadString(sUrl);
-                }
+                return Program.GetStringFromUrl(sUrl, sUserAgent);
             }
             catch (Exception ex)
             {

@@ -1,9 +1,5 @@
 using System;
-using System.Collections.Specialized;
-using System.Net;
-using System.Text;
 using System.Windows.Forms;
-using Microsoft.Win32;
 
 namespace YouTubeDownloader
 {
@@ -14,9 +10,6 @@ namespace YouTubeDownloader
     public class frmRegister : frmPlainScreen
     {
         #region Fields
-
-        /// <summary>The vendor's licence service that checks a key.</summary>
-        private const string sLicenceServiceUrl = "https://vendor.example/licence/check";
 
         /// <summary>True when the key box is filled with a free key handed over by the caller (sTempRegKey).</summary>
         public bool bFreeKey;
@@ -76,7 +69,7 @@ namespace YouTubeDownloader
             }
         }
 
-        /// <summary>Sends the key to the licence service and registers only on its positive answer.</summary>
+        /// <summary>Has the licence service check the key (Program.VerifyRegistration); registers only on its positive answer.</summary>
         private void btnRegister_Click(object sender, EventArgs e)
         {
             try
@@ -88,15 +81,14 @@ namespace YouTubeDownloader
                     return;
                 }
                 Cursor = Cursors.WaitCursor;
-                bool bValid = CheckKeyWithLicenceService(sKey);
+                bool bValid = Program.VerifyRegistration(sKey);
                 Cursor = Cursors.Default;
                 if (!bValid)
                 {
                     MessageBox.Show("The licence key could not be verified. Please check the key and your internet connection.", Program.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                using (RegistryKey oKey = Registry.CurrentUser.CreateSubKey("Software\\" + Program.sRegistrySubLocation))
-                    oKey.SetValue("RegistrationKey", sKey);
+                Program.SaveRegistrationKey(sKey);
                 Program.bRegistered = true;
                 Program.bExpired = false;
                 MessageBox.Show("Thank you for registering. All features are now available.", Program.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -107,33 +99,6 @@ namespace YouTubeDownloader
                 Cursor = Cursors.Default;
                 oErrorLog.Write("btnRegister_Click", ex.Message);
             }
-        }
-
-        /// <summary>
-        /// Posts the key to the licence service (through the proxy setting); true only when the
-        /// service answers "valid". Any failure counts as a refusal.
-        /// </summary>
-        private bool CheckKeyWithLicenceService(string sKey)
-        {
-            try
-            {
-                using (WebClient oClient = new WebClient())
-                {
-                    if (Program.bUseProxy)
-                        oClient.Proxy = new WebProxy(Program.sAddress, Program.nPort);
-                    NameValueCollection oValues = new NameValueCollection();
-                    oValues.Add("key", sKey);
-                    oValues.Add("product", Program.sApplicationProductWithoutSpace);
-                    oValues.Add("version", Application.ProductVersion);
-                    string sAnswer = Encoding.UTF8.GetString(oClient.UploadValues(sLicenceServiceUrl, oValues));
-                    return sAnswer.Trim().Equals("valid", StringComparison.OrdinalIgnoreCase);
-                }
-            }
-            catch (Exception ex)
-            {
-                oErrorLog.Write("CheckKeyWithLicenceService", ex.Message);
-            }
-            return false;
         }
 
         #endregion

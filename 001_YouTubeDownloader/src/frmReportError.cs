@@ -16,7 +16,7 @@ namespace YouTubeDownloader
         #region Fields
 
         /// <summary>The vendor's report service.</summary>
-        private const string sReportServiceUrl = "https://vendor.example/report";
+        private const string sReportServiceUrl = "https://vendor.example/app/report";
 
         /// <summary>True to send feedback only (no list of failed URLs).</summary>
         public bool ShowSubmit;

@@ -8,7 +8,8 @@ namespace YouTubeDownloader
     /// <summary>
     /// The settings Program keeps: save location, default quality, max active downloads (fixed at
     /// the trial's limit while unregistered), proxy, language, close to tray and auto update. OK
-    /// stores them in Program and under Software\sRegistrySubLocation.
+    /// stores them in Program and saves them (Program.SaveSettings; the language as the main
+    /// window's language menu saves it).
     /// </summary>
     public class frmSettings : frmPlainScreen
     {
@@ -123,18 +124,9 @@ namespace YouTubeDownloader
                 Program.bCloseToSystemTray = chkCloseToTray.Checked;
                 Program.bAutoUpdate = chkAutoUpdate.Checked;
 
-                using (RegistryKey oKey = Registry.CurrentUser.CreateSubKey("Software\\" + Program.sRegistrySubLocation))
-                {
-                    oKey.SetValue("Location", Program.sLocation);
-                    oKey.SetValue("Quality", Program.sQuality);
-                    oKey.SetValue("MaxActiveDownload", Program.nMaxActiveDownload);
-                    oKey.SetValue("UseProxy", Program.bUseProxy ? 1 : 0);
-                    oKey.SetValue("Address", Program.sAddress);
-                    oKey.SetValue("Port", Program.nPort);
+                Program.SaveSettings();
+                using (RegistryKey oKey = Registry.CurrentUser.CreateSubKey(Program.sRegistryLocation))
                     oKey.SetValue("Language", sLanguageCode);
-                    oKey.SetValue("CloseToSystemTray", Program.bCloseToSystemTray ? 1 : 0);
-                    oKey.SetValue("AutoUpdate", Program.bAutoUpdate ? 1 : 0);
-                }
                 if (bLanguageChanged)
                     MessageBox.Show("The new language takes effect the next time the program starts.", Program.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 Close();

@@ -103,13 +103,15 @@ namespace YouTubeDownloader
             {
                 string sLocation;
                 DataRow oRow = null;
-                Program.CheckForUpdate(out sLocation);
+                bool bChecked = Program.CheckForUpdate(out sLocation);
                 bool bUpdate = Program.CheckUpdateVersion(out oRow);
                 BeginInvoke(new MethodInvoker(delegate
                 {
                     if (!bUpdate || oRow == null)
                     {
-                        MessageBox.Show(this, string.Format("You are using the latest version of {0}.", Program.sApplicationName), Program.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(this, bChecked ? string.Format("You are using the latest version of {0}.", Program.sApplicationName)
+                                                       : "The update service could not be reached. Please check your internet connection.",
+                                        Program.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         Close();
                         return;
                     }

@@ -605,9 +605,7 @@ namespace YouTubeDownloader
             {
                 Program.nHistoryCount = 0;
                 oKey = Registry.CurrentUser.OpenSubKey(string.Format("{0}\\DownloadList", Program.sRegistryLocation));
-                if (oKey == null)
-                    return;
-                foreach (string sValueName in oKey.GetValueNames())
+                foreach (string sValueName in oKey == null ? new string[0] : oKey.GetValueNames())
                 {
                     byte[] bValues = oKey.GetValue(sValueName) as byte[];
                     if (bValues == null)
@@ -852,9 +850,7 @@ namespace YouTubeDownloader
             }
         }
 
-        /// <summary>
-        /// Shows Submit Errors while a failed download is not yet reported, and Submit Feedback otherwise.
-        /// </summary>
+        /// <summary>Shows Submit Errors only while a failed download is not yet reported.</summary>
         private void ShowHideFeedBackErrorButton()
         {
             try
@@ -870,7 +866,6 @@ namespace YouTubeDownloader
                     }
                 }
                 btnSubmitError.Visible = bUnreportedError;
-                btnSubmitFeedback.Visible = !bUnreportedError;
             }
             catch (Exception ex)
             {

@@ -89,7 +89,7 @@ namespace YouTubeDownloader
         }
 
         /// <summary>
-        /// Checks sUrl, creates its VideoDownloader with the chosen location, quality, format, subtitle,
+        /// Checks sUrl, creates its VideoDownloader with the chosen location, quality, format, subtitles,
         /// schedule and proxy settings, adds its row and starts it within the active-download limit.
         /// bStayOnPage keeps the current tab (the search panel and the Add URL loop switch themselves).
         /// Returns true when the download was added.
@@ -108,7 +108,12 @@ namespace YouTubeDownloader
 
                 VideoDownloader oVideoDownloader = new VideoDownloader(sUrl.Trim(), GetSelectedQuality(), Program.sLocation,
                                                                        Program.bUseProxy, Program.sAddress, Program.nPort);
-                oVideoDownloader.sSelectedSubLang = sTempSelectedSubLang;
+                if (bSelectedSubLangChanged)
+                {
+                    // The downloader reads the subtitle languages from Program when it starts.
+                    Program.sSelectedSubLang = sTempSelectedSubLang;
+                    bSelectedSubLangChanged = false;
+                }
                 oVideoDownloader.Status = Resources.Main_StatusDownloadNotStarted;
 
                 AddConversion(oVideoDownloader);

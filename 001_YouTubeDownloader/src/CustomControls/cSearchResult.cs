@@ -126,7 +126,7 @@ namespace YouTubeDownloader.CustomControls
                     oTile.ViewVideo += oTile_ViewVideo;
                     flpResults.Controls.Add(oTile);
                 }
-                lblStatus.Text = oIds.Count == 0 ? "No videos found." : oIds.Count + " videos";
+                lblStatus.Text = oIds.Count == 0 ? "No videos found." : "Videos found: " + oIds.Count;
             }
             catch (Exception ex)
             {

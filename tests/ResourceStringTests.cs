@@ -1,5 +1,3 @@
-using System.Globalization;
-using System.Threading;
 using Xunit;
 using YouTubeDownloader;
 
@@ -11,12 +9,12 @@ namespace Tests
         [Fact]
         public void ErrorTextInTheThreadsLanguageAndNullForAnUnknownKey()
         {
-            CultureInfo oPrevious = Thread.CurrentThread.CurrentUICulture;
+            string sPrevious = Program.sLanguageCode;
             try
             {
-                // As DoWork does from Program.sLanguageCode; no German texts, so the English ones answer.
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo("de");
-                VideoDownloader oDownloader = new VideoDownloader();
+                // The downloader reads in the program's language; no German texts, so the English ones answer.
+                Program.sLanguageCode = "de";
+                VideoDownloader oDownloader = new VideoDownloader(false);
                 Assert.Equal("An error occurred while downloading the video.",
                     oDownloader.GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
                 // DownloadErrorHandler compares messages with these texts: an unknown key gives null.
@@ -24,7 +22,7 @@ namespace Tests
             }
             finally
             {
-                Thread.CurrentThread.CurrentUICulture = oPrevious;
+                Program.sLanguageCode = sPrevious;
             }
         }
     }

@@ -1,0 +1,82 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace FastScreenRecorder
+{
+    internal static partial class Program
+    {
+        #region Forms
+        /// <summary>The main window; the other forms reach the recording through it.</summary>
+        public static frmMain oMainForm = null;
+        /// <summary>The window that saves the recording after Stop.</summary>
+        public static frmFinish ofrmFinish = null;
+        /// <summary>Held while this copy runs, so a second copy can tell.</summary>
+        private static Mutex oRunningMutex = null;
+        #endregion
+
+        #region Main
+        /// <summary>
+        /// Starts the recorder. A second copy only asks the first to come forward (msgShowMe with
+        /// action 0, see frmMain.WndProc) and ends.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            try
+            {
+                bool bFirstCopy;
+                oRunningMutex = new Mutex(true, sApplicationProductWithoutSpace + "_Running", out bFirstCopy);
+                if (!bFirstCopy)
+                {
+                    try
+                    {
+                        Win32Apis.PostMessage(Win32Apis.HWND_BROADCAST, Win32Apis.msgShowMe, 0u, 0u);
+                    }
+                    catch (Exception ex)
+                    {
+                        oErrorLog.Write("Main", ex.Message, "Program");
+                    }
+                    return;
+                }
+
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                LoadSettings();
+                oMainForm = new frmMain();
+                Application.Run(oMainForm);
+                GC.KeepAlive(oRunningMutex);
+            }
+            catch (Exception ex)
+            {
+                oErrorLog.Write("Main", ex.Message, "Program");
+            }
+        }
+        #endregion
+
+        #region StopPreviousProcess
+        /// <summary>
+        /// Ends the FFmpeg process of the recording that is being saved, when the user closes
+        /// frmFinish before the video is saved.
+        /// </summary>
+        public static void StopPreviousProcess()
+        {
+            try
+            {
+                if (oMainForm != null)
+                {
+                    System.Diagnostics.Process oProcess = oMainForm.oProcess;
+                    if (oProcess != null && !oProcess.HasExited)
+                    {
+                        oProcess.Kill();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                oErrorLog.Write("StopPreviousProcess", ex.Message, "Program");
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using FastScreenRecorder;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The screen recorder: frmMain joining the stretches of a recording (record groups) with
+    /// FFmpeg, and the shortcut settings. Needs a display (xvfb-run) and Debian's ffmpeg.
+    /// </summary>
+    public class RecorderTests
+    {
+        private static object Call(object oTarget, string sMethod, params object[] oArgs)
+        {
+            MethodInfo oMethod = typeof(frmMain).GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic);
+            oMethod.Invoke(oTarget, oArgs);
+            return oArgs;
+        }
+
+        private static string Run(string sFile, string sArgs)
+        {
+            ProcessStartInfo oInfo = new ProcessStartInfo(sFile, sArgs);
+            oInfo.UseShellExecute = false;
+            oInfo.RedirectStandardOutput = true;
+            oInfo.RedirectStandardError = true;
+            using (Process oProcess = Process.Start(oInfo))
+            {
+                string sOut = oProcess.StandardOutput.ReadToEnd();
+                oProcess.StandardError.ReadToEnd();
+                oProcess.WaitForExit();
+                return sOut.Trim();
+            }
+        }
+
+        /// <summary>A one-second stretch, named by ticks as RecordVideo names them.</summary>
+        private static string MakeStretch(string sDir, long nTicks)
+        {
+            string sFile = Path.Combine(sDir, nTicks + ".mp4");
+            Run("ffmpeg", "-v error -f lavfi -i testsrc=size=320x240:rate=25 -t 1 -c:v libx264 -pix_fmt yuv420p -y \"" + sFile + "\"");
+            return sFile;
+        }
+
+        /// <summary>Joins the groups as Stop does; returns whether RecordingStopped was raised.</summary>
+        private static bool Join(frmMain oForm, string sRoot, params cRecordGroup[] oGroups)
+        {
+            Program.sFFMPEGPath = "ffmpeg";
+            Program.sRecordingLocation = Path.Combine(sRoot, "out");
+            Program.nToUseSelectedResWidth = 320;
+            Program.nToUseSelectedResHeight = 240;
+            List<cRecordGroup> lstGroups = (List<cRecordGroup>)typeof(frmMain).GetField("lstRecordGroup", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oForm);
+            lstGroups.Clear();
+            lstGroups.AddRange(oGroups);
+            bool bStopped = false;
+            oForm.RecordingStopped += delegate (object sender) { bStopped = true; };
+            Call(oForm, "CreateVideoFile");
+            return bStopped;
+        }
+
+        private static string NewWorkingDirectory()
+        {
+            string sRoot = Path.Combine(Path.GetTempPath(), "RecorderTests_" + Guid.NewGuid().ToString("N"));
+            Program.sCurrentWorkingDirectory = Path.Combine(sRoot, "work");
+            Directory.CreateDirectory(Program.sCurrentWorkingDirectory);
+            return sRoot;
+        }
+
+        [Fact]
+        public void TwoStretchesAreJoinedIntoOneVideoInTheRecordingFolder()
+        {
+            string sRoot = NewWorkingDirectory();
+            using (frmMain oForm = new frmMain())
+            {
+                long nTicks = DateTime.Now.Ticks;
+                cRecordGroup oFirst = new cRecordGroup { VideoFileName = MakeStretch(Program.sCurrentWorkingDirectory, nTicks) };
+                cRecordGroup oSecond = new cRecordGroup { VideoFileName = MakeStretch(Program.sCurrentWorkingDirectory, nTicks + 1) };
+
+                Assert.True(Join(oForm, sRoot, oFirst, oSecond));
+
+                Assert.StartsWith(Program.sRecordingLocation, Program.sCurrentVideoFileName);
+                Assert.True(File.Exists(Program.sCurrentVideoFileName));
+                Assert.False(Directory.Exists(Program.sCurrentWorkingDirectory));
+                double nSeconds = double.Parse(Run("ffprobe", "-v error -show_entries format=duration -of csv=p=0 \"" + Program.sCurrentVideoFileName + "\""), CultureInfo.InvariantCulture);
+                Assert.InRange(nSeconds, 1.8, 2.3);
+                Assert.Equal("320,240", Run("ffprobe", "-v error -select_streams v -show_entries stream=width,height -of csv=p=0 \"" + Program.sCurrentVideoFileName + "\""));
+            }
+            Directory.Delete(sRoot, true);
+        }
+
+        [Fact]
+        public void ASpeakerPieceNotNamedByTicksLeavesNoVideo()
+        {
+            string sRoot = NewWorkingDirectory();
+            using (frmMain oForm = new frmMain())
+            {
+                cRecordGroup oGroup = new cRecordGroup { VideoFileName = MakeStretch(Program.sCurrentWorkingDirectory, DateTime.Now.Ticks), RecordSpeaker = true };
+                oGroup.AudioFiles.Add(Path.Combine(Program.sCurrentWorkingDirectory, "speaker.mp3"));
+
+                Assert.False(Join(oForm, sRoot, oGroup));
+                Assert.False(Directory.Exists(Program.sRecordingLocation) && Directory.GetFiles(Program.sRecordingLocation).Length > 0);
+            }
+            Directory.Delete(sRoot, true);
+        }
+
+        [Fact]
+        public void AShortcutKeyPressGivesItsTextModifiersAndKey()
+        {
+            using (frmMain oForm = new frmMain())
+            using (TextBox oBox = new TextBox())
+            {
+                object[] oArgs = { oBox, new KeyEventArgs(Keys.F9 | Keys.Control | Keys.Shift), "Ctrl+F7", 2u, 0x76u };
+                Call(oForm, "shortcutkeytextbox_keydown", oArgs);
+                Assert.Equal("Ctrl+Shift+F9", oBox.Text);
+                Assert.Equal("Ctrl+Shift+F9", oArgs[2]);
+                Assert.Equal(6u, oArgs[3]);
+                Assert.Equal((uint)Keys.F9, oArgs[4]);
+
+                // A modifier pressed on its own changes nothing.
+                oArgs = new object[] { oBox, new KeyEventArgs(Keys.ShiftKey | Keys.Shift), "Ctrl+F7", 2u, 0x76u };
+                Call(oForm, "shortcutkeytextbox_keydown", oArgs);
+                Assert.Equal("Ctrl+F7", oArgs[2]);
+                Assert.Equal(2u, oArgs[3]);
+                Assert.Equal(0x76u, oArgs[4]);
+            }
+        }
+
+        [Fact]
+        public void SavedShortcutsAreThereAfterARestart()
+        {
+            string sLocation = Program.sRegistrySubLocation;
+            Program.sRegistrySubLocation = @"GardaTec\FastScreenRecorderTests";
+            try
+            {
+                using (frmMain oForm = new frmMain())
+                {
+                    Program.sStartStopShortcutDisplay = "Ctrl+Shift+F9";
+                    Program.nStartStopShortcutModifier = 6;
+                    Program.nStartStopShortcutKey = (uint)Keys.F9;
+                    Call(oForm, "SaveSettings");
+                }
+                Program.sStartStopShortcutDisplay = "Alt+Ctrl+Shift+S";
+                Program.nStartStopShortcutModifier = 7;
+                Program.nStartStopShortcutKey = 83;
+
+                Program.LoadSettings();
+
+                Assert.Equal("Ctrl+Shift+F9", Program.sStartStopShortcutDisplay);
+                Assert.Equal(6u, Program.nStartStopShortcutModifier);
+                Assert.Equal((uint)Keys.F9, Program.nStartStopShortcutKey);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(@"Software\" + Program.sRegistrySubLocation, false);
+                Program.sRegistrySubLocation = sLocation;
+            }
+        }
+    }
+}

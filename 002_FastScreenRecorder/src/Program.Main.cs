@@ -45,7 +45,6 @@ namespace FastScreenRecorder
                 LoadSettings();
                 oMainForm = new frmMain();
                 Application.Run(oMainForm);
-                GC.KeepAlive(oRunningMutex);
             }
             catch (Exception ex)
             {

@@ -1,3 +1,4 @@
+extern alias rec;
 using System.Drawing;
 using Xunit;
 
@@ -24,12 +25,12 @@ namespace Tests
         [Fact]
         public void RecorderResourcesLoad()
         {
-            Assert.Equal("Save", FastScreenRecorder.Properties.Resources.Main_Save);
-            using (Bitmap oImage = FastScreenRecorder.Properties.Resources.start_btn_n)
+            Assert.Equal("Save", rec::FastScreenRecorder.Properties.Resources.Main_Save);
+            using (Bitmap oImage = rec::FastScreenRecorder.Properties.Resources.start_btn_n)
             {
                 Assert.Equal(240, oImage.Width);
             }
-            using (Icon oIcon = FastScreenRecorder.Properties.Resources.recording_tray_icon_1)
+            using (Icon oIcon = rec::FastScreenRecorder.Properties.Resources.recording_tray_icon_1)
             {
                 Assert.NotNull(oIcon.ToBitmap());
             }

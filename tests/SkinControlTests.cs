@@ -1,4 +1,3 @@
-extern alias ytd;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -6,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 // The recorder compiles the same skin files, so the downloader's copy is named through its alias.
-using ytd::YouTubeDownloader;
+using YouTubeDownloader;
 
 namespace Tests
 {

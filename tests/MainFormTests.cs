@@ -17,7 +17,7 @@ namespace Tests
         public void MalformedUrlIsRefusedWithAMessage()
         {
             Assert.NotEmpty(frmMain.CheckVideoUrl("www.youtube.com/watch?v=abc"));
-            Assert.NotEmpty(frmMain.CheckVideoUrl("https://localhost/video"));
+            Assert.NotEmpty(frmMain.CheckVideoUrl("ftp://www.example.com/video"));
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -25,9 +24,6 @@ namespace YouTubeDownloader
 
         /// <summary>Active downloads an unregistered copy may run at once (the trial limit shown on the form).</summary>
         internal const int nTrialActiveDownloadLimit = 5;
-
-        /// <summary>The URL rule of PasteUrlInTextBox: http(s), a host with a top-level domain, an optional path.</summary>
-        private const string sVideoUrlPattern = @"(^http[s]{0,1}\://[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,}(/\S*)?$)";
 
         /// <summary>Registry key (under Program.sRegistryLocation) holding one subkey per video schedule.</summary>
         private const string sVideoScheduleKey = "VideoSchedule";
@@ -157,7 +153,8 @@ namespace YouTubeDownloader
         {
             if (string.IsNullOrEmpty(sUrl) || sUrl.Trim().Length == 0)
                 return "Please enter the address (URL) of the video to download.";
-            if (!Regex.IsMatch(sUrl.Trim(), sVideoUrlPattern, RegexOptions.IgnoreCase))
+            Uri oUri;
+            if (!Uri.TryCreate(sUrl.Trim(), UriKind.Absolute, out oUri) || (oUri.Scheme != Uri.UriSchemeHttp && oUri.Scheme != Uri.UriSchemeHttps))
                 return string.Format("\"{0}\" is not a valid video address. Enter a URL beginning with http:// or https://.", sUrl.Trim());
             return string.Empty;
         }

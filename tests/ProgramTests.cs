@@ -56,8 +56,8 @@ namespace Tests
             Assert.Equal(Win32Apis.msgShowMeindSchedule, nMsg);
 
             uint nGotMsg = 0, nGotAction = 99;
-            Program.StartHandOverListener((m, a) => { nGotMsg = m; nGotAction = a; });
-            Assert.True(Program.HandOverToRunningCopy(Win32Apis.msgShowMeSchedule, 0));
+            SingleCopy.StartHandOverListener((m, a) => { nGotMsg = m; nGotAction = a; });
+            Assert.True(SingleCopy.HandOverToRunningCopy(Win32Apis.msgShowMeSchedule, 0));
             Assert.Equal(Win32Apis.msgShowMeSchedule, nGotMsg);
             Assert.Equal(0u, nGotAction);
         }

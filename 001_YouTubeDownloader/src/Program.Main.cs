@@ -7,7 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -156,7 +155,6 @@ namespace YouTubeDownloader
 
         private static readonly DateTime m_oBaseDate = new DateTime(2013, 7, 10);
         private static DataTable m_oUpdateTable = null;
-        private static TcpListener m_oListener = null;
 
         #endregion
 
@@ -192,7 +190,7 @@ namespace YouTubeDownloader
                     // frmMain.WndProc reads the schedule id from here and deletes it.
                     SaveSetting("currentscheduleid", sArgs[2]);
                 }
-                if (HandOverToRunningCopy(nMsg, nAction) && !bUninstall)
+                if (SingleCopy.HandOverToRunningCopy(nMsg, nAction) && !bUninstall)
                 {
                     return;
                 }
@@ -207,7 +205,7 @@ namespace YouTubeDownloader
                     return;
                 }
 
-                StartHandOverListener(DeliverToMainWindow);
+                SingleCopy.StartHandOverListener((nHandedMsg, nHandedAction) => SingleCopy.DeliverToWindow(oFrmMain, nHandedMsg, nHandedAction));
                 AppDomain.CurrentDomain.ProcessExit += (sender, e) => SaveSettings();
                 bStartupScheduleFound = nMsg != Win32Apis.msgShowMe;
                 bExpired = IsTrialExpired(nInstalldate, GetCurrentDate(), Convert.ToInt32(sTrialDays));
@@ -318,130 +316,6 @@ namespace YouTubeDownloader
             else if (sFirst == "/uninstall")
             {
                 nAction = 2;
-            }
-        }
-
-        /// <summary>
-        /// The file under the user's data folder where the running copy leaves the local port it
-        /// listens on for later starts.
-        /// </summary>
-        private static string GetHandOverFile()
-        {
-            return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), sApplicationProductWithoutSpace), "running.port");
-        }
-
-        /// <summary>
-        /// Sends the message and action to the running copy. Returns true only when a running copy
-        /// took them; false when none answers (this start is then the running copy).
-        /// </summary>
-        internal static bool HandOverToRunningCopy(uint nMsg, uint nAction)
-        {
-            try
-            {
-                string sFile = GetHandOverFile();
-                if (!File.Exists(sFile))
-                {
-                    return false;
-                }
-                int nListenPort = Convert.ToInt32(File.ReadAllText(sFile).Trim());
-                using (TcpClient oClient = new TcpClient())
-                {
-                    if (!oClient.ConnectAsync(IPAddress.Loopback, nListenPort).Wait(3000))
-                    {
-                        return false;
-                    }
-                    oClient.ReceiveTimeout = 3000;
-                    NetworkStream oStream = oClient.GetStream();
-                    StreamWriter oWriter = new StreamWriter(oStream) { AutoFlush = true };
-                    oWriter.WriteLine(nMsg + " " + nAction);
-                    return new StreamReader(oStream).ReadLine() == "ok";
-                }
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-        }
-
-        /// <summary>
-        /// Makes this copy the running one: listens on a local port, names it in the hand-over file
-        /// and passes each message and action that later starts send to oReceiver.
-        /// </summary>
-        internal static void StartHandOverListener(Action<uint, uint> oReceiver)
-        {
-            try
-            {
-                m_oListener = new TcpListener(IPAddress.Loopback, 0);
-                m_oListener.Start();
-                string sFile = GetHandOverFile();
-                Directory.CreateDirectory(Path.GetDirectoryName(sFile));
-                File.WriteAllText(sFile, ((IPEndPoint)m_oListener.LocalEndpoint).Port.ToString());
-                TcpListener oListener = m_oListener;
-                Thread oThread = new Thread(() => ListenForHandOver(oListener, oReceiver)) { IsBackground = true };
-                oThread.Start();
-            }
-            catch (Exception ex)
-            {
-                oErrorLog.Write("StartHandOverListener", ex.Message);
-            }
-        }
-
-        /// <summary>
-        /// Answers later starts: reads "message action", confirms with "ok" and passes both on.
-        /// </summary>
-        private static void ListenForHandOver(TcpListener oListener, Action<uint, uint> oReceiver)
-        {
-            while (true)
-            {
-                try
-                {
-                    using (TcpClient oClient = oListener.AcceptTcpClient())
-                    {
-                        oClient.ReceiveTimeout = 3000;
-                        NetworkStream oStream = oClient.GetStream();
-                        string[] sParts = (new StreamReader(oStream).ReadLine() ?? string.Empty).Split(' ');
-                        uint nMsg, nAction;
-                        if (sParts.Length == 2 && uint.TryParse(sParts[0], out nMsg) && uint.TryParse(sParts[1], out nAction))
-                        {
-                            new StreamWriter(oStream) { AutoFlush = true }.WriteLine("ok");
-                            oReceiver(nMsg, nAction);
-                        }
-                    }
-                }
-                catch (Exception ex)
-                {
-                    oErrorLog.Write("ListenForHandOver", ex.Message);
-                    if (!oListener.Server.IsBound)
-                    {
-                        return;
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// Delivers a handed-over message to the main window's WndProc on its own thread, as the
-        /// window message would arrive on Windows.
-        /// </summary>
-        private static void DeliverToMainWindow(uint nMsg, uint nAction)
-        {
-            try
-            {
-                frmMain oForm = oFrmMain;
-                if (oForm == null || !oForm.IsHandleCreated)
-                {
-                    return;
-                }
-                MethodInfo oWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(Message).MakeByRefType() }, null);
-                oForm.BeginInvoke((MethodInvoker)delegate
-                {
-                    Message oMessage = Message.Create(oForm.Handle, (int)nMsg, (IntPtr)nAction, IntPtr.Zero);
-                    oWndProc.Invoke(oForm, new object[] { oMessage });
-                });
-            }
-            catch (Exception ex)
-            {
-                oErrorLog.Write("DeliverToMainWindow", ex.Message);
             }
         }
 

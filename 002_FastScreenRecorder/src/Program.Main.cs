@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace FastScreenRecorder
@@ -11,8 +10,6 @@ namespace FastScreenRecorder
         public static frmMain oMainForm = null;
         /// <summary>The window that saves the recording after Stop.</summary>
         public static frmFinish ofrmFinish = null;
-        /// <summary>Held while this copy runs, so a second copy can tell.</summary>
-        private static Mutex oRunningMutex = null;
         #endregion
 
         #region Main
@@ -25,18 +22,8 @@ namespace FastScreenRecorder
         {
             try
             {
-                bool bFirstCopy;
-                oRunningMutex = new Mutex(true, sApplicationProductWithoutSpace + "_Running", out bFirstCopy);
-                if (!bFirstCopy)
+                if (SingleCopy.HandOverToRunningCopy(Win32Apis.msgShowMe, 0u))
                 {
-                    try
-                    {
-                        Win32Apis.PostMessage(Win32Apis.HWND_BROADCAST, Win32Apis.msgShowMe, 0u, 0u);
-                    }
-                    catch (Exception ex)
-                    {
-                        oErrorLog.Write("Main", ex.Message, "Program");
-                    }
                     return;
                 }
 
@@ -44,6 +31,7 @@ namespace FastScreenRecorder
                 Application.SetCompatibleTextRenderingDefault(false);
                 LoadSettings();
                 oMainForm = new frmMain();
+                SingleCopy.StartHandOverListener((nMsg, nAction) => SingleCopy.DeliverToWindow(oMainForm, nMsg, nAction));
                 Application.Run(oMainForm);
             }
             catch (Exception ex)

@@ -59,6 +59,7 @@ namespace FastScreenRecorder
                 // The form is sized to the primary screen's bounds, so panel coordinates are
                 // treated as screen coordinates; every clamp below compares against
                 // Screen.PrimaryScreen.Bounds on that basis.
+                this.StartPosition = FormStartPosition.Manual;
                 this.Bounds = Screen.PrimaryScreen.Bounds;
                 this.BackColor = Color.Gray;
                 // Gray is the transparency key, so anything painted gray, including the panel's

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using rec::FastScreenRecorder;
 using Microsoft.Win32;
@@ -14,7 +15,8 @@ namespace Tests
 {
     /// <summary>
     /// The screen recorder: frmMain joining the stretches of a recording (record groups) with
-    /// FFmpeg, and the shortcut settings. Needs a display (xvfb-run) and Debian's ffmpeg.
+    /// FFmpeg, the shortcut settings and a second start's hand-over. Needs a display (xvfb-run)
+    /// and Debian's ffmpeg.
     /// </summary>
     public class RecorderTests
     {
@@ -160,6 +162,39 @@ namespace Tests
                 Registry.CurrentUser.DeleteSubKeyTree(@"Software\" + Program.sRegistrySubLocation, false);
                 Program.sRegistrySubLocation = sLocation;
             }
+        }
+
+        [Fact]
+        public void AHandedOverShowMeBringsTheHiddenMainWindowBackUnlessRecording()
+        {
+            using (frmMain oForm = new frmMain())
+            {
+                oForm.Show();
+                oForm.Hide();
+                try
+                {
+                    Program.bRecordingStarted = true;
+                    Assert.False(ShowMe(oForm));
+                    Program.bRecordingStarted = false;
+                    Assert.True(ShowMe(oForm));
+                }
+                finally
+                {
+                    Program.bRecordingStarted = false;
+                }
+            }
+        }
+
+        /// <summary>Hands msgShowMe (action 0) to the window as a second start does; returns whether it shows.</summary>
+        private static bool ShowMe(frmMain oForm)
+        {
+            rec::YouTubeDownloader.SingleCopy.DeliverToWindow(oForm, rec::YouTubeDownloader.Win32Apis.msgShowMe, 0u);
+            for (int i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return oForm.Visible;
         }
     }
 }

@@ -85,7 +85,7 @@ namespace YouTubeDownloader
         }
 
         /// <summary>
-        /// Answers later starts: reads "message action", confirms with "ok" and passes both on.
+        /// Answers later starts: reads "message action", passes both on and confirms with "ok".
         /// </summary>
         private static void ListenForHandOver(TcpListener oListener, Action<uint, uint> oReceiver)
         {
@@ -101,8 +101,8 @@ namespace YouTubeDownloader
                         uint nMsg, nAction;
                         if (sParts.Length == 2 && uint.TryParse(sParts[0], out nMsg) && uint.TryParse(sParts[1], out nAction))
                         {
-                            new StreamWriter(oStream) { AutoFlush = true }.WriteLine("ok");
                             oReceiver(nMsg, nAction);
+                            new StreamWriter(oStream) { AutoFlush = true }.WriteLine("ok");
                         }
                     }
                 }

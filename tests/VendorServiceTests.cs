@@ -17,7 +17,7 @@ namespace Tests
     {
         public int nPort;
         Process oServer;
-        string sDir = Path.Combine(Path.GetTempPath(), "web-stand-in-" + Guid.NewGuid().ToString("N"));
+        public string sDir = Path.Combine(Path.GetTempPath(), "web-stand-in-" + Guid.NewGuid().ToString("N"));
 
         public WebStandIn()
         {

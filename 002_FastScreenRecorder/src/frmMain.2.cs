@@ -839,6 +839,8 @@ namespace FastScreenRecorder
         {
             try
             {
+                // Lets the output handlers read FFmpeg's last lines (the Duration the join uses) first.
+                ((System.Diagnostics.Process)sender).WaitForExit();
                 oProcess = null;
             }
             catch (Exception oEx)

@@ -17,7 +17,7 @@ namespace Tests
     {
         public int nPort;
         Process oServer;
-        string sDir = Path.Combine(Path.GetTempPath(), "web-stand-in-" + Guid.NewGuid().ToString("N"));
+        public string sDir = Path.Combine(Path.GetTempPath(), "web-stand-in-" + Guid.NewGuid().ToString("N"));
 
         public WebStandIn()
         {
@@ -49,6 +49,7 @@ namespace Tests
     }
 
     /// <summary>The downloader's update and licence checks, through its proxy setting, against the web stand-in.</summary>
+    [Collection("web stand-in")]
     public class VendorServiceTests : IClassFixture<WebStandIn>
     {
         public VendorServiceTests(WebStandIn oWeb)

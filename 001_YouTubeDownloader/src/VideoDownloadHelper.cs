@@ -136,14 +136,20 @@ namespace YouTubeDownloader
         }
 
         /// <summary>
-        /// Asks the helper to read sUrl with UserId and UserPass, downloading nothing, and waits
-        /// for it. True when the helper accepted the login and found the video.
+        /// Checks the login for sUrl. A YouTube page signs in on the site with the account that
+        /// frmCredentials put on Program.oYoutube (cYtUtility.Login, whose cookies the download
+        /// then uses); for another site the helper reads sUrl with UserId and UserPass,
+        /// downloading nothing. True when the login was accepted.
         /// </summary>
         public bool TryLogin(string sUrl, string sHelperPath)
         {
             bool bLoggedIn = false;
             try
             {
+                if (Regex.IsMatch(sUrl, "^https?://([^/]+\\.)?(youtube\\.com|youtu\\.be)/", RegexOptions.IgnoreCase))
+                {
+                    return Program.oYoutube.Login();
+                }
                 Process oLoginProcess = CreateHelperProcess(sHelperPath, "--simulate --no-playlist" + GetCommonArguments(true) + " \"" + sUrl + "\"");
                 oLoginProcess.Start();
                 oLoginProcess.StandardOutput.ReadToEnd();

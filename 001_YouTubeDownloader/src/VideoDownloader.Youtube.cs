@@ -97,6 +97,8 @@ namespace YouTubeDownloader
                 sJsFilePath = sM3u8LivePath = m_VideoTitle2 = string.Empty;
                 bInitDecodeCalled = bDownloadLikeLive = m_IsLiveStream = false;
                 sSelectedSubLang = Program.sSelectedSubLang;
+                // Once the site login has succeeded (frmCredentials), the pages are read with its cookies.
+                m_UseSiteLogin = Program.oYoutube.UserLoggedIn;
                 oDictSubtitleWiseUrl = null;
                 foreach (DataTable oStreamTable in new DataTable[] { oTable, oAudioTable, oAlternateTable, oAlternateAudioTable, oDashmpdTable, oDashmpdAudioTable })
                 {

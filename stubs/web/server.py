@@ -1,8 +1,8 @@
 #!/usr/bin/env python3
 """STAND-IN, not the real web: one local server for what the two programs reach on the web (the video site's
-watch pages, player script, media and search page, the site's sign-in page, and the vendor's update, message,
-component, licence and report services). The programs reach it through their own proxy setting (127.0.0.1 and
---port), over plain HTTP and over HTTPS by CONNECT, with a certificate for the served hosts that is made at start
+watch pages, player script, media and search page, the site's sign-in page, the search engine's front page
+(the network check), and the vendor's update, message, component, licence and report services). The programs
+reach it through their own proxy setting (127.0.0.1 and --port), over plain HTTP and over HTTPS by CONNECT, with a certificate for the served hosts that is made at start
 (--install-ca adds its authority to Mono's trust store with cert-sync). Every answer is built from the media files
 of --media: each file is a video whose id is its name. The licence service always refuses.
 
@@ -14,7 +14,7 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
 MEDIA_HOST = "rr1---sn-standin.googlevideo.com"
 SITE_HOSTS = {"www.youtube.com", "youtube.com", "m.youtube.com", "youtu.be", "i.ytimg.com", "accounts.google.com",
-              MEDIA_HOST}
+              "www.google.com", MEDIA_HOST}
 VENDOR_HOSTS = {"vendor.example", "www.vendor.example", "offer-vendor.example", "www.offer-vendor.example",
                 "promo.example", "www.promo.example"}
 ARGS = PLAYER = SECRET = None
@@ -257,6 +257,11 @@ def unavailable():
     return dict((l.split("|", 1) + [""])[:2] for l in open(p, encoding="utf-8").read().splitlines() if l.strip())
 
 
+def login_only(vid):
+    """A video of unavailable.txt whose reason asks to sign in: served to a signed-in client (LOGIN_INFO)."""
+    return unavailable().get(vid, "").lower().startswith("sign in")
+
+
 def make_player():
     """The player script, made at start from a random seed, in the shape of the site's base.js: a signature
     function NAME=function(a){a=a.split("");OBJ.xx(a,N);...;return a.join("")} over a helper object
@@ -369,8 +374,8 @@ def duration(ms):
     return "%d:%02d:%02d" % (s // 3600, s // 60 % 60, s % 60) if s >= 3600 else "%d:%02d" % (s // 60, s % 60)
 
 
-def watch_page(vid):
-    info = None if vid in unavailable() else media(vid)
+def watch_page(vid, signed_in=False):
+    info = None if vid in unavailable() and not (signed_in and login_only(vid)) else media(vid)
     e = html.escape
     if info:
         muxed, adaptive = formats(info)
@@ -387,6 +392,8 @@ def watch_page(vid):
         reason = unavailable().get(vid) or "Video unavailable"
         resp = {"responseContext": {}, "playabilityStatus": {"status": "ERROR", "reason": reason, "errorScreen": {
             "playerErrorMessageRenderer": {"reason": {"simpleText": reason}}}}}
+        if login_only(vid):
+            resp["playabilityStatus"].update(status="LOGIN_REQUIRED", desktopLegacyAgeGateReason=1)
         thumb, title = "", "YouTube"
     return ('<!DOCTYPE html><html lang="en"><head><meta charset="utf-8"><title>%s - YouTube</title>\n'
             '<meta property="og:title" content="%s">\n<meta property="og:image" content="%s">\n'
@@ -458,7 +465,7 @@ def videoplayback(h, q):
     """The media address: the stream of itag, with Range, when sig (and n, transformed, for the DASH streams)
     are the ones the watch page handed out and the address has not expired; 403 otherwise."""
     vid, itag, exp = q.get("id", ""), q.get("itag", ""), q.get("expire", "0")
-    info = media(vid) if vid not in unavailable() else None
+    info = media(vid) if vid not in unavailable() or login_only(vid) else None
     s = info and info["streams"].get(itag)
     if not s:
         return h.send(404, "No such stream", "text/plain")
@@ -495,6 +502,8 @@ def sign_in(h, path, q):
 
 
 def site(h, host, path, q):
+    if host == "www.google.com":  # the downloader's network check before a scheduled start, and its location check
+        return h.send(200, '<!DOCTYPE html><html lang="en"><head><title>Google</title></head><body></body></html>\n')
     if host == "accounts.google.com":
         return sign_in(h, path, q)
     if host == MEDIA_HOST:
@@ -506,7 +515,7 @@ def site(h, host, path, q):
     if host == "youtu.be" and len(path) > 1:
         return h.send(301, "", extra={"Location": "https://www.youtube.com/watch?v=" + path[1:]})
     if path == "/watch" and q.get("v"):
-        return h.send(200, watch_page(q["v"]))
+        return h.send(200, watch_page(q["v"], "LOGIN_INFO=" in h.headers.get("Cookie", "")))
     if path == "/results":
         return h.send(200, search_page(q.get("search_query", ""), max(1, int(q.get("page") or 1))))
     if path == PLAYER["path"]:

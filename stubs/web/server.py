@@ -2,8 +2,9 @@
 """STAND-IN, not the real web: one local server for what the two programs reach on the web (the video site's
 watch pages, player script, media and search page, the site's sign-in page, the search engine's front page
 (the network check), and the vendor's update, message, component, licence and report services). The programs
-reach it through their own proxy setting (127.0.0.1 and --port), over plain HTTP and over HTTPS by CONNECT, with a certificate for the served hosts that is made at start
-(--install-ca adds its authority to Mono's trust store with cert-sync). Every answer is built from the media files
+reach it through their own proxy setting (127.0.0.1 and --port), over plain HTTP and over HTTPS by CONNECT, with a
+certificate for the served hosts that is made at start (--install-ca adds its authority to Mono's trust store with
+cert-sync). Every answer is built from the media files
 of --media: each file is a video whose id is its name. The licence service always refuses.
 
     python3 stubs/web/server.py --media DIR [--port 8899] [--state DIR] [--version V] [--install-ca]

@@ -4,8 +4,8 @@ watch pages, player script, media and search page, the site's sign-in page, the 
 (the network check), and the vendor's update, message, component, licence and report services). The programs
 reach it through their own proxy setting (127.0.0.1 and --port), over plain HTTP and over HTTPS by CONNECT, with a
 certificate for the served hosts that is made at start (--install-ca adds its authority to Mono's trust store with
-cert-sync). Every answer is built from the media files
-of --media: each file is a video whose id is its name. The licence service always refuses.
+cert-sync). Every answer is built from the media files of --media: each file is a video whose id is its name. The
+licence service always refuses.
 
     python3 stubs/web/server.py --media DIR [--port 8899] [--state DIR] [--version V] [--install-ca]
 """

@@ -148,6 +148,39 @@ namespace Tests
         }
 
         [Fact]
+        public void LoginOnlyVideoAsksForTheLoginUntilTheSiteSignInSucceeded()
+        {
+            Process.Start(new ProcessStartInfo("ffmpeg", "-loglevel error -y -f lavfi -i testsrc=duration=1:size=160x120:rate=10 " +
+                "-metadata title=\"Members Clip\" \"" + Path.Combine(oWeb.sDir, "membclip001.mp4") + "\"") { UseShellExecute = false }).WaitForExit();
+            File.WriteAllText(Path.Combine(oWeb.sDir, "unavailable.txt"), "membclip001|Sign in to confirm your age\n");
+            cYtUtility oSaved = Program.oYoutube;
+            IWebProxy oSavedProxy = WebRequest.DefaultWebProxy;
+            string sFolder = Path.Combine(oWeb.sDir, "downloads");
+            VideoDownloader oVideo = new VideoDownloader("https://www.youtube.com/watch?v=membclip001", "Medium", sFolder, true, "127.0.0.1", oWeb.nPort);
+            int nAsked = 0;
+            oVideo.AuthenticationRequired += delegate { nAsked++; };
+            MethodInfo oStart = typeof(VideoDownloader).GetMethod("StartDownload", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            try
+            {
+                Directory.CreateDirectory(sFolder);
+                WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", oWeb.nPort);
+                Program.oYoutube = new cYtUtility() { Cookies = new CookieContainer(), Username = "viewer@example.com", Password = "s3cret" };
+                oStart.Invoke(oVideo, null);
+                Assert.Equal(1, nAsked);
+                Assert.True(Program.oYoutube.Login());
+                oStart.Invoke(oVideo, null);
+                Assert.Equal(1, nAsked);
+                Assert.Equal("Members Clip", oVideo.VideoTitle);
+            }
+            finally
+            {
+                oVideo.Cancel = true;
+                Program.oYoutube = oSaved;
+                WebRequest.DefaultWebProxy = oSavedProxy;
+            }
+        }
+
+        [Fact]
         public void SignInThatShowsTheFormAgainIsAFailedLogin()
         {
             IWebProxy oSavedProxy = WebRequest.DefaultWebProxy;

@@ -49,6 +49,7 @@ namespace Tests
     }
 
     /// <summary>The downloader's update and licence checks, through its proxy setting, against the web stand-in.</summary>
+    [Collection("web stand-in")]
     public class VendorServiceTests : IClassFixture<WebStandIn>
     {
         public VendorServiceTests(WebStandIn oWeb)

@@ -40,6 +40,8 @@ namespace Tests
             Assert.Equal(YouTubeDownloader.Properties.Resources.Main_StatusCompleteDownloadRegister, sError);
             Assert.True(oVD.Progress >= 50);
             Assert.NotEmpty(Directory.GetFiles(sFolder, "*", SearchOption.AllDirectories));
+            using (Microsoft.Win32.RegistryKey oKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(Program.sRegistryLocation + "\\DownloadList", true))
+                oKey?.DeleteValue(oVD.Id, false);
         }
 
         [Fact]

@@ -112,7 +112,7 @@ namespace Tests
             {
                 VideoDownloader oFailed = Download(oForm, "https://www.youtube.com/watch?v=gone", VideoDownloader.enumDownloadState.ErrorOccured, false);
                 VideoDownloader oReported = Download(oForm, "https://www.youtube.com/watch?v=told", VideoDownloader.enumDownloadState.ErrorOccured, true);
-                int nListed = -1;
+                List<string> lstListed = new List<string>();
                 bool bAnswered = false;
                 try
                 {
@@ -121,7 +121,8 @@ namespace Tests
                         if (f is frmReportError && !bAnswered)
                         {
                             bAnswered = true;
-                            nListed = ModalAnswers.Field<CheckedListBox>(f, "lstUrls").CheckedItems.Count;
+                            foreach (KeyValuePair<string, string> oItem in ModalAnswers.Field<CheckedListBox>(f, "lstUrls").CheckedItems)
+                                lstListed.Add(oItem.Key);
                             ModalAnswers.Field<TextBox>(f, "txtComments").Text = sMark;
                             f.BeginInvoke((MethodInvoker)delegate { ModalAnswers.Call(f, "btnSubmit_Click", f, EventArgs.Empty); });
                         }
@@ -131,7 +132,8 @@ namespace Tests
                     {
                         ModalAnswers.Call(oForm, "btnSubmitError_Click", oForm, EventArgs.Empty);
                     }
-                    Assert.Equal(1, nListed);
+                    Assert.Contains(oFailed.Id, lstListed);
+                    Assert.DoesNotContain(oReported.Id, lstListed);
                     string sReport = LastReport();
                     Assert.Contains(sMark, sReport);
                     Assert.Contains("v%3dgone", sReport);

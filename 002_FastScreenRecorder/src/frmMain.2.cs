@@ -839,9 +839,13 @@ namespace FastScreenRecorder
         {
             try
             {
-                // Lets the output handlers read FFmpeg's last lines (the Duration the join uses) first.
+                // Lets the output handlers read FFmpeg's last lines (the Duration the join uses) first,
+                // and clears only this process: a later one may already be in oProcess.
                 ((System.Diagnostics.Process)sender).WaitForExit();
-                oProcess = null;
+                if (oProcess == sender)
+                {
+                    oProcess = null;
+                }
             }
             catch (Exception oEx)
             {

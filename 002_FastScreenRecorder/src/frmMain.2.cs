@@ -301,7 +301,12 @@ namespace FastScreenRecorder
                     {
                         try
                         {
-                            oProcess.WaitForExit();
+                            // One wait at a time with oProcess_Exited's: two at once make one of them
+                            // return before the Duration line was read.
+                            lock (oProcess)
+                            {
+                                oProcess.WaitForExit();
+                            }
                         }
                         catch (Exception oEx)
                         {
@@ -840,11 +845,15 @@ namespace FastScreenRecorder
             try
             {
                 // Lets the output handlers read FFmpeg's last lines (the Duration the join uses) first,
-                // and clears only this process: a later one may already be in oProcess.
-                ((System.Diagnostics.Process)sender).WaitForExit();
-                if (oProcess == sender)
+                // and clears only this process: a later one may already be in oProcess. The lock keeps
+                // this wait apart from CreateVideoFile's wait on the same process.
+                lock (sender)
                 {
-                    oProcess = null;
+                    ((System.Diagnostics.Process)sender).WaitForExit();
+                    if (oProcess == sender)
+                    {
+                        oProcess = null;
+                    }
                 }
             }
             catch (Exception oEx)

@@ -1,49 +1,12 @@
-using System.ComponentModel;
-using System.Collections.Generic;
-
 namespace YouTubeDownloader
 {
     /// <summary>
-    /// The icons of a TabButton3State or Button3State (its AdvancedIconSettings);
-    /// as a bound list it shows the columns its view builder gives.
+    /// The icons of a TabButton3State or Button3State (its AdvancedIconSettings).
     /// </summary>
-    public class IconSettingsCollection : List<IconSettings>, ITypedList
+    public class IconSettingsCollection : SettingsCollection<IconSettings>
     {
-        #region private member variables
-        /// <summary>
-        /// Source of the column layout, read on the first binding request.
-        /// </summary>
-        protected ITextSettingsViewBuilder _viewBuilder;
-        protected PropertyDescriptorCollection _props;
-        #endregion
-
-        #region Constructor
-        public IconSettingsCollection(ITextSettingsViewBuilder viewBuilder)
+        public IconSettingsCollection(ITextSettingsViewBuilder viewBuilder) : base(viewBuilder)
         {
-            _viewBuilder = viewBuilder;
         }
-        #endregion
-
-        #region ITypedList members
-        /// <summary>
-        /// Returns the list's columns, built once by the view builder and then cached.
-        /// </summary>
-        public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors)
-        {
-            if (_props == null)
-            {
-                _props = _viewBuilder.GetView();
-            }
-            return _props;
-        }
-
-        /// <summary>
-        /// The list has no name of its own.
-        /// </summary>
-        public string GetListName(PropertyDescriptor[] listAccessors)
-        {
-            return "";
-        }
-        #endregion
     }
 }

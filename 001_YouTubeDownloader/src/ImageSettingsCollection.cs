@@ -1,49 +1,12 @@
-using System.ComponentModel;
-using System.Collections.Generic;
-
 namespace YouTubeDownloader
 {
     /// <summary>
-    /// The extra images of a TabButton3State or Button3State (its AdvancedImageSettings);
-    /// as a bound list it shows the columns its view builder gives.
+    /// The extra images of a TabButton3State or Button3State (its AdvancedImageSettings).
     /// </summary>
-    public class ImageSettingsCollection : List<ImageSettings>, ITypedList
+    public class ImageSettingsCollection : SettingsCollection<ImageSettings>
     {
-        #region private member variables
-        /// <summary>
-        /// Source of the column layout, read on the first binding request.
-        /// </summary>
-        protected ITextSettingsViewBuilder _viewBuilder;
-        protected PropertyDescriptorCollection _props;
-        #endregion
-
-        #region Constructor
-        public ImageSettingsCollection(ITextSettingsViewBuilder viewBuilder)
+        public ImageSettingsCollection(ITextSettingsViewBuilder viewBuilder) : base(viewBuilder)
         {
-            _viewBuilder = viewBuilder;
         }
-        #endregion
-
-        #region ITypedList members
-        /// <summary>
-        /// Returns the list's columns, built once by the view builder and then cached.
-        /// </summary>
-        public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors)
-        {
-            if (_props == null)
-            {
-                _props = _viewBuilder.GetView();
-            }
-            return _props;
-        }
-
-        /// <summary>
-        /// The list has no name of its own.
-        /// </summary>
-        public string GetListName(PropertyDescriptor[] listAccessors)
-        {
-            return "";
-        }
-        #endregion
     }
 }

@@ -112,7 +112,9 @@ namespace Tests
                 using (frmDownload oForm = new frmDownload() { CheckFFmpeg = false, bAutoUpdate = true, oUpdateItemRow = oRow })
                 {
                     oForm.Show();
-                    RunUntil(() => File.Exists(sInstaller) && new FileInfo(sInstaller).Length == 18);
+                    // The dialog closes once the transfer is complete, also when the installer can't be started.
+                    RunUntil(() => !oForm.Visible);
+                    Assert.False(oForm.Visible);
                 }
                 Assert.Equal("stand-in installer", File.ReadAllText(sInstaller));
 

@@ -215,7 +215,8 @@ namespace YouTubeDownloader
 
         /// <summary>
         /// Runs a fetched update installer; fetched components are unpacked by the component check
-        /// at the next start.
+        /// at the next start. Closes also when the installer can't be started (the failure is
+        /// logged and the installer stays in the temporary folder).
         /// </summary>
         private void Finish()
         {
@@ -226,12 +227,12 @@ namespace YouTubeDownloader
                     Process.Start(sUpdateFile);
                 else
                     MessageBox.Show(this, "The components have been downloaded. They are installed the next time the program starts.", Program.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                Close();
             }
             catch (Exception ex)
             {
                 oErrorLog.Write("Finish", ex.Message);
             }
+            Close();
         }
 
         #endregion

@@ -122,5 +122,40 @@ namespace Tests
             oHelper.ProcessExit(137);
             Assert.Equal(eProgressState.eStopped, oLast.ProgressState);
         }
+
+        /// <summary>
+        /// An unregistered copy keeps only half of what the helper fetched, whether the limit stopped the helper
+        /// (a 60 % report) or the helper finished before any report reached the limit; the row gets the register
+        /// message.
+        /// </summary>
+        [Fact]
+        public void UnregisteredCopyKeepsHalfOfTheHelpersFile()
+        {
+            bool bRegistered = Program.bRegistered;
+            string sFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "helper-trial.mp4");
+            try
+            {
+                Program.bRegistered = false;
+                foreach (string[] arrReports in new[] { new[] { "[download]  60.0% of 1000B at 1.00MiB/s" }, new string[0] })
+                {
+                    System.IO.File.WriteAllBytes(sFile, new byte[1000]);
+                    VideoDownloader oVD = new VideoDownloader(true);
+                    string sError = null;
+                    oVD.DownloadError += (sender, ex) => sError = ex.Message;
+                    oVD.oVideoDownloadHelper.ProcessOutputLine("[download] Destination: " + sFile);
+                    foreach (string sLine in arrReports)
+                        oVD.oVideoDownloadHelper.ProcessOutputLine(sLine);
+                    oVD.oVideoDownloadHelper.ProcessExit(0);
+                    Assert.Equal(500, new System.IO.FileInfo(sFile).Length);
+                    Assert.Equal(oVD.GetCultureSpecificResourceString("Main_StatusCompleteDownloadRegister"), sError);
+                    Assert.NotEqual(VideoDownloader.enumDownloadState.Completed, oVD.DownloadState);
+                }
+            }
+            finally
+            {
+                Program.bRegistered = bRegistered;
+                System.IO.File.Delete(sFile);
+            }
+        }
     }
 }

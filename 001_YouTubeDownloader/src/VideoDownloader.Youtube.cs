@@ -1005,7 +1005,8 @@ namespace YouTubeDownloader
         /// also into DownloadStarted, completion into Complete with the helper's file, a stop into
         /// Cancelled, and a failure into the second try of StartDownloadUnknown, which reads the
         /// page itself. Like the other transfers, each progress report checks the stop flags and
-        /// the unregistered version's limit (CheckNotAvailable), and stops the helper on them.
+        /// the unregistered version's limit (CheckNotAvailable), and stops the helper on them; past
+        /// that limit, or when the helper finished first, its file is cut to the limit's share.
         /// </summary>
         private void oVideoDownloadHelper_ProgressChanged(object sender, ProgressEventArgs e)
         {
@@ -1049,6 +1050,12 @@ namespace YouTubeDownloader
                 if (e.ProgressState == eProgressState.eCompleted)
                 {
                     m_Progress = 100;
+                    // The helper finished before a progress report reached the unregistered version's limit.
+                    if (CheckNotAvailable())
+                    {
+                        CutHelperFile(oHelper);
+                        return;
+                    }
                     ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, m_FileSize, m_FileSize));
                     m_DownloadState = enumDownloadState.Completed;
                     CompleteHandler(this, new EventArgs());
@@ -1064,6 +1071,10 @@ namespace YouTubeDownloader
                         CancelledHandler(this, new EventArgs());
                         SaveDetail();
                     }
+                    else if (m_NotAvailableInUnregisteredVersion)
+                    {
+                        CutHelperFile(oHelper);
+                    }
                 }
                 else if (e.ProgressState == eProgressState.eError)
                 {
@@ -1076,6 +1087,37 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("oVideoDownloadHelper_ProgressChanged", ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// An unregistered copy keeps no more than nTrialProgressLimit percent of a file the helper
+        /// fetched: the helper's file, finished or still its .part, is cut to that share of its size.
+        /// </summary>
+        private void CutHelperFile(VideoDownloadHelper oHelper)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(oHelper.FileName))
+                {
+                    return;
+                }
+                foreach (string sFile in new string[] { oHelper.FileName, oHelper.FileName + ".part" })
+                {
+                    if (!File.Exists(sFile))
+                    {
+                        continue;
+                    }
+                    using (FileStream oStream = new FileStream(sFile, FileMode.Open, FileAccess.Write))
+                    {
+                        long nKeep = Math.Max(oStream.Length, oHelper.FileSize) * nTrialProgressLimit / 100;
+                        oStream.SetLength(Math.Min(oStream.Length, nKeep));
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                oErrorLog.Write("CutHelperFile", ex.Message);
             }
         }
         #endregion

@@ -180,6 +180,25 @@ namespace Tests
             }
         }
 
+        /// <summary>A real click on the sign-in window's close button (X, by xdotool) closes the window.</summary>
+        [Fact]
+        public void SignInWindowClosesWithItsCloseButton()
+        {
+            using (frmCredentials oForm = new frmCredentials())
+            {
+                bool bClosed = false;
+                oForm.FormClosed += delegate { bClosed = true; };
+                oForm.Show();
+                Application.DoEvents();
+                Control oClose = Field<Control>(oForm, "btnClose");
+                System.Drawing.Point oPoint = oClose.PointToScreen(new System.Drawing.Point(oClose.Width / 2, oClose.Height / 2));
+                Process.Start(new ProcessStartInfo("xdotool", string.Format("mousemove {0} {1} click 1", oPoint.X, oPoint.Y)) { UseShellExecute = false }).WaitForExit();
+                for (DateTime oEnd = DateTime.Now.AddSeconds(10); !bClosed && DateTime.Now < oEnd; Thread.Sleep(20))
+                    Application.DoEvents();
+                Assert.True(bClosed);
+            }
+        }
+
         [Fact]
         public void SignInThatShowsTheFormAgainIsAFailedLogin()
         {

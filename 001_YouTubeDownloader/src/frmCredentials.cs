@@ -27,6 +27,10 @@ namespace YouTubeDownloader
                 lblUsername.Text = Properties.Resources.Credential_Username;
                 lblPassword.Text =  Properties.Resources.Credential_Password;
                 btnSave.Text = Properties.Resources.Credential_login;
+                // The empty label3 has no width; Mono's X11 driver leaves such a window on top and
+                // stacks the header picture right under it, over btnClose, which then gets no
+                // click. At the back of the z-order it leaves the others in their order.
+                label3.SendToBack();
                 this.BringToFront();
                 if (Program.sLanguageCode == "hi")
                 {

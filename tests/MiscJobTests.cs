@@ -211,6 +211,29 @@ namespace Tests
             }
         }
 
+        /// <summary>The main window's green button counts the trial's days down from the install day, then says it expired.</summary>
+        [Fact]
+        public void DaysRemainingButtonShowsTheTrialDaysLeftThenExpired()
+        {
+            int nSaved = Program.nInstalldate;
+            try
+            {
+                using (frmMain oForm = NewMainWindow())
+                {
+                    Program.nInstalldate = Program.GetCurrentDate();
+                    oForm.Show();
+                    Assert.Equal("Days left: 7", ModalAnswers.Field<Control>(oForm, "btnDaysRemaining").Text);
+                    Program.nInstalldate = Program.GetCurrentDate() - 8;
+                    ModalAnswers.Call(oForm, "SetRegistrationState");
+                    Assert.Equal("Trial expired", ModalAnswers.Field<Control>(oForm, "btnDaysRemaining").Text);
+                }
+            }
+            finally
+            {
+                Program.nInstalldate = nSaved;
+            }
+        }
+
         [Fact]
         public void CloseGoesToTheTrayUnlessThatSettingIsOff()
         {

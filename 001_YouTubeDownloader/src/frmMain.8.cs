@@ -783,7 +783,8 @@ namespace YouTubeDownloader
 
         /// <summary>
         /// Shows the registered or the trial face of the window: the register buttons, the trial's
-        /// download limit and the locked conversion and schedule options.
+        /// days left (or that it has expired), its download limit and the locked conversion and
+        /// schedule options.
         /// </summary>
         private void SetRegistrationState()
         {
@@ -794,6 +795,10 @@ namespace YouTubeDownloader
                 lblTopUnregistered.Visible = !bRegistered;
                 btnTopRegisterNow.Visible = !bRegistered;
                 btnDaysRemaining.Visible = !bRegistered;
+                int nToday = Program.GetCurrentDate();
+                int nTrialDays = Convert.ToInt32(Program.sTrialDays);
+                btnDaysRemaining.Text = Program.IsTrialExpired(Program.nInstalldate, nToday, nTrialDays) ? Resources.Main_TrialExpired
+                    : string.Format(Resources.Main_DaysRemaining, nTrialDays - (nToday - Program.nInstalldate));
                 btnTabRegister.Visible = !bRegistered;
                 registerToolStripMenuItem.Visible = !bRegistered;
                 mnuSettingsSeperator2.Visible = !bRegistered;

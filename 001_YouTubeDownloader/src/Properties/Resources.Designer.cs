@@ -1543,6 +1543,15 @@ namespace YouTubeDownloader.Properties {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string Main_DaysRemaining {
+            get {
+                return ResourceManager.GetString("Main_DaysRemaining", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string Main_DownloadListEmpty {
             get {
                 return ResourceManager.GetString("Main_DownloadListEmpty", resourceCulture);
@@ -2293,6 +2302,15 @@ namespace YouTubeDownloader.Properties {
         internal static string Main_tabSearchResultText {
             get {
                 return ResourceManager.GetString("Main_tabSearchResultText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string Main_TrialExpired {
+            get {
+                return ResourceManager.GetString("Main_TrialExpired", resourceCulture);
             }
         }
         

@@ -53,7 +53,6 @@ namespace Tests
         /// <summary>Joins the groups as Stop does; returns whether RecordingStopped was raised.</summary>
         private static bool Join(frmMain oForm, string sRoot, params cRecordGroup[] oGroups)
         {
-            Program.sFFMPEGPath = "ffmpeg";
             Program.sRecordingLocation = Path.Combine(sRoot, "out");
             Program.nToUseSelectedResWidth = 320;
             Program.nToUseSelectedResHeight = 240;
@@ -71,7 +70,17 @@ namespace Tests
             string sRoot = Path.Combine(Path.GetTempPath(), "RecorderTests_" + Guid.NewGuid().ToString("N"));
             Program.sCurrentWorkingDirectory = Path.Combine(sRoot, "work");
             Directory.CreateDirectory(Program.sCurrentWorkingDirectory);
+            Program.sFFMPEGPath = "ffmpeg";
             return sRoot;
+        }
+
+        /// <summary>A 1.5-second sound in sDir, named by ticks as the recorder names its audio files.</summary>
+        private static string MakeSound(string sDir, long nTicks)
+        {
+            Directory.CreateDirectory(sDir);
+            string sFile = Path.Combine(sDir, nTicks + ".wav");
+            Run("ffmpeg", "-v error -f lavfi -i sine=duration=1.5 -y \"" + sFile + "\"");
+            return sFile;
         }
 
         [Fact]
@@ -92,6 +101,47 @@ namespace Tests
                 double nSeconds = double.Parse(Run("ffprobe", "-v error -show_entries format=duration -of csv=p=0 \"" + Program.sCurrentVideoFileName + "\""), CultureInfo.InvariantCulture);
                 Assert.InRange(nSeconds, 1.8, 2.3);
                 Assert.Equal("320,240", Run("ffprobe", "-v error -select_streams v -show_entries stream=width,height -of csv=p=0 \"" + Program.sCurrentVideoFileName + "\""));
+            }
+            Directory.Delete(sRoot, true);
+        }
+
+        /// <summary>
+        /// A speaker piece and a mic file that both started 0.3 s before the video get the same FFmpeg offsets in the
+        /// join: the lead cut with -ss, and from the second stretch on the same delay (that stretch's start).
+        /// </summary>
+        [Fact]
+        public void MicThatStartedBeforeTheVideoGetsTheSpeakerPiecesOffsets()
+        {
+            string sRoot = NewWorkingDirectory();
+            // FFmpeg through a wrapper that keeps the arguments of each call.
+            Program.sFFMPEGPath = Path.Combine(sRoot, "ffmpeg");
+            File.WriteAllText(Program.sFFMPEGPath, "#!/bin/sh\nprintf '%s\\n' \"$*\" >> \"$0.args\"\nexec ffmpeg \"$@\"\n");
+            Run("chmod", "+x \"" + Program.sFFMPEGPath + "\"");
+            using (frmMain oForm = new frmMain())
+            {
+                long nTicks = DateTime.Now.Ticks;
+                List<cRecordGroup> lstGroups = new List<cRecordGroup>();
+                for (int i = 0; i < 2; i++)
+                {
+                    cRecordGroup oGroup = new cRecordGroup { VideoFileName = MakeStretch(Program.sCurrentWorkingDirectory, nTicks + i), RecordSpeaker = true, RecordMic = true };
+                    long nStart = new FileInfo(oGroup.VideoFileName).CreationTime.Ticks - 3000000;
+                    oGroup.AudioFiles.Add(MakeSound(Path.Combine(Program.sCurrentWorkingDirectory, "speaker"), nStart));
+                    oGroup.MicAudioFileName = MakeSound(Path.Combine(Program.sCurrentWorkingDirectory, "mic"), nStart);
+                    lstGroups.Add(oGroup);
+                }
+                string sFFmpeg = Program.sFFMPEGPath;
+
+                Assert.True(Join(oForm, sRoot, lstGroups.ToArray()));
+
+                string sMix = Array.Find(File.ReadAllLines(sFFmpeg + ".args"), sLine => sLine.Contains("amix="));
+                // Inputs 1 and 2 are the first stretch's speaker piece and mic, 3 and 4 the second's.
+                System.Text.RegularExpressions.MatchCollection oFilters = System.Text.RegularExpressions.Regex.Matches(sMix, "\\[(\\d):a\\](adelay=\\d+\\|\\d+,)? volume");
+                Assert.Equal(4, oFilters.Count);
+                Assert.Equal(string.Empty, oFilters[0].Groups[2].Value);
+                Assert.Equal(string.Empty, oFilters[1].Groups[2].Value);
+                Assert.NotEqual(string.Empty, oFilters[2].Groups[2].Value);
+                Assert.Equal(oFilters[2].Groups[2].Value, oFilters[3].Groups[2].Value);
+                Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(sMix, " -ss 0[.,]3 -i").Count);
             }
             Directory.Delete(sRoot, true);
         }

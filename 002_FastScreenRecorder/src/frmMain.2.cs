@@ -269,12 +269,13 @@ namespace FastScreenRecorder
                                 sTempStrSS = " -ss " + ((double)nTotalMillSeconds / 1000);
                             }
 
-                            // From the second segment on, the mic delay is always reset to the
-                            // segment's start plus any positive own offset. Any -ss trim chosen
-                            // above is also kept.
+                            // From the second segment on, the mic is delayed by the segment's
+                            // start plus its own offset when it started after the video. When it
+                            // started first, its lead is cut with -ss above and, as for the speaker
+                            // pieces, only the segment's start delays it.
                             if (nTotalTimeForVideo > 0)
                             {
-                                if (nTotalMillSeconds < 0)
+                                if (!string.IsNullOrEmpty(sTempStrSS))
                                 {
                                     nTotalMillSeconds = 0;
                                 }

@@ -101,6 +101,10 @@ static int Open(void)
     pUngrabKey = dlsym(pLib, "XUngrabKey"); pNextEvent = dlsym(pLib, "XNextEvent");
     pSendEvent = dlsym(pLib, "XSendEvent"); pInternAtom = dlsym(pLib, "XInternAtom");
     pFlush = dlsym(pLib, "XFlush"); pSync = dlsym(pLib, "XSync"); pSetErrorHandler = dlsym(pLib, "XSetErrorHandler");
+    /* The listener blocks in XNextEvent while RegisterHotKey grabs on the same display from the UI
+       thread: Xlib locks a display for that only when threads were initialised before it opened. */
+    int (*pInitThreads)(void) = dlsym(pLib, "XInitThreads");
+    pInitThreads();
     g_pDisplay = pOpenDisplay(0);
     if (!g_pDisplay) return 0;
     pthread_t oThread;

@@ -29,6 +29,7 @@ namespace Tests
             Directory.CreateDirectory(sFolder);
             Program.sFFMPEGPath = "/usr/bin/ffmpeg";
             Program.bRegistered = false;
+            HistoryTests.ForgetSaved("https://www.youtube.com/watch?v=dlclip");
             VideoDownloader oVD = new VideoDownloader("https://www.youtube.com/watch?v=dlclip", "Best Available", sFolder, true, "127.0.0.1", oWeb.nPort);
             ManualResetEvent oDone = new ManualResetEvent(false);
             string sError = null;

@@ -53,6 +53,24 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Deletes the saved downloads of sUrl: a download test's threads may still save it after the test
+        /// ended, and every saved download is loaded by the main window's list (LoadCurrentList).
+        /// </summary>
+        internal static void ForgetSaved(string sUrl)
+        {
+            using (RegistryKey oKey = Registry.CurrentUser.OpenSubKey(Program.sRegistryLocation + "\\DownloadList", true))
+            {
+                foreach (string sId in oKey == null ? new string[0] : oKey.GetValueNames())
+                {
+                    VideoDownloader oVD = new VideoDownloader(true);
+                    oVD.LoadDetail(System.Text.Encoding.Unicode.GetString((byte[])oKey.GetValue(sId)));
+                    if (oVD.Videourl == sUrl)
+                        oKey.DeleteValue(sId, false);
+                }
+            }
+        }
+
         [Fact]
         public void HistoryListsTheRemovedDownloadsOnly()
         {

@@ -156,6 +156,7 @@ namespace Tests
             cYtUtility oSaved = Program.oYoutube;
             IWebProxy oSavedProxy = WebRequest.DefaultWebProxy;
             string sFolder = Path.Combine(oWeb.sDir, "downloads");
+            HistoryTests.ForgetSaved("https://www.youtube.com/watch?v=membclip001");
             VideoDownloader oVideo = new VideoDownloader("https://www.youtube.com/watch?v=membclip001", "Medium", sFolder, true, "127.0.0.1", oWeb.nPort);
             int nAsked = 0;
             oVideo.AuthenticationRequired += delegate { nAsked++; };

@@ -114,6 +114,9 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadWorldFloat", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 
@@ -200,6 +203,12 @@ namespace YouTubeDownloader
                         string sVideoUrlToDownload = @"https://www.youtube.com/watch?v=" + sVideoID;
                         StartDownloadYoutube(sVideoUrlToDownload);
                     }
+                    else
+                    {
+                        m_DownloadState = enumDownloadState.ErrorOccured;
+                        Exception oEx = new Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
+                        DownloadErrorHandler(this, oEx);
+                    }
                 }
                 else
                 {
@@ -211,6 +220,9 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadZeroDollar", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 
@@ -271,9 +283,9 @@ namespace YouTubeDownloader
                 }
 
                 string sVideoTitle = string.Empty;
-                // Captures the object body between "'{" and "};". Singleline lets it span line
+                // Captures the object body between "'{" and "}';". Singleline lets it span line
                 // breaks. For "__watch.videoDetailsJSON = '{"a":1}';" the group is "\"a\":1".
-                string sDetailObjectPattern = @"__watch\.videoDetailsJSON[ ]{0,}=[ ]{0,}'{(.*?)};";
+                string sDetailObjectPattern = @"__watch\.videoDetailsJSON[ ]{0,}=[ ]{0,}'{(.*?)}';";
                 Match oDataRegexMatch = Regex.Match(strSource, sDetailObjectPattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 if (oDataRegexMatch != null && !string.IsNullOrEmpty(oDataRegexMatch.Value) && oDataRegexMatch.Groups.Count > 1)
                 {
@@ -438,6 +450,14 @@ namespace YouTubeDownloader
                         }
                     }
 
+                    if (string.IsNullOrEmpty(sDownloadUrl))
+                    {
+                        m_DownloadState = enumDownloadState.ErrorOccured;
+                        Exception oEx = new Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
+                        DownloadErrorHandler(this, oEx);
+                        return;
+                    }
+
                     // E.g. location "C:\v", title "Clip" and quality "medium" give
                     // "C:\v\Clip_medium.mp4". GetUniqueFileName is then applied so an existing
                     // file is not reused.
@@ -471,8 +491,10 @@ namespace YouTubeDownloader
             }
             catch (Exception ex)
             {
-                // Failures here are only logged, and the download state is not changed.
+                // Failures here are logged and reported as a download error.
                 oErrorLog.Write("StartDownloadVeoh", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
             }
         }
     }

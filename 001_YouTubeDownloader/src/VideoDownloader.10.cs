@@ -204,6 +204,7 @@ public partial class VideoDownloader
 					}
 					if (stream != null)
 					{
+						stream.Close();
 						stream = null;
 					}
 					if (httpWebRequest != null)
@@ -212,6 +213,7 @@ public partial class VideoDownloader
 					}
 					if (webResponse != null)
 					{
+						webResponse.Close();
 						webResponse = null;
 					}
 				}
@@ -248,6 +250,7 @@ public partial class VideoDownloader
 				}
 				if (stream != null)
 				{
+					stream.Close();
 					stream = null;
 				}
 				if (httpWebRequest != null)
@@ -256,6 +259,7 @@ public partial class VideoDownloader
 				}
 				if (webResponse != null)
 				{
+					webResponse.Close();
 					webResponse = null;
 				}
 			}
@@ -401,6 +405,7 @@ public partial class VideoDownloader
 					}
 					if (stream != null)
 					{
+						stream.Close();
 						stream = null;
 					}
 					if (httpWebRequest != null)
@@ -409,6 +414,7 @@ public partial class VideoDownloader
 					}
 					if (webResponse != null)
 					{
+						webResponse.Close();
 						webResponse = null;
 					}
 				}
@@ -448,6 +454,7 @@ public partial class VideoDownloader
 				}
 				if (stream != null)
 				{
+					stream.Close();
 					stream = null;
 				}
 				if (httpWebRequest != null)
@@ -456,6 +463,7 @@ public partial class VideoDownloader
 				}
 				if (webResponse != null)
 				{
+					webResponse.Close();
 					webResponse = null;
 				}
 			}
@@ -496,6 +504,7 @@ public partial class VideoDownloader
 			// numeric list.
 			list2.Add("partfilenames.txt");
 			list2.Add("filenames.txt");
+			list2.Add("combined.mp4");
 			if (File.Exists(text4))
 			{
 				text3 = text3 + "file '" + text4.Replace("'", "'\\''") + "'" + Environment.NewLine;
@@ -557,6 +566,11 @@ public partial class VideoDownloader
 				{
 					Directory.Delete(text2, recursive: true);
 				}
+			}
+			else if (File.Exists(text4))
+			{
+				File.Move(text4, m_FileName);
+				Directory.Delete(text2, recursive: true);
 			}
 		}
 		catch (Exception ex)
@@ -846,6 +860,11 @@ public partial class VideoDownloader
 			}
 			else
 			{
+				if (!string.IsNullOrEmpty(text4))
+				{
+					File.Move(Path.Combine(text2, Path.GetFileName(m_FileName)), m_FileName);
+					text4 = string.Empty;
+				}
 				bMergingCompleted = true;
 			}
 			if (bMergingCompleted && m_Resume && !string.IsNullOrEmpty(text4))

@@ -453,9 +453,12 @@ namespace YouTubeDownloader
             }
             catch (Exception enew)
             {
-                // Failures after the download table is built are only logged here. No error
-                // handler is called and the state is left as it was.
+                // Failures after the download table is built are logged, the state is set to
+                // error and the error handler is called.
                 oErrorLog.Write("StartDownloadCollegeHumor", enew.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, enew);
+                SaveDetail();
             }
 
         }
@@ -899,9 +902,12 @@ namespace YouTubeDownloader
             }
             catch (Exception e)
             {
-                // Failures at this stage are only logged. The state is not changed and no error
+                // Failures at this stage are logged, the state is set to error and the error
                 // handler runs.
                 oErrorLog.Write("StartDownloadAcademicearth", e.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, e);
+                SaveDetail();
             }
 
         }

@@ -100,8 +100,7 @@ namespace YouTubeDownloader
                                     if (blipMediaHashtable.ContainsKey(@"media_height") && blipMediaHashtable[@"media_height"] != null)
                                     {
                                         // Convert.ToInt32 throws on a height that is not numeric.
-                                        // The outer catch then only logs it, and no error event is
-                                        // raised.
+                                        // The outer catch then logs it and raises the error event.
                                         mediaHeight = Convert.ToInt32(blipMediaHashtable[@"media_height"]);
                                     }
 
@@ -299,7 +298,7 @@ namespace YouTubeDownloader
                     string regexSearch = new string(Path.GetInvalidFileNameChars());
                     videoTitle = Regex.Replace(videoTitle, "[" + Regex.Escape(regexSearch) + "]", "");
                 }
-                // Nothing happens when no row was collected, and no error is reported here.
+                // When no row was collected, an error is reported in the else branch below.
                 if (oTable.Rows.Count > 0)
                 {
                     // m_QualityWithoutSpace is filled from m_Quality only when it is empty, so a
@@ -410,10 +409,21 @@ namespace YouTubeDownloader
                     DownloadStartedHandler(this, title, m_ImagePath);
                     Start();
                 }
+                else
+                {
+                    m_DownloadState = enumDownloadState.ErrorOccured;
+
+                    Exception exp = new Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
+
+                    DownloadErrorHandler(this, exp);
+                }
             }
             catch (Exception exp)
             {
                 oErrorLog.Write(@"StartDownloadBliptv", exp.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, exp);
+                SaveDetail();
             }
         }
 
@@ -756,6 +766,9 @@ namespace YouTubeDownloader
             catch (Exception exp)
             {
                 oErrorLog.Write(@"StartDownloadBlinkx", exp.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, exp);
+                SaveDetail();
             }
         }
     }

@@ -20,8 +20,7 @@ namespace YouTubeDownloader
         /// Resolves the page at m_Videourl into stream links, picks one for m_Quality and starts
         /// the download. Tries three sources in order: an XML config named by cnf='...', then a
         /// video_config object inside the first iframe, then direct &lt;video src&gt; links. Every
-        /// failure ends in ErrorOccured via DownloadErrorHandler, except exceptions in the second
-        /// try block, which are only logged.
+        /// failure ends in ErrorOccured via DownloadErrorHandler.
         /// </summary>
         private void StartDownloadAnitube()
         {
@@ -177,8 +176,8 @@ namespace YouTubeDownloader
                                         {
                                             // Assumes the decoded root is an object and each
                                             // stream is an object. Any other shape throws
-                                            // InvalidCastException, which is only logged by the
-                                            // outer catch and leaves no error state.
+                                            // InvalidCastException, which the outer catch reports
+                                            // as an error.
                                             var jsonData = (Hashtable)jsonResult;
                                             if (jsonData.ContainsKey("streams") && jsonData["streams"] != null)
                                             {
@@ -456,9 +455,11 @@ namespace YouTubeDownloader
             catch (Exception exError)
             {
                 // Exceptions from parsing, the config or API requests, or the handlers end up
-                // here. They are only logged, so m_DownloadState keeps its earlier value and no
-                // error event is raised.
+                // here. They are logged and reported as an error.
                 oErrorLog.Write("StartDownloadAnitube", exError.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, exError);
+                this.SaveDetail();
             }
         }
 
@@ -556,9 +557,10 @@ namespace YouTubeDownloader
                             downloadTitle = Convert.ToString(jsonData["title"]);
                         }
 
-                        // Sent even when id or secret is empty. A failure here throws into the
-                        // outer catch and is only logged, and the REST API fallback is then never
-                        // tried.
+                        // Sent even when id or secret is empty. A failure here is logged, and the
+                        // REST API fallback below is then tried.
+                        try
+                        {
                         request = (HttpWebRequest)WebRequest.Create(string.Format("http://www.flickr.com/apps/video/video_mtl_xml.gne?v=x&photo_id={0}&secret={1}", id, secret));
                         request.UserAgent = "Mozilla/5.0";
                         if (m_UseProxy)
@@ -674,6 +676,11 @@ namespace YouTubeDownloader
                                 }
                             }
 
+                        }
+                        }
+                        catch (Exception exXml)
+                        {
+                            oErrorLog.Write("StartDownloadFlickr|VideoMtlXml", exXml.Message);
                         }
                     }
                 }
@@ -819,11 +826,13 @@ namespace YouTubeDownloader
 
                 if (!string.IsNullOrEmpty(downloadTitle))
                 {
-                    // This ANSI-to-UTF-8 round trip is applied a second time, including to a title
-                    // that was already converted above. Changing either step changes how non-ASCII
-                    // titles come out.
-                    Byte[] encodedBytes = Encoding.Default.GetBytes(downloadTitle);
-                    downloadTitle = Encoding.UTF8.GetString(encodedBytes);
+                    // This ANSI-to-UTF-8 round trip is applied only to a title taken from the init
+                    // JSON, since a title found in the page was already converted above.
+                    if (match == null || string.IsNullOrEmpty(match.Value) || match.Groups.Count < 2)
+                    {
+                        Byte[] encodedBytes = Encoding.Default.GetBytes(downloadTitle);
+                        downloadTitle = Encoding.UTF8.GetString(encodedBytes);
+                    }
                     downloadFileName = HttpUtility.HtmlDecode(downloadTitle);
                     m_VideoTitle = downloadTitle = downloadFileName;
                     string invalidFileChars = new string(Path.GetInvalidFileNameChars());
@@ -939,9 +948,11 @@ namespace YouTubeDownloader
             }
             catch (Exception exError)
             {
-                // Errors after the page fetch are only logged here. No error state or error event
-                // is raised from this catch.
+                // Errors after the page fetch are logged, and the download is marked as failed.
                 oErrorLog.Write("StartDownloadFlickr", exError.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, exError);
+                SaveDetail();
             }
         }
 

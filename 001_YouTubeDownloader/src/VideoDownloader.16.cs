@@ -295,10 +295,12 @@ namespace YouTubeDownloader
                     }
                     if (stm != null)
                     {
+                        stm.Close();
                         stm = null;
                     }
                     if (hwrs != null)
                     {
+                        hwrs.Close();
                         hwrs = null;
                     }
                     if (hwrq != null)
@@ -350,6 +352,7 @@ namespace YouTubeDownloader
                         }
                         if (hwrs3 != null)
                         {
+                            hwrs3.Close();
                             hwrs3 = null;
                         }
                     }
@@ -451,8 +454,8 @@ namespace YouTubeDownloader
             }
             finally
             {
-                // Only the file streams are closed here. The network objects are just released by
-                // setting them to null.
+                // The file streams, the responses and their streams are closed here; the requests
+                // are released by setting them to null.
                 if (fs != null)
                 {
                     fs.Close();
@@ -461,6 +464,7 @@ namespace YouTubeDownloader
                 }
                 if (stm != null)
                 {
+                    stm.Close();
                     stm = null;
                 }
                 if (hwrq != null)
@@ -469,6 +473,7 @@ namespace YouTubeDownloader
                 }
                 if (hwrs != null)
                 {
+                    hwrs.Close();
                     hwrs = null;
                 }
                 if (fs1 != null)
@@ -479,6 +484,7 @@ namespace YouTubeDownloader
                 }
                 if (stm1 != null)
                 {
+                    stm1.Close();
                     stm1 = null;
                 }
                 if (hwrq1 != null)
@@ -487,6 +493,7 @@ namespace YouTubeDownloader
                 }
                 if (hwrs1 != null)
                 {
+                    hwrs1.Close();
                     hwrs1 = null;
                 }
             }

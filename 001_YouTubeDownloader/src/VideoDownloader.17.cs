@@ -510,6 +510,7 @@ namespace YouTubeDownloader
                         }
                         if (httpWebResponse2 != null)
                         {
+                            httpWebResponse2.Close();
                             httpWebResponse2 = null;
                         }              
                         
@@ -995,10 +996,12 @@ namespace YouTubeDownloader
                 // variables keep their values.
                 if (resStream != null)
                 {
+                    resStream.Close();
                     resStream = null;
                 }
                 if (res != null)
                 {
+                    res.Close();
                     res = null;
                 }
                 if (req != null)

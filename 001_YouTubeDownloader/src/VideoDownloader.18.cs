@@ -553,9 +553,9 @@ namespace YouTubeDownloader
                                 {
                                     errMsg = errMsg.ToLower();
                                     // A full disk is recognised by this English message text. Only
-                                    // this case closes the streams early, deletes the partial
-                                    // target file and stops the copy. Other copy errors are
-                                    // swallowed, and the copy continues with the next part.
+                                    // this case deletes the partial target file. Other copy errors
+                                    // close the streams, stop the copy and are reported as a
+                                    // segment error.
                                     if (errMsg.Contains("there is not enough space on the disk"))
                                     {
                                         if (br != null)
@@ -597,6 +597,13 @@ namespace YouTubeDownloader
                                         break;
                                     }
                                 }
+                                br.Close();
+                                fs.Close();
+                                fs.Dispose();
+                                br = null;
+                                fs = null;
+                                bErrorOccuredInner = true;
+                                break;
                             }
                             if (br != null)
                             {
@@ -678,6 +685,7 @@ namespace YouTubeDownloader
                         Program.DoNotUnEscape(oAudioHWebRequest.Address);
 
                         oAudioHResponse = oAudioHWebRequest.GetResponse();
+                        oAudioHResponse.Close();
 
                         oAudioHResponse = null;
                         oAudioHWebRequest = null;
@@ -721,6 +729,10 @@ namespace YouTubeDownloader
                         // The placeholder at index 0 is completed, has no part path and holds the
                         // video size. The check above and the folder lookup on resume rely on this
                         // shape.
+                        if (lstThreadStateInfo == null)
+                        {
+                            lstThreadStateInfo = new List<ThreadStateInfo>();
+                        }
                         lstThreadStateInfo.Clear();
                         ThreadStateInfo oThreadStateInfoTemp = new ThreadStateInfo();
                         oThreadStateInfoTemp.nReceivedSize = nExistingFileLength;
@@ -896,6 +908,13 @@ namespace YouTubeDownloader
                                             break;
                                         }
                                     }
+                                    br.Close();
+                                    fs.Close();
+                                    fs.Dispose();
+                                    br = null;
+                                    fs = null;
+                                    bErrorOccuredInner = true;
+                                    break;
                                 }
                                 if (br != null)
                                 {

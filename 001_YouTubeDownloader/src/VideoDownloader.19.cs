@@ -221,12 +221,18 @@ namespace YouTubeDownloader
             }
             finally
             {
-                // These only clear the local references. The response and its stream are not
-                // closed here.
+                // The response and its stream are closed here, then the local references are
+                // cleared.
                 if (resStream != null)
+                {
+                    resStream.Close();
                     resStream = (Stream)null;
+                }
                 if (res != null)
+                {
+                    res.Close();
                     res = (WebResponse)null;
+                }
                 if (req != null)
                     req = (HttpWebRequest)null;
             }

@@ -371,7 +371,7 @@ namespace YouTubeDownloader
                                         if (parts.Length > 1 && !string.IsNullOrEmpty(parts[0])) {
                                             if (parts[0] == "filepath") {
                                                 filepath = parts[1];
-                                            } else if (parts[0] == "mid") {
+                                            } else if (parts[0] == "mid" || parts[0] == "amp;mid") {
                                                 midResult = parts[1];
                                             } 
                                         }

@@ -381,9 +381,12 @@ namespace YouTubeDownloader
             }
             catch (Exception ex)
             {
-                // Errors here are only logged; m_DownloadState and the error handler are left as
-                // they were.
+                // Errors here are logged, the state is set to ErrorOccured and the error handler
+                // is raised.
                 oErrorLog.Write("StartDownloadLemonde", ex.Message);
+                m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
+                this.DownloadErrorHandler(this, ex);
+                this.SaveDetail();
             }
         }
         #endregion
@@ -633,9 +636,12 @@ namespace YouTubeDownloader
             }
             catch (Exception ex)
             {
-                // A failure here is only logged; unlike StartDownloadSohu, the state is not set to
-                // ErrorOccured and no error event is raised.
+                // A failure here is logged; as in StartDownloadSohu, the state is set to
+                // ErrorOccured and the error event is raised.
                 oErrorLog.Write("StartDownloadS56_2", ex.Message);
+                m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
+                this.DownloadErrorHandler(this, ex);
+                this.SaveDetail();
             }
         }
         #endregion

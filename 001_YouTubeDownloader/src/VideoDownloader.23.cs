@@ -292,8 +292,8 @@ namespace YouTubeDownloader
                             string m_QualityWithoutSpaceandLower = m_QualityWithoutSpace.ToLower();
                             // Any high quality, "best available" or a single variant takes the
                             // tallest stream. "large" takes the taller of two variants, or the
-                            // "360" variant when there are more; the lookup below throws if no
-                            // variant has that height. Every other request takes the shortest.
+                            // "360" variant when there are more, else the shortest. Every other
+                            // request takes the shortest.
                             if ((dResolutions.Count == 1) || (m_QualityWithoutSpaceandLower == this.sBestAvailable))
                             {
                                 sPlayIndex = sResHigh;
@@ -310,14 +310,14 @@ namespace YouTubeDownloader
                                 }
                                 else
                                 {
-                                    sPlayIndex = "360";
+                                    sPlayIndex = dResolutions.ContainsKey("360") ? "360" : sResLow;
                                 }
                             }
                             else
                             {
                                 sPlayIndex = sResLow;
                             }
-                            string sPlayUrl = dResolutions[sPlayIndex];
+                            string sPlayUrl = new Uri(new Uri(sm3u8source), dResolutions[sPlayIndex]).AbsoluteUri;
                             string sm3u8DownloadUrl = sPlayUrl;
                             sIndex = sPlayUrl.Substring(0, sPlayUrl.LastIndexOf("/"));
                             string[] splitsm3u8UrlValues = GetStringFromUrl(sm3u8DownloadUrl, string.Empty).Split(new string[] { "\n" }, StringSplitOptions.None);
@@ -446,9 +446,11 @@ namespace YouTubeDownloader
             }
             catch (Exception ex)
             {
-                // Errors here are only logged. The state and error event are not changed in this
-                // catch.
+                // Errors here are logged, then the state is set and the error event raised.
                 oErrorLog.Write("StartDownloadLittlethings", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 
@@ -888,10 +890,12 @@ namespace YouTubeDownloader
                     }
                     if (stream != null)
                     {                        
+                        stream.Close();
                         stream = null;
                     }
                     if (csWebResponse != null)
                     {                        
+                        csWebResponse.Close();
                         csWebResponse = null;
                     }
                     if (csWebRequest != null)

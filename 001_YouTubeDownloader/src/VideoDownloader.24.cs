@@ -271,15 +271,15 @@ namespace YouTubeDownloader
                                 else if (quality == "large")
                                 {
                                     // With exactly two streams, "large" resolves to the better
-                                    // one. Otherwise it expects a stream whose height fell in the
-                                    // 361 to 540 range to exist under the "large" key.
+                                    // one. Otherwise it uses a stream whose height fell in the
+                                    // 361 to 540 range under the "large" key, or the best one.
                                     if (streamUrls.Count == 2)
                                     {
                                         selectedKey = bestKey;
                                     }
                                     else
                                     {
-                                        selectedKey = "large";
+                                        selectedKey = streamUrls.ContainsKey("large") ? "large" : bestKey;
                                     }
                                 }
                                 else
@@ -433,6 +433,9 @@ namespace YouTubeDownloader
             catch (Exception ex2)
             {
                 this.oErrorLog.Write("StartDownloadYouku", ex2.Message);
+                this.m_DownloadState = enumDownloadState.ErrorOccured;
+                this.DownloadErrorHandler(this, ex2);
+                this.SaveDetail();
             }
         }
 
@@ -540,10 +543,12 @@ namespace YouTubeDownloader
                     }
                     if (responseStream != null)
                     {
+                        responseStream.Close();
                         responseStream = null;
                     }
                     if (httpWebResponse != null)
                     {
+                        httpWebResponse.Close();
                         httpWebResponse = null;
                     }
                     if (httpWebRequest != null)
@@ -584,6 +589,7 @@ namespace YouTubeDownloader
                     }
                     if (responseStream != null)
                     {
+                        responseStream.Close();
                         responseStream = null;
                     }
                     if (httpWebRequest != null)
@@ -592,6 +598,7 @@ namespace YouTubeDownloader
                     }
                     if (httpWebResponse != null)
                     {
+                        httpWebResponse.Close();
                         httpWebResponse = null;
                     }
                 }
@@ -877,7 +884,7 @@ namespace YouTubeDownloader
                                                             variants[height] = variantUrl;
                                                         }
                                                         // The height must be numeric, or Convert.ToInt32
-                                                        // throws and the outer catch only logs. bestKey and
+                                                        // throws into the outer catch. bestKey and
                                                         // worstKey start at "0" and "5000" so the first
                                                         // variant replaces both.
                                                         int heightValue = Convert.ToInt32(height);
@@ -917,8 +924,9 @@ namespace YouTubeDownloader
                                             else
                                             {
                                                 // "large" picks the 480-line variant by its literal
-                                                // height key when there are three or more variants.
-                                                selectedKey = "480";
+                                                // height key when there are three or more variants,
+                                                // or the best variant when none has that height.
+                                                selectedKey = variants.ContainsKey("480") ? "480" : bestKey;
                                             }
                                         }
                                         else
@@ -999,6 +1007,8 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadBoxTv", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
             }
         }
     }

@@ -110,7 +110,7 @@ namespace YouTubeDownloader
                     if (oMatch == null || string.IsNullOrEmpty(oMatch.Value))
                     {
                         // new Uri throws on a relative or malformed m_Videourl. The catch at the
-                        // end of the method then only logs it, and no error event is raised.
+                        // end of the method then logs it and raises the error event.
                         Uri oUri = new Uri(m_Videourl);
                         string strMediaDomain = oUri.Host;
                         bool bIsMediaUrl = false;
@@ -139,7 +139,7 @@ namespace YouTubeDownloader
                             // as entities), so it has to be HtmlDecoded before it can be parsed as
                             // JSON. cJson.JsonDecode is expected to return a Hashtable for a JSON
                             // object. A top-level array or other type would make the cast below
-                            // throw, and the outer catch would only log that.
+                            // throw, and the outer catch would log that and raise the error event.
                             object resultObject = cJson.JsonDecode(HttpUtility.HtmlDecode(oMatch.Groups[1].Value));
                             if (resultObject != null)
                             {
@@ -422,9 +422,11 @@ namespace YouTubeDownloader
             }
             catch (Exception oException)
             {
-                // Any exception is only logged. m_DownloadState is not set to ErrorOccured and
-                // DownloadErrorHandler is not raised on this path.
+                // Any exception is logged, m_DownloadState is set to ErrorOccured and
+                // DownloadErrorHandler is raised on this path.
                 oErrorLog.Write("StartDownloadIGN", oException.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, new Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured")));
             }
         }
 
@@ -655,8 +657,8 @@ namespace YouTubeDownloader
                         // A null XmlResolver stops LoadXml from fetching any external DTD or
                         // entity that the downloaded XML refers to.
                         xmlDoc.XmlResolver = null;
-                        // LoadXml throws on malformed XML. The catch only logs it, and no error
-                        // event is raised.
+                        // LoadXml throws on malformed XML. The catch logs it and raises the error
+                        // event.
                         xmlDoc.LoadXml(strVideaXml);
                         foreach (XmlNode node in xmlDoc.ChildNodes)
                         {
@@ -884,9 +886,11 @@ namespace YouTubeDownloader
             }
             catch (Exception oException)
             {
-                // The exception is only logged; the state is not set to ErrorOccured and no error
-                // event is raised.
+                // The exception is logged; the state is set to ErrorOccured and the error event
+                // is raised.
                 oErrorLog.Write("StartDownloadVideahu", oException.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, new Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured")));
             }
         }
     }

@@ -18,7 +18,7 @@ namespace YouTubeDownloader
         /// Pandora TV entry point. It fetches the page, follows an embedded YouTube id if one is
         /// present, and otherwise collects one stream per resolution (VOD) or the segment list
         /// (live). Then it names the file and starts the download. Exceptions inside the try are
-        /// only logged, so on a throw no error event is raised and the state is left as it was.
+        /// logged, then reported through the error event with the state set to ErrorOccured.
         /// </summary>
         private void StartDownloadPandoraTv()
         {
@@ -50,7 +50,7 @@ namespace YouTubeDownloader
                 string sPostRequestData = string.Empty;
                 int nCurrentSequence = 0;
                 // Keyed by segment sequence number; Dictionary.Add throws on a duplicate key,
-                // which lands in the catch below and silently ends the download.
+                // which lands in the catch below and ends the download with an error.
                 Dictionary<int, string> oMultipartUrl = new Dictionary<int, string>();
 
                 if (!string.IsNullOrEmpty(strSource))
@@ -318,7 +318,7 @@ namespace YouTubeDownloader
                                             {
                                                 sHashCode = "hd720";
                                             }
-                                            else if (Resolution > 336)
+                                            else if (Resolution > 360)
                                             {
                                                 sHashCode = "large";
                                             }
@@ -680,6 +680,8 @@ namespace YouTubeDownloader
             catch (Exception e)
             {
                 oErrorLog.Write("StartDownloadPandoraTv", e.Message);
+                this.m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, e);
 
             }
 
@@ -688,7 +690,7 @@ namespace YouTubeDownloader
         /// <summary>
         /// Rutube entry point. It resolves the video id from og:video, reads the play-options API,
         /// picks an HLS variant by quality, and downloads its .ts segments in parallel parts.
-        /// Exceptions inside the try are only logged.
+        /// Exceptions inside the try are logged and reported through the error event.
         /// </summary>
         private void StartDownloadRutube()
         {
@@ -1118,6 +1120,8 @@ namespace YouTubeDownloader
             catch (Exception e)
             {
                 oErrorLog.Write("StartDownloadRutube", e.Message);
+                this.m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, e);
 
             }
 

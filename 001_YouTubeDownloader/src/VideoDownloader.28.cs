@@ -160,7 +160,7 @@ namespace YouTubeDownloader
 					}
 					Program.DoNotUnEscape(httpWebRequest2.Address);
 					// This request only reads the audio length into num. If it fails, num stays 0,
-					// so the audio phase is skipped because num2 < num is false.
+					// and a run that was not stopped is marked as an error before the audio phase.
 					try
 					{
 						webResponse2 = httpWebRequest2.GetResponse();
@@ -284,6 +284,10 @@ namespace YouTubeDownloader
                     m_CurrentSequence = -1;
                 }
                 SaveDetail();
+                if (m_AdaptiveFmt && num == 0 && !m_Stop)
+                {
+                    flag = true;
+                }
                 // The audio is fetched only when some of it is still missing, the video finished
                 // without a stop, and no error occurred.
                 if (m_AdaptiveFmt && num2 < num && !m_Stop && !flag)
@@ -306,6 +310,7 @@ namespace YouTubeDownloader
 						httpWebRequest3.Credentials = CredentialCache.DefaultCredentials;
 						Program.DoNotUnEscape(httpWebRequest3.Address);
 						WebResponse webResponse3 = httpWebRequest3.GetResponse();
+						webResponse3.Close();
 						httpWebRequest3 = null;
 						webResponse3 = null;
 					}

@@ -211,9 +211,12 @@ namespace YouTubeDownloader
             }
             catch (Exception ex)
             {
-                // Failures after the page was fetched are only logged. The download state is not
-                // changed and no error handler is called here.
+                // Failures after the page was fetched are logged, and the download is marked as
+                // failed.
                 oErrorLog.Write("StartDownloadBitchute", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 
@@ -403,6 +406,9 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadRutv", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 
@@ -596,9 +602,10 @@ namespace YouTubeDownloader
                                 default:
                                     break;
                             }
-                            // This looks up the requested label exactly as stored. An empty result
-                            // leads to the quality prompt below.
-                            DownloadUrl = GetDownloadUrl(oTable, m_QualityWithoutSpace, ref Extension);
+                            // When the switch found nothing, this looks up the requested label
+                            // exactly as stored. An empty result leads to the quality prompt below.
+                            if (string.IsNullOrEmpty(DownloadUrl))
+                                DownloadUrl = GetDownloadUrl(oTable, m_QualityWithoutSpace, ref Extension);
                         }
                     }
                     //Check if the selected quality is available

@@ -761,7 +761,7 @@ namespace YouTubeDownloader
 											+ GetReversedString(sTempDecodeSIG, 59, 33) + sTempDecodeSIG[0]
 											+ GetReversedString(sTempDecodeSIG, 31, 1);
 										}
-										else if (sTempDecodeSIG.Length > 81)
+										else if (sTempDecodeSIG.Length > 83)
 										{
 											string sReverseSig = GetReversedString(sTempDecodeSIG, sTempDecodeSIG.Length - 1, 0);
 
@@ -1623,7 +1623,7 @@ namespace YouTubeDownloader
 													+ GetReversedString(sTempDecodeSIG, 59, 33) + sTempDecodeSIG[0]
 													+ GetReversedString(sTempDecodeSIG, 31, 1);
 												}
-												else if (sTempDecodeSIG.Length > 81)
+												else if (sTempDecodeSIG.Length > 83)
 												{
 													string sReverseSig = GetReversedString(sTempDecodeSIG, sTempDecodeSIG.Length - 1, 0);
 
@@ -1951,7 +1951,7 @@ namespace YouTubeDownloader
 										}
 										string sFNDataValue = GetMatchedValue(sOriginalUrl, "\\bn\\b=(.*?)(&|$)");
 										string sNFlowData = GetSignN(sFNDataValue);
-										if (!sNFlowData.StartsWith("enhanced_except_", StringComparison.CurrentCultureIgnoreCase))
+										if ((string.IsNullOrEmpty(sCipher) || string.IsNullOrEmpty(sJsFilePath)) && !sNFlowData.StartsWith("enhanced_except_", StringComparison.CurrentCultureIgnoreCase))
 										{
 											sOriginalUrl = sOriginalUrl.Replace("n=" + sFNDataValue, "n=" + sNFlowData);
 										}

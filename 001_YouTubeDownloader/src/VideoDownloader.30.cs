@@ -81,7 +81,8 @@ namespace YouTubeDownloader
 
                                         }
                                     }
-                                    break;
+                                    if (!string.IsNullOrEmpty(sVideoId))
+                                        break;
                                 }
                             }
                         }

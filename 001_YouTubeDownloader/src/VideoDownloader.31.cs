@@ -166,7 +166,7 @@ namespace YouTubeDownloader
                                         string m_sresolution = m.Groups[2].Value;
                                         // The index is moved past the tag so the URI line is read
                                         // and not scanned again. If the tag is the last line,
-                                        // indexing fails and the outer catch only logs it.
+                                        // indexing fails and the outer catch reports it.
                                         i++;
                                         string m_surl = m_sarysegment[i];
                                         // Keys are heights, so two variants with the same height
@@ -210,15 +210,14 @@ namespace YouTubeDownloader
                         else if (m_sqaulity == "large")
                         {
                             // With two variants, "large" maps to the higher one. With more, it
-                            // needs a variant that is exactly 360 high. If there is none, the
-                            // lookup below throws and the error is only logged.
+                            // takes the variant that is exactly 360 high, or the lowest one.
                             if (m_dictQuality.Count == 2)
                             {
                                 m_sneeddownloadres = m_shightestres;
                             }
                             else
                             {
-                                m_sneeddownloadres = "360";
+                                m_sneeddownloadres = m_dictQuality.ContainsKey("360") ? "360" : m_slowestres;
                             }
                         }
                         else
@@ -325,9 +324,12 @@ namespace YouTubeDownloader
             }
             catch (System.Exception ex)
             {
-                // Exceptions here are only logged. No error event is raised, so the state stays
-                // whatever was set before the failure.
+                // Exceptions here are logged, then the error state is set and the error event is
+                // raised.
                 oErrorLog.Write("StartDownloadbrighteon", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                System.Exception oEx = new System.Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
+                DownloadErrorHandler(this, oEx);
             }
         }
         /// <summary>

@@ -122,9 +122,8 @@ namespace YouTubeDownloader
                     }
                 }
 
-                // Encoding.Default is the system ANSI code page, not the charset the server
-                // declares. Non-ASCII text in UTF-8 pages can therefore come out garbled.
-                StreamReader objReader = new StreamReader(objResponse.GetResponseStream(), Encoding.Default);
+                // The body is decoded as UTF-8, so non-ASCII text in UTF-8 pages reads correctly.
+                StreamReader objReader = new StreamReader(objResponse.GetResponseStream(), Encoding.UTF8);
                 sJsText = objReader.ReadToEnd();
 
                 objReader.DiscardBufferedData();
@@ -557,10 +556,10 @@ namespace YouTubeDownloader
 
                     Program.DoNotUnEscape(objRequest.Address);
 
-                    // The header advertises gzip, deflate and br, but only GZip is decompressed
-                    // automatically. A deflate or br reply would be read as raw compressed bytes.
-                    objRequest.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip,deflate,br");
-                    objRequest.AutomaticDecompression = DecompressionMethods.GZip;
+                    // The header advertises gzip and deflate, and both are decompressed
+                    // automatically.
+                    objRequest.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip,deflate");
+                    objRequest.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
 
                     objResponse = (HttpWebResponse)objRequest.GetResponse();
                 }

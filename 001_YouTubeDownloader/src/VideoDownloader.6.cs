@@ -80,7 +80,7 @@ namespace YouTubeDownloader
         /// Resolves a Twitch URL to a live channel or a recorded video and reads the page title.
         /// Fetches an access token and the master playlist, picks one resolution playlist, collects
         /// its segment URLs by sequence number, and starts the matching downloader. Any exception
-        /// is logged and swallowed, so the caller gets no error event from that path.
+        /// is logged and reported through the error handler.
         /// </summary>
         private void StartDownloadTwitchTv() 
         {
@@ -348,9 +348,9 @@ namespace YouTubeDownloader
                                             }
                                             else
                                             {
-                                                // The fixed "360" is used as a key, so the playlist
-                                                // must contain a variant of exactly that height.
-                                                sFinalRes = "360"; 
+                                                // The 360 variant is preferred. Without one, the
+                                                // shortest variant is used.
+                                                sFinalRes = dicOfPlaylistsResolutionWise.ContainsKey("360") ? "360" : sTempMinRes; 
                                             }
                                         }
                                         else
@@ -550,7 +550,7 @@ namespace YouTubeDownloader
                                             }
                                             else
                                             {
-                                                sFinalRes = "360";
+                                                sFinalRes = dicOfPlaylistsResolutionWise.ContainsKey("360") ? "360" : sTempMinRes;
                                             }
                                         }
                                         else
@@ -680,6 +680,8 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadLiveStream", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
             }
         }
 
@@ -949,6 +951,8 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadUstreamTv", ex.Message); 
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
             }
         }
 

@@ -177,7 +177,7 @@ namespace YouTubeDownloader
                                 // Drops the leading dot, so ".mp4" is stored as "mp4". The
                                 // extension column holds the bare name, and the dot is added back
                                 // when the file name is built.
-                                strExtension = strExtension.Substring(1);
+                                strExtension = strExtension.TrimStart('.');
                                 // Only format codes listed in oResolutionValueBing become rows.
                                 // Other codes are skipped, so the table can end up empty even when
                                 // entries were found.
@@ -266,6 +266,9 @@ namespace YouTubeDownloader
             catch (Exception exDownloadStartDownloadBing)
             {
                 oErrorLog.Write("StartDownloadBing", exDownloadStartDownloadBing.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, exDownloadStartDownloadBing);
+                SaveDetail();
             }
         }
         #endregion
@@ -653,6 +656,9 @@ namespace YouTubeDownloader
                     catch (Exception exDownloadStartDownloadVimeo)
                     {
                         oErrorLog.Write("StartDownloadVimeo", exDownloadStartDownloadVimeo.Message);
+                        m_DownloadState = enumDownloadState.ErrorOccured;
+                        DownloadErrorHandler(this, exDownloadStartDownloadVimeo);
+                        SaveDetail();
                     }
                 }
                 else

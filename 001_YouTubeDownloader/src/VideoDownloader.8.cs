@@ -20,8 +20,8 @@ namespace YouTubeDownloader
         /// <summary>
         /// Resolves the Vimeo stream list and starts the download. It fills oTable with rows of {
         /// url, extension, quality tag, height }, picks a row by m_QualityWithoutSpace, builds a
-        /// unique file name under m_Location and calls Start(). Every early failure sets
-        /// ErrorOccured and raises the error event; failures after parsing begins are only logged.
+        /// unique file name under m_Location and calls Start(). Every failure sets ErrorOccured and
+        /// raises the error event.
         /// </summary>
         void StartDownloadVimeo()
         {
@@ -519,6 +519,8 @@ namespace YouTubeDownloader
                     catch (Exception ex)
                     {
                         oErrorLog.Write("StartDownloadVimeo", ex.Message);
+                        m_DownloadState = enumDownloadState.ErrorOccured;
+                        DownloadErrorHandler(this, ex);
                     }
                 }
                 else

@@ -575,6 +575,10 @@ namespace YouTubeDownloader
                                                         playlistUrlresult = dictNew["hd1080"];
                                                     }
                                                 }
+                                                if (string.IsNullOrEmpty(playlistUrlresult) && dictNew.ContainsKey(sHeightQuality))
+                                                {
+                                                    playlistUrlresult = dictNew[sHeightQuality];
+                                                }
                                             }
                                             var playlistUrl2 = playlistUrlresult;
 
@@ -740,9 +744,11 @@ namespace YouTubeDownloader
             }
             catch (Exception ex)
             {
-                // Failures after the page fetch are only logged; the download state and the error
-                // event are left unchanged here.
+                // Failures after the page fetch are logged, and the download is marked as failed.
                 oErrorLog.Write("StartDownloadDailyMotion", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 
@@ -1001,6 +1007,9 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadMetacafe", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
     }

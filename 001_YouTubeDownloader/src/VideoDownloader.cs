@@ -344,14 +344,14 @@ namespace YouTubeDownloader
                                 //match url
 
                                 strUrl = mtchUrl.Groups[1].Value;
-                                strUrl = strUrl.Replace("sig", "signature");
+                                strUrl = Regex.Replace(strUrl, "(?<=[?&])sig=", "signature=");
                                 // The match is redone so that Groups[2] again holds the extension.
                                 // The previous match has no such group.
                                 mtchUrl = Regex.Match("url=" + str, "url=(.*?)&type=video\\/(.*?)(;|&)(.*?)&quality=(.*?)(&|,)", RegexOptions.IgnoreCase);
                             }
                             else
                             {
-                                strUrl = strUrl.Replace("sig", "signature");
+                                strUrl = Regex.Replace(strUrl, "(?<=[?&])sig=", "signature=");
                             }
                             //match extension
                             string strExtension = mtchUrl.Groups[2].Value;

@@ -498,9 +498,11 @@ namespace YouTubeDownloader
             }
             catch (Exception exp)
             {
-                // Errors here are only logged. The state and error handler are not updated in this
-                // path.
+                // Errors here are logged, reported and saved.
                 oErrorLog.Write("StartDownloadBreak", exp.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, exp);
+                SaveDetail();
             }
         }
 
@@ -538,7 +540,11 @@ namespace YouTubeDownloader
                 myResponse = (HttpWebResponse)myHttp.GetResponse();
                 // The body is read with the system default encoding. The title is later re-read as
                 // UTF-8 to match.
-                strSource = new StreamReader(myResponse.GetResponseStream(), Encoding.Default).ReadToEnd();
+                using (myResponse)
+                using (StreamReader reader = new StreamReader(myResponse.GetResponseStream(), Encoding.Default))
+                {
+                    strSource = reader.ReadToEnd();
+                }
             }
             catch (Exception exp)
             {
@@ -731,9 +737,11 @@ namespace YouTubeDownloader
             }
             catch (Exception exp)
             {
-                // Errors here are only logged. The state and error handler are not updated in this
-                // path.
+                // Errors here are logged, reported and saved.
                 oErrorLog.Write("StartDownloadEHow", exp.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, exp);
+                SaveDetail();
             }
         }
     }

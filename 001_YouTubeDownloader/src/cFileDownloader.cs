@@ -102,6 +102,7 @@ namespace YouTubeDownloader
             try
             {
                 m_StartPoint = 0;
+                m_Stop = false;
                 if (m_Resume && File.Exists(m_FileName))
                 {
                     FileInfo info = new FileInfo(m_FileName);

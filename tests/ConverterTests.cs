@@ -35,7 +35,7 @@ namespace Tests
 
         /// <summary>Runs one conversion the way btnConvertVideo_Click sets it up and returns the
         /// converter once its ProcessExited is raised.</summary>
-        static cVideoConvertor ConvertFile(string sSource, eConversonFormat eFormat, string sResolution, string sDestination)
+        static cVideoConvertor ConvertFile(string sSource, eConversonFormat eFormat, string sResolution, string sDestination, string sFFMpegPath = "/usr/bin/ffmpeg")
         {
             cVideoConvertor oConvertor = new cVideoConvertor();
             oConvertor.UniqueID = Guid.NewGuid().ToString();
@@ -43,7 +43,7 @@ namespace Tests
             oConvertor.SelectedFileFullPath = sSource;
             oConvertor.SelectedConversionFormat = eFormat;
             oConvertor.SelectedResolution = sResolution;
-            oConvertor.FFMpegPath = "/usr/bin/ffmpeg";
+            oConvertor.FFMpegPath = sFFMpegPath;
             ManualResetEvent oExited = new ManualResetEvent(false);
             int nLastProgress = -1;
             oConvertor.ProgressChanged += (s, e) => nLastProgress = e.Progress;
@@ -142,6 +142,8 @@ namespace Tests
                 cVideoConvertor oConvertor = ConvertFile(sSource, eConversonFormat.eMP3, string.Empty, sDir);
                 Assert.Equal(eProgressState.eError, oConvertor.ProgressState);
                 Assert.False(File.Exists(Path.Combine(sDir, "notes.mp3")));
+                // An encoder that cannot be started ends the conversion in the same state.
+                Assert.Equal(eProgressState.eError, ConvertFile(sSource, eConversonFormat.eMP3, string.Empty, sDir, Path.Combine(sDir, "no-ffmpeg")).ProgressState);
             }
             finally
             {

@@ -406,6 +406,9 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 Program.oErrorLog.Write("CovertVideo", ex.Message, "cVideoConvertor");
+                oProcess = null;
+                m_ProgressState = eProgressState.eError;
+                bProcessRunning = false;
             }
         }
 

@@ -361,13 +361,14 @@ namespace YouTubeDownloader
                 {
                     sFileName = Convert.ToString(gvDownloadList.SelectedRows[0].Cells["FileName"].Value);
 
-                    // When the file is missing, the folder from its path is opened instead. This
-                    // still needs that directory to exist for Process.Start to succeed.
+                    // When the file is missing, the folder from its path is opened instead, if
+                    // that directory exists.
                     if (!File.Exists(sFileName))
                     {
                         //File not exist, open folder path (Maybe blank filename due to hard drive was not attached - for external drives)...
                         sFileName = Path.GetDirectoryName(sFileName);
-                        System.Diagnostics.Process.Start(sFileName);
+                        if (Directory.Exists(sFileName))
+                            System.Diagnostics.Process.Start(sFileName);
                     }
                     else
                     {

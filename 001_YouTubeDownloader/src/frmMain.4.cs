@@ -933,6 +933,10 @@ namespace YouTubeDownloader
                     {
                         DateTime oEndDate = new DateTime(nEndTime);
                         TimeSpan oTimeDiff = oEndDate.TimeOfDay - DateTime.Now.TimeOfDay;
+                        if (oTimeDiff < TimeSpan.Zero)
+                        {
+                            oTimeDiff = oTimeDiff.Add(TimeSpan.FromDays(1));
+                        }
                         this.tmrStopTimer = new System.Threading.Timer(new TimerCallback(StopDownload), null, (long)(oTimeDiff.TotalMilliseconds), Timeout.Infinite);
                     }
                     oKeyValue.Close();
@@ -986,6 +990,10 @@ namespace YouTubeDownloader
                     if (oEndTime != DateTime.MinValue)
                     {
                         TimeSpan oTimeDiff = oEndTime.TimeOfDay - DateTime.Now.TimeOfDay;
+                        if (oTimeDiff < TimeSpan.Zero)
+                        {
+                            oTimeDiff = oTimeDiff.Add(TimeSpan.FromDays(1));
+                        }
                         this.tmrStopTimer = new System.Threading.Timer(new TimerCallback(StopDownload), null, (long)(oTimeDiff.TotalMilliseconds), Timeout.Infinite);
                     }
                 }

@@ -183,7 +183,7 @@ namespace YouTubeDownloader
                                     }
                                     item.SetAttribute("src", sTemp2);
                                   }
-                                  var sTemp3 = item.OuterHtml;
+                                  var sTemp3 = item.GetAttribute("src");
                                   sImageData = sTemp3;
                                 }
                               }
@@ -431,7 +431,7 @@ namespace YouTubeDownloader
           var sUniqueId = oNewGuid.ToString();
           sHtml = sHtml + "<tr ><td style=\"vertical-align:text-top;\">\r\n" +
                     "                    <div style=\"height:87px;width:116px\" class=\"thbb thb th\">\r\n" +
-                    "                    <span class=\"thc\">" + oVideoInfo.Value.ImageData + "</span>\r\n" +
+                    "                    <span class=\"thc\"><img src=\"" + System.Web.HttpUtility.HtmlAttributeEncode(oVideoInfo.Value.ImageData) + "\" /></span>\r\n" +
                     "                    <span class=\"vdur thl thlb\">" + System.Web.HttpUtility.HtmlEncode(oVideoInfo.Value.Duration) + "</span>\r\n" +
                     "                    <span class=\"vdur thl thlt\">" + System.Web.HttpUtility.HtmlEncode(oVideoInfo.Value.Duration) + "</span></div>\r\n" +
                     "                    </td><td style=\"height:100px;\">&nbsp;</td>\r\n" +
@@ -652,6 +652,11 @@ namespace YouTubeDownloader
         if (!string.IsNullOrEmpty(sTemp))
         {
           this.ParseDocument(sTemp, this.webBrowser1);
+        }
+        else
+        {
+          this.btnSearch.Enabled = true;
+          this.pnlProgress.Visible = false;
         }
       }
       catch (Exception ex)

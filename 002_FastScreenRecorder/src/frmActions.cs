@@ -623,6 +623,8 @@ namespace FastScreenRecorder
 
                 RemoveHandlerForShortcutKeys();
 
+                bool bWasPaused = Program.oMainForm.bRecordingPaused;
+
                 Program.oMainForm.PauseRecording();
 
                 // A finish form that was closed earlier is disposed and cannot be shown again, so
@@ -640,7 +642,8 @@ namespace FastScreenRecorder
                 // Adds the last running span to the total before handing over. For example, 30 s
                 // accumulated plus 12 s since the last resume gives 42 s. This must happen before
                 // Close, while dtCurrentBaseTime still marks the last resume.
-                Program.nPreviousElapsedTime = DateTime.Now.Subtract(Program.dtCurrentBaseTime).TotalSeconds + Program.nPreviousElapsedTime;
+                if (!bWasPaused)
+                    Program.nPreviousElapsedTime = DateTime.Now.Subtract(Program.dtCurrentBaseTime).TotalSeconds + Program.nPreviousElapsedTime;
                 Program.ofrmFinish.Show();
                 this.Close();
 

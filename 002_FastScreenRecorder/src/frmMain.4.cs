@@ -56,10 +56,10 @@ namespace FastScreenRecorder
             public ushort wPid;
             public uint vDriverVersion;
             /// <summary>
-            /// ByValTStr with SizeConst 1024 reserves a fixed 1024-character inline buffer for the
+            /// ByValTStr with SizeConst 32 reserves a fixed 32-character inline buffer for the
             /// device name, and this must match the native layout.
             /// </summary>
-            [MarshalAsAttribute(UnmanagedType.ByValTStr, SizeConst = 1024)]
+            [MarshalAsAttribute(UnmanagedType.ByValTStr, SizeConst = 32)]
             public string szPname;
             public uint dwFormats;
             public ushort wChannels;

@@ -93,8 +93,7 @@ namespace YouTubeDownloader
                             if (json != null)
                             {
                                 // Each array element is cast to Hashtable. An element that is not
-                                // an object throws, and the outer catch only logs it, so no error
-                                // is reported to the user.
+                                // an object throws, and the outer catch reports the error.
                                 foreach (Hashtable hashTable in ((ArrayList)json))
                                 {
                                     if (hashTable.ContainsKey("quality_level") && hashTable["quality_level"] != null)
@@ -180,8 +179,8 @@ namespace YouTubeDownloader
                                             if (!string.IsNullOrEmpty(Str_Height))
                                             {
                                                 // A height that is not an integer throws here. That
-                                                // abandons the whole page, because the catch below
-                                                // only logs it.
+                                                // abandons the whole page with an error from the
+                                                // catch below.
                                                 Int_Height = Convert.ToInt32(Str_Height);
                                             }
                                         }
@@ -420,9 +419,11 @@ namespace YouTubeDownloader
             }
             catch (Exception ex)
             {
-                // Parsing errors are only logged. The state is not changed and no error event is
-                // raised.
+                // Parsing errors are logged, and the download is marked as failed.
                 oErrorLog.Write("StartDownloadAdobeTv", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 
@@ -798,6 +799,9 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadS56", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 
@@ -890,7 +894,7 @@ namespace YouTubeDownloader
                                 if (arr_sizes.Length == 2)
                                 {
                                     // A height that is not numeric throws here, and the catch
-                                    // below only logs it.
+                                    // below reports it.
                                     int height = Convert.ToInt32(arr_sizes[1]);
                                     if (height > 2160)
                                     {
@@ -1072,6 +1076,9 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadBambuser", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 

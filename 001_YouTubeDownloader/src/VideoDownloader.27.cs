@@ -296,9 +296,11 @@ namespace YouTubeDownloader
             }
             catch (Exception err)
             {
-                // Only logging happens here. No state change or error event is raised from this
-                // catch.
+                // Errors here are logged, and the download is marked as failed.
                 oErrorLog.Write("StartDownloadFmoviespe", err.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, err);
+                SaveDetail();
             }
         }
 
@@ -1070,6 +1072,9 @@ namespace YouTubeDownloader
             catch (Exception err)
             {
                 oErrorLog.Write("StartDownloadDashMpd", err.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, err);
+                SaveDetail();
             }
         }
     }

@@ -830,6 +830,9 @@ namespace YouTubeDownloader
             catch (Exception ex)
             {
                 oErrorLog.Write("StartDownloadMultipartVideoLivePandora", ex.Message);
+                m_DownloadState = enumDownloadState.ErrorOccured;
+                DownloadErrorHandler(this, ex);
+                SaveDetail();
             }
         }
 

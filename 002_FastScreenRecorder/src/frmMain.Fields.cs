@@ -98,7 +98,7 @@ namespace FastScreenRecorder
         private TabButton3State tabFullScreen;
         private cCustomColorButton btnBrowse;
         private cCustomColorButton btnSave;
-        // Built in the constructor (frmMain_Designer.cs) and filled in frmMain_Load.
+        // Built in the constructor (frmMain.Constructor.cs) and filled in frmMain_Load.
         private System.Windows.Forms.ToolStripLabel mnuPreset;
         private System.Windows.Forms.ToolStripMenuItem mnu400x300;
         private System.Windows.Forms.ToolStripMenuItem mnu640x480;

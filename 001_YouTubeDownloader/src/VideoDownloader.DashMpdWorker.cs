@@ -39,22 +39,22 @@ namespace YouTubeDownloader
 			{
 				m_TotalParts = 0;
 			}
-			// Expects list[0] to be the base URL string, list[1] a Dictionary<int,string> of
-			// segment index to relative path, and list[2] the last segment index as an int.
-			List<object> list = (List<object>)objArguments;
-			string baseurl = (string)list[0];
-			string text = string.Empty;
-			bool flag = false;
-			Stream stream = null;
-			HttpWebRequest httpWebRequest = null;
-			WebResponse webResponse = null;
-			Stream stream2 = null;
-			Stream stream3 = null;
-			bool flag2 = false;
-			bool flag3 = false;
-			bool flag4 = false;
-			long num = 0L;
-			long num2 = 0L;
+			// Expects lstArguments[0] to be the base URL string, lstArguments[1] a Dictionary<int,string> of
+			// segment index to relative path, and lstArguments[2] the last segment index as an int.
+			List<object> lstArguments = (List<object>)objArguments;
+			string sBaseUrl = (string)lstArguments[0];
+			string sTempFolderPath = string.Empty;
+			bool bErrorOccured = false;
+			Stream oVideoFileStream = null;
+			HttpWebRequest oRangeRequest = null;
+			WebResponse oRangeResponse = null;
+			Stream oRangeResponseStream = null;
+			Stream oAudioFileStream = null;
+			bool bChunkError = false;
+			bool bExitIssued = false;
+			bool bErrorReported = false;
+			long nAudioContentLength = 0L;
+			long nAudioExistingLength = 0L;
 			// Stops before any file or network work when the item is no longer available.
 			if (CheckNotAvailable())
 			{
@@ -69,58 +69,58 @@ namespace YouTubeDownloader
 				{
 					m_TempFolderForLive = Program.GetRandomFolderName() + sIndexRandom;
 				}
-				text = Path.Combine(m_Location, m_TempFolderForLive);
-				if (!Directory.Exists(text))
+				sTempFolderPath = Path.Combine(m_Location, m_TempFolderForLive);
+				if (!Directory.Exists(sTempFolderPath))
 				{
-					Directory.CreateDirectory(text);
+					Directory.CreateDirectory(sTempFolderPath);
 				}
-				Dictionary<int, string> dictionary = (Dictionary<int, string>)list[1];
-				Dictionary<int, string> dictionary2 = new Dictionary<int, string>();
-				int num3 = (int)list[2];
-				int num4 = 0;
+				Dictionary<int, string> dicSegments = (Dictionary<int, string>)lstArguments[1];
+				Dictionary<int, string> dicPendingSegments = new Dictionary<int, string>();
+				int nLastSegmentIndex = (int)lstArguments[2];
+				int nStartSegmentIndex = 0;
 				// When a saved sequence is still in the segment map, work restarts from it. When
 				// it is missing, the map no longer matches the earlier run, so a new unique output
 				// name is chosen rather than appending to the old file.
 				if (m_CurrentSequence != -1)
 				{
-					if (dictionary.ContainsKey(m_CurrentSequence))
+					if (dicSegments.ContainsKey(m_CurrentSequence))
 					{
-						num4 = m_CurrentSequence;
+						nStartSegmentIndex = m_CurrentSequence;
 					}
 					else
 					{
 						this.m_FileName = (this.m_DownloadFileName = this.GetUniqueFileName(this.m_FileName));
 					}
 				}
-				// Keeps only the segments from the start index through num3. Gaps in the numbering
+				// Keeps only the segments from the start index through nLastSegmentIndex. Gaps in the numbering
 				// are skipped, not treated as errors.
-				for (int i = num4; i <= num3; i++)
+				for (int i = nStartSegmentIndex; i <= nLastSegmentIndex; i++)
 				{
-					if (dictionary.ContainsKey(i))
+					if (dicSegments.ContainsKey(i))
 					{
-						dictionary2.Add(i, dictionary[i]);
+						dicPendingSegments.Add(i, dicSegments[i]);
 					}
 				}
 				// This is the count of the whole map, not just the remaining segments, so on
 				// resume the progress percentage continues from where it left off.
-				m_TotalParts = dictionary.Count;
-				bool flag5 = false;
+				m_TotalParts = dicSegments.Count;
+				bool bAppending = false;
 				// On resume the existing file is opened for append, and the bytes already on disk
 				// count as received. Otherwise the file is truncated and both size counters are
 				// reset.
 				if (m_Resume && File.Exists(m_FileName))
 				{
-					FileInfo fileInfo = new FileInfo(m_FileName);
-					m_ReceiveSize = fileInfo.Length;
-					fileInfo = null;
-					stream = new FileStream(this.m_FileName, FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.None);
-					flag5 = true;
+					FileInfo oFileInfo = new FileInfo(m_FileName);
+					m_ReceiveSize = oFileInfo.Length;
+					oFileInfo = null;
+					oVideoFileStream = new FileStream(this.m_FileName, FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.None);
+					bAppending = true;
 				}
-				if (!flag5)
+				if (!bAppending)
 				{
 					this.m_ReceiveSize = 0L;
 					this.m_FileSize = 0L;
-					stream = new FileStream(this.m_FileName, FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
+					oVideoFileStream = new FileStream(this.m_FileName, FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
 				}
 
                 m_DownloadState = VideoDownloader.enumDownloadState.Downloading;
@@ -132,55 +132,55 @@ namespace YouTubeDownloader
                 if (m_AdaptiveFmt)
 				{
 					m_TotalParts++;
-					WebResponse webResponse2 = null;
-					HttpWebRequest httpWebRequest2 = (HttpWebRequest)WebRequest.Create(this.m_AudioDownloadUrl);
-					httpWebRequest2.CookieContainer = new CookieContainer();
-					httpWebRequest2.UserAgent = "Mozilla/5.0";
-					httpWebRequest2.UserAgent = "Mozilla/5.0 (Windows NT 10.0; Win64; x64; rv:76.0) Gecko/20100101 Firefox/76.0";
+					WebResponse oAudioProbeResponse = null;
+					HttpWebRequest oAudioProbeRequest = (HttpWebRequest)WebRequest.Create(this.m_AudioDownloadUrl);
+					oAudioProbeRequest.CookieContainer = new CookieContainer();
+					oAudioProbeRequest.UserAgent = "Mozilla/5.0";
+					oAudioProbeRequest.UserAgent = "Mozilla/5.0 (Windows NT 10.0; Win64; x64; rv:76.0) Gecko/20100101 Firefox/76.0";
 					if (m_UseProxy)
 					{
-						WebProxy webProxy = new WebProxy(m_Address, m_Port);
-						httpWebRequest2.Proxy = webProxy;
+						WebProxy oProxy = new WebProxy(m_Address, m_Port);
+						oAudioProbeRequest.Proxy = oProxy;
 					}
 					else
 					{
-						httpWebRequest2.Proxy = null;
+						oAudioProbeRequest.Proxy = null;
 					}
-					// num2 is how many audio bytes are already on disk. The range loop later
+					// nAudioExistingLength is how many audio bytes are already on disk. The range loop later
 					// resumes from this offset.
 					if (m_Resume && File.Exists(m_AudioFileName))
 					{
-						FileInfo fileInfo2 = new FileInfo(this.m_AudioFileName);
-						num2 = fileInfo2.Length;
+						FileInfo oAudioFileInfo = new FileInfo(this.m_AudioFileName);
+						nAudioExistingLength = oAudioFileInfo.Length;
 					}
-					httpWebRequest2.Credentials = CredentialCache.DefaultCredentials;
+					oAudioProbeRequest.Credentials = CredentialCache.DefaultCredentials;
 					if (m_UseSiteLogin)
 					{
-						httpWebRequest2.CookieContainer = Program.oYoutube.Cookies;
+						oAudioProbeRequest.CookieContainer = Program.oYoutube.Cookies;
 					}
-					Program.DoNotUnEscape(httpWebRequest2.Address);
-					// This request only reads the audio length into num. If it fails, num stays 0,
+					Program.DoNotUnEscape(oAudioProbeRequest.Address);
+					// This request only reads the audio length into nAudioContentLength. If it fails, nAudioContentLength stays 0,
 					// and a run that was not stopped is marked as an error before the audio phase.
 					try
 					{
-						webResponse2 = httpWebRequest2.GetResponse();
-						num = webResponse2.ContentLength;
+						oAudioProbeResponse = oAudioProbeRequest.GetResponse();
+						nAudioContentLength = oAudioProbeResponse.ContentLength;
 					}
 					catch (Exception)
 					{
 					}
-					if (httpWebRequest2 != null)
+					if (oAudioProbeRequest != null)
 					{
-						httpWebRequest2 = null;
+						oAudioProbeRequest = null;
 					}
-					if (webResponse2 != null)
+					if (oAudioProbeResponse != null)
 					{
-						webResponse2.Close();
-						webResponse2 = null;
+						oAudioProbeResponse.Close();
+						oAudioProbeResponse = null;
 					}
 				}
 
-                long num5 = 0L;
+                long nReceivedSize = 0L;
 
                 this.bMergingCompleted = false;
 
@@ -191,13 +191,13 @@ namespace YouTubeDownloader
                 // Each pass sets the current part and sequence and saves state, so a pause or
                 // crash resumes at this segment. The segment is rewritten because it is appended
                 // only after it has been fetched successfully.
-                for (int j = num4; j <= num3; j++)
+                for (int j = nStartSegmentIndex; j <= nLastSegmentIndex; j++)
 				{
 					try
 					{
 						m_CurrentPart = j;
 						m_CurrentSequence = j;
-                        num5 = m_ReceiveSize;
+                        nReceivedSize = m_ReceiveSize;
 						// Example: at j = 5 with 20 parts, progress is 25. In adaptive mode it is
 						// capped at 99, because 100 is reported only after the merge.
 						m_Progress = Convert.ToInt32((double)j * 1.0 / (double)m_TotalParts * 100.0);
@@ -205,7 +205,7 @@ namespace YouTubeDownloader
 						{
 							m_Progress = 99;
 						}
-                        ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, num5, num5));
+                        ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, nReceivedSize, nReceivedSize));
 
                         Application.DoEvents();
 						// Pause and cancel are both checked before each segment. Either one stops
@@ -218,19 +218,19 @@ namespace YouTubeDownloader
 						{
 							break;
 						}
-						if (dictionary2.ContainsKey(j))
+						if (dicPendingSegments.ContainsKey(j))
 						{
-							string requestUriString = baseurl + dictionary2[j];
-							string downloadPath = Path.Combine(text, j.ToString());
+							string sSegmentUrl = sBaseUrl + dicPendingSegments[j];
+							string sSegmentFilePath = Path.Combine(sTempFolderPath, j.ToString());
 							// One attempt plus up to three retries. A stop request ends the
 							// retries at once.
-							bool flag6 = DownloadVideoPart(requestUriString, downloadPath, ref flag3);
-							if (!flag6 && !m_Stop)
+							bool bPartDownloaded = DownloadVideoPart(sSegmentUrl, sSegmentFilePath, ref bExitIssued);
+							if (!bPartDownloaded && !m_Stop)
 							{
 								for (int k = 0; k < 3; k++)
 								{
-									flag6 = DownloadVideoPart(requestUriString, downloadPath, ref flag3);
-									if (flag6 || m_Stop)
+									bPartDownloaded = DownloadVideoPart(sSegmentUrl, sSegmentFilePath, ref bExitIssued);
+									if (bPartDownloaded || m_Stop)
 									{
                                         m_DownloadState = VideoDownloader.enumDownloadState.Downloading;
                                         m_ErrorMessage = string.Empty;
@@ -242,19 +242,19 @@ namespace YouTubeDownloader
 							// A failure is flagged as an error only when it was not caused by a
 							// stop request, so a paused or cancelled run is not reported as an
 							// error.
-							if (!flag6)
+							if (!bPartDownloaded)
 							{
                                 if (!m_Stop)
                                 {
-                                    flag = true;
+                                    bErrorOccured = true;
                                 }
 								break;
 							}
 							// The segment is first saved to its own file in the temp folder and
 							// then copied whole into the output stream. This keeps the output
 							// holding only complete segments, in order.
-							byte[] bytes = File.ReadAllBytes(downloadPath);
-							stream.Write(bytes, 0, bytes.Length);
+							byte[] bytes = File.ReadAllBytes(sSegmentFilePath);
+							oVideoFileStream.Write(bytes, 0, bytes.Length);
                             SaveDetail();
                         }
 					}
@@ -263,20 +263,20 @@ namespace YouTubeDownloader
 						m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
 						bErrorFromDoWork = true;
 						DownloadErrorHandler(this, ex);
-						flag4 = true;
-						flag = true;
+						bErrorReported = true;
+						bErrorOccured = true;
                         SaveDetail();
                         break;
 					}
 				}
                 // The video stream is closed here so the file is complete on disk before the audio
                 // phase and the merge read it.
-                num5 = m_ReceiveSize;
-                if (stream != null)
+                nReceivedSize = m_ReceiveSize;
+                if (oVideoFileStream != null)
 				{
-					stream.Close();
-					stream.Dispose();
-					stream = null;
+					oVideoFileStream.Close();
+					oVideoFileStream.Dispose();
+					oVideoFileStream = null;
 				}
                 // A cancelled run forgets its position, so a later start does not resume from it.
                 if (m_Cancel)
@@ -284,118 +284,118 @@ namespace YouTubeDownloader
                     m_CurrentSequence = -1;
                 }
                 SaveDetail();
-                if (m_AdaptiveFmt && num == 0 && !m_Stop)
+                if (m_AdaptiveFmt && nAudioContentLength == 0 && !m_Stop)
                 {
-                    flag = true;
+                    bErrorOccured = true;
                 }
                 // The audio is fetched only when some of it is still missing, the video finished
                 // without a stop, and no error occurred.
-                if (m_AdaptiveFmt && num2 < num && !m_Stop && !flag)
+                if (m_AdaptiveFmt && nAudioExistingLength < nAudioContentLength && !m_Stop && !bErrorOccured)
 				{
-					string address = m_AudioDownloadUrl;
+					string sAudioUrl = m_AudioDownloadUrl;
 					try
 					{
-						HttpWebRequest httpWebRequest3 = (HttpWebRequest)WebRequest.Create(address);
-						httpWebRequest3.CookieContainer = new CookieContainer();
-						httpWebRequest3.UserAgent = "Mozilla/5.0";
+						HttpWebRequest oAudioWarmupRequest = (HttpWebRequest)WebRequest.Create(sAudioUrl);
+						oAudioWarmupRequest.CookieContainer = new CookieContainer();
+						oAudioWarmupRequest.UserAgent = "Mozilla/5.0";
 						if (m_UseProxy)
 						{
-							WebProxy webProxy2 = new WebProxy(m_Address, m_Port);
-							httpWebRequest3.Proxy = webProxy2;
+							WebProxy oProxy = new WebProxy(m_Address, m_Port);
+							oAudioWarmupRequest.Proxy = oProxy;
 						}
 						else
 						{
-							httpWebRequest3.Proxy = null;
+							oAudioWarmupRequest.Proxy = null;
 						}
-						httpWebRequest3.Credentials = CredentialCache.DefaultCredentials;
-						Program.DoNotUnEscape(httpWebRequest3.Address);
-						WebResponse webResponse3 = httpWebRequest3.GetResponse();
-						webResponse3.Close();
-						httpWebRequest3 = null;
-						webResponse3 = null;
+						oAudioWarmupRequest.Credentials = CredentialCache.DefaultCredentials;
+						Program.DoNotUnEscape(oAudioWarmupRequest.Address);
+						WebResponse oAudioWarmupResponse = oAudioWarmupRequest.GetResponse();
+						oAudioWarmupResponse.Close();
+						oAudioWarmupRequest = null;
+						oAudioWarmupResponse = null;
 					}
 					catch (Exception)
 					{
 					}
-					long num7 = 0L;
-					long num8 = 0L;
-					Random random = new Random(DateTime.Now.Millisecond);
+					long nRangeEnd = 0L;
+					long nRangeStart = 0L;
+					Random oRandom = new Random(DateTime.Now.Millisecond);
 					// Each range is about 10 MB plus a random extra of up to 400 KB. Example: from
 					// offset 0 with an extra of 100000, the first range ends at 10176160. The end
-					// is clamped to the total length num.
-					long num10 = 10076160L + random.Next(1, 409600);
-					num7 = num10;
-					if (num2 > 0L)
+					// is clamped to the total length nAudioContentLength.
+					long nChunkSize = 10076160L + oRandom.Next(1, 409600);
+					nRangeEnd = nChunkSize;
+					if (nAudioExistingLength > 0L)
 					{
-						num8 = num2;
-						num7 = num8 + num10;
+						nRangeStart = nAudioExistingLength;
+						nRangeEnd = nRangeStart + nChunkSize;
 					}
-					if (num8 < num)
+					if (nRangeStart < nAudioContentLength)
 					{
-						if (num7 > num)
+						if (nRangeEnd > nAudioContentLength)
 						{
-							num7 = num;
+							nRangeEnd = nAudioContentLength;
 						}
 					}
 					
-					// Appending when bytes already exist keeps the offset in stream3.Length equal
+					// Appending when bytes already exist keeps the offset in oAudioFileStream.Length equal
 					// to the next range start.
-					if (num2 == 0L)
+					if (nAudioExistingLength == 0L)
 					{
-						stream3 = new FileStream(this.m_AudioFileName, FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
+						oAudioFileStream = new FileStream(this.m_AudioFileName, FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
 					}
 					else
 					{
-						stream3 = new FileStream(this.m_AudioFileName, FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.None);
+						oAudioFileStream = new FileStream(this.m_AudioFileName, FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.None);
 					}
-					// The end is clamped to num, so the last range ends exactly at num. The next
-					// range then starts at num, which keeps the condition true. The loop leaves
-					// only through the stop flag, the flag2 connection failure, or unavailability.
-					while (num7 <= num)
+					// The end is clamped to nAudioContentLength, so the last range ends exactly at nAudioContentLength. The next
+					// range then starts at nAudioContentLength, which keeps the condition true. The loop leaves
+					// only through the stop flag, the bChunkError connection failure, or unavailability.
+					while (nRangeEnd <= nAudioContentLength)
 					{
-						DownloadFileWithRange(address, httpWebRequest, num2, num, num8, num7, webResponse, stream2, stream3, num5, ref flag2);
+						DownloadFileWithRange(sAudioUrl, oRangeRequest, nAudioExistingLength, nAudioContentLength, nRangeStart, nRangeEnd, oRangeResponse, oRangeResponseStream, oAudioFileStream, nReceivedSize, ref bChunkError);
 						if (this.m_Cancel | this.m_Pause)
 						{
 							m_Stop = true;
 						}
-						if (m_Stop || flag2)
+						if (m_Stop || bChunkError)
 						{
 							break;
 						}
 						// The next range starts from the bytes actually written, not from the
 						// planned end, so a short response is fetched again instead of leaving a
 						// gap.
-						num8 = stream3.Length;
-						num10 = 10076160L + random.Next(1, 409600);
-						num7 = num8 + num10;
-						if (num8 < num)
+						nRangeStart = oAudioFileStream.Length;
+						nChunkSize = 10076160L + oRandom.Next(1, 409600);
+						nRangeEnd = nRangeStart + nChunkSize;
+						if (nRangeStart < nAudioContentLength)
 						{
-							if (num7 > num)
+							if (nRangeEnd > nAudioContentLength)
 							{
-								num7 = num;
+								nRangeEnd = nAudioContentLength;
 							}
 						}
 						// Unavailability ends the run through CleanUp below, without reporting an
 						// error.
 						if (CheckNotAvailable())
 						{
-							flag3 = true;
+							bExitIssued = true;
 							break;
 						}
 					}
 
-                    if (stream3 != null)
+                    if (oAudioFileStream != null)
                     {
-                        stream3.Close();
-                        stream3.Dispose();
-                        stream3 = null;
+                        oAudioFileStream.Close();
+                        oAudioFileStream.Dispose();
+                        oAudioFileStream = null;
                     }
                 }
 				else
 				{
 					// When the audio phase is skipped, audio bytes already on disk are still
 					// counted in the received total.
-					m_ReceiveSize += num2;
+					m_ReceiveSize += nAudioExistingLength;
 				}
                 if (m_Cancel)
                 {
@@ -404,23 +404,23 @@ namespace YouTubeDownloader
 
                 SaveDetail();
 
-                if (flag3)
+                if (bExitIssued)
 				{
 					CleanUp();
                     return;
 				}
-				// flag2 from the range download is reported as a connection error and follows the
+				// bChunkError from the range download is reported as a connection error and follows the
 				// error path.
-				if (flag2)
+				if (bChunkError)
 				{
-					Exception ex2 = new Exception(GetCultureSpecificResourceString("VideoDownload_CheckConnection"));
+					Exception oException = new Exception(GetCultureSpecificResourceString("VideoDownload_CheckConnection"));
 					m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
 					bErrorFromDoWork = true;
-					DownloadErrorHandler(this, ex2);
-					flag4 = true;
-					flag = true;
+					DownloadErrorHandler(this, oException);
+					bErrorReported = true;
+					bErrorOccured = true;
 				}
-				if (!flag)
+				if (!bErrorOccured)
 				{
 					// A stop without an error is reported as paused or stopped, not completed, and
 					// the files are kept so the download can resume.
@@ -445,12 +445,12 @@ namespace YouTubeDownloader
                         // audio inputs are deleted and the result takes the original name.
                         if (m_AdaptiveFmt)
 						{
-							string str = m_FileName;
-							str = GetUniqueFileName(str);
-							string text5 = string.Format("-i \"{0}\" -i \"{1}\" -c:v copy -c:a copy -strict experimental \"{2}\"", m_FileName, m_AudioFileName, str);
+							string sMergedFileName = m_FileName;
+							sMergedFileName = GetUniqueFileName(sMergedFileName);
+							string sCommand = string.Format("-i \"{0}\" -i \"{1}\" -c:v copy -c:a copy -strict experimental \"{2}\"", m_FileName, m_AudioFileName, sMergedFileName);
                             this.bMergingCompleted = false;
 
-                            CombineFile(text5, Program.sFFMPEGPath);
+                            CombineFile(sCommand, Program.sFFMPEGPath);
 
                             Thread.Sleep(100);
                             Application.DoEvents();
@@ -463,11 +463,11 @@ namespace YouTubeDownloader
 
                                 File.Delete(m_AudioFileName);
                                 Application.DoEvents();
-                                File.Move(str, m_FileName);
+                                File.Move(sMergedFileName, m_FileName);
 
-                                if (Directory.Exists(text))
+                                if (Directory.Exists(sTempFolderPath))
                                 {
-                                    Directory.Delete(text, true);
+                                    Directory.Delete(sTempFolderPath, true);
                                 }
                             }
                             else
@@ -475,19 +475,19 @@ namespace YouTubeDownloader
                                 // If the first merge fails, its partial output is removed and the
                                 // merge is tried again into an .mkv container. On success
                                 // m_FileName points to the .mkv file.
-                                if (File.Exists(str))
+                                if (File.Exists(sMergedFileName))
                                 {
-                                    File.Delete(str);
+                                    File.Delete(sMergedFileName);
                                 }
 
                                 string newFileName = Path.GetFileNameWithoutExtension(m_FileName) + ".mkv";
-                                str = Path.Combine(Path.GetDirectoryName(m_FileName), newFileName);
-                                str = GetUniqueFileName(str);
-                                text5 = string.Format("-i \"{0}\" -i \"{1}\" -c:v copy -c:a copy -strict experimental \"{2}\"", m_FileName, m_AudioFileName, str);
+                                sMergedFileName = Path.Combine(Path.GetDirectoryName(m_FileName), newFileName);
+                                sMergedFileName = GetUniqueFileName(sMergedFileName);
+                                sCommand = string.Format("-i \"{0}\" -i \"{1}\" -c:v copy -c:a copy -strict experimental \"{2}\"", m_FileName, m_AudioFileName, sMergedFileName);
                            
                                 this.bMergingCompleted = false;
 
-                                CombineFile(text5, Program.sFFMPEGPath);
+                                CombineFile(sCommand, Program.sFFMPEGPath);
 
                                 Thread.Sleep(100);
                                 Application.DoEvents();
@@ -501,10 +501,10 @@ namespace YouTubeDownloader
                                     File.Delete(m_AudioFileName);
                                     Application.DoEvents();
 
-                                    m_FileName = str;
-                                    if (Directory.Exists(text))
+                                    m_FileName = sMergedFileName;
+                                    if (Directory.Exists(sTempFolderPath))
                                     {
-                                        Directory.Delete(text, true);
+                                        Directory.Delete(sTempFolderPath, true);
                                     }
                                 }
                             }
@@ -512,9 +512,9 @@ namespace YouTubeDownloader
                         }
 						// Completed is reported even when both merges failed. In that case the
 						// separate video and audio files remain.
-						num5 = m_ReceiveSize;
+						nReceivedSize = m_ReceiveSize;
 
-                        ProgressChangedHandler(this, new ProgressChangedEventArgs(100, num5, num5));
+                        ProgressChangedHandler(this, new ProgressChangedEventArgs(100, nReceivedSize, nReceivedSize));
 
                         m_DownloadState = VideoDownloader.enumDownloadState.Completed;
 						CompleteHandler(this, new EventArgs());
@@ -530,22 +530,22 @@ namespace YouTubeDownloader
 					// stored message, then a generic text.
 					this.nMpdDashFailedCount++;
 					m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
-					Exception ex3 = null;
+					Exception oException = null;
 					if (oErrorObj != null)
 					{
-						ex3 = oErrorObj;
+						oException = oErrorObj;
 					}
 					else if (!string.IsNullOrEmpty(this.m_ErrorMessage))
 					{
-						ex3 = new Exception(this.m_ErrorMessage);
+						oException = new Exception(this.m_ErrorMessage);
 					}
 					else
 					{
-						ex3 = new Exception(GetCultureSpecificResourceString("Main_UnKnownError"));
+						oException = new Exception(GetCultureSpecificResourceString("Main_UnKnownError"));
 					}
 					bErrorFromDoWork = true;
-					DownloadErrorHandler(this, ex3);
-					flag4 = true;
+					DownloadErrorHandler(this, oException);
+					bErrorReported = true;
 					// CleanUp runs here only when retries are used up or the item is unsupported,
 					// and no retry is left. Otherwise the temp files are kept for RetryDownload.
 					if (this.RetryCountForError > this.MaxRetryCountForError || this.bNotSupported)
@@ -559,13 +559,13 @@ namespace YouTubeDownloader
 
 
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				this.oErrorLog.Write("DoWorkDashMpd", ex4.Message);
+				this.oErrorLog.Write("DoWorkDashMpd", ex.Message);
 				m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
 				bErrorFromDoWork = true;
-				DownloadErrorHandler(this, ex4);
-				flag4 = true;
+				DownloadErrorHandler(this, ex);
+				bErrorReported = true;
 				if (RetryCountForError > MaxRetryCountForError || bNotSupported)
 				{
 					if (!bRetryCountLeft)
@@ -576,34 +576,34 @@ namespace YouTubeDownloader
 			}
 			finally
 			{
-				if (stream != null)
+				if (oVideoFileStream != null)
 				{
-					stream.Close();
-					stream.Dispose();
-					stream = null;
+					oVideoFileStream.Close();
+					oVideoFileStream.Dispose();
+					oVideoFileStream = null;
 				}
-				if (stream3 != null)
+				if (oAudioFileStream != null)
 				{
-					stream3.Close();
-					stream3.Dispose();
-					stream3 = null;
+					oAudioFileStream.Close();
+					oAudioFileStream.Dispose();
+					oAudioFileStream = null;
 				}
-				if (stream2 != null)
+				if (oRangeResponseStream != null)
 				{
-					stream2 = null;
+					oRangeResponseStream = null;
 				}
-				if (httpWebRequest != null)
+				if (oRangeRequest != null)
 				{
-					httpWebRequest = null;
+					oRangeRequest = null;
 				}
-				if (webResponse != null)
+				if (oRangeResponse != null)
 				{
-					webResponse = null;
+					oRangeResponse = null;
 				}
 			}
 			// Called on every path that reaches the end. The early returns for unavailability skip
 			// it.
-			RetryDownload(flag4);
+			RetryDownload(bErrorReported);
         }
 
         /// <summary>
@@ -619,7 +619,7 @@ namespace YouTubeDownloader
                 return;
             }
 
-            string str = string.Empty;
+            string sTitle = string.Empty;
 
             string sFileName = string.Empty;
 
@@ -673,7 +673,7 @@ namespace YouTubeDownloader
 
                                 if (hshJson.ContainsKey("title") && hshJson["title"] != null)
                                 {
-                                    str = Convert.ToString(hshJson["title"]);
+                                    sTitle = Convert.ToString(hshJson["title"]);
                                 }
 
                                 if (hshJson.ContainsKey("thumbnailUrl") && hshJson["thumbnailUrl"] != null)
@@ -819,13 +819,13 @@ namespace YouTubeDownloader
 
                 if(oTable.Rows.Count > 0)
                 {
-                    if(string.IsNullOrEmpty(str))
+                    if(string.IsNullOrEmpty(sTitle))
                     {
                         // The title patterns are tried in order: name="title", property="title",
                         // <title>, then the og:title variants. The first non-empty match wins.
-                        string pt = "<meta name=\"title\" content=\"(.*?)\"[ ]{0,}>";
+                        string sTitlePattern = "<meta name=\"title\" content=\"(.*?)\"[ ]{0,}>";
 
-                        Match oMatchTitle = Regex.Match(strSource, pt, RegexOptions.IgnoreCase);
+                        Match oMatchTitle = Regex.Match(strSource, sTitlePattern, RegexOptions.IgnoreCase);
 
                         if(oMatchTitle == null || string.IsNullOrEmpty(oMatchTitle.Value))
                         {
@@ -849,22 +849,22 @@ namespace YouTubeDownloader
 
                         if (oMatchTitle != null && !string.IsNullOrEmpty(oMatchTitle.Value) && oMatchTitle.Groups.Count > 1)
                         {
-                            str = oMatchTitle.Groups[1].Value;
+                            sTitle = oMatchTitle.Groups[1].Value;
                             // Converts the text back to bytes with the system code page and reads
                             // them as UTF-8. This only changes the text when it is UTF-8 that was
                             // decoded with the wrong code page.
-                            byte[] b = Encoding.Default.GetBytes(str);
-                            str = Encoding.UTF8.GetString(b);
-                            str = DecodedUrl(str);
-                            str = str.Replace("|", string.Empty);
-                            str = str.Trim();
+                            byte[] arrTitleBytes = Encoding.Default.GetBytes(sTitle);
+                            sTitle = Encoding.UTF8.GetString(arrTitleBytes);
+                            sTitle = DecodedUrl(sTitle);
+                            sTitle = sTitle.Replace("|", string.Empty);
+                            sTitle = sTitle.Trim();
                         }
                     }
 
-                    if(!string.IsNullOrEmpty(str))
+                    if(!string.IsNullOrEmpty(sTitle))
                     {
-                        sFileName = Web.HtmlDecode(str);
-                        m_VideoTitle = (str = sFileName);
+                        sFileName = Web.HtmlDecode(sTitle);
+                        m_VideoTitle = (sTitle = sFileName);
 
                         // Characters that are illegal in file names are removed from the name
                         // only. m_VideoTitle keeps the decoded title.
@@ -948,12 +948,12 @@ namespace YouTubeDownloader
                         m_FileName = (m_DownloadFileName = sFileName);
                     }
 
-                    m_VideoTitle = str;
+                    m_VideoTitle = sTitle;
 
                     m_DownloadState = VideoDownloader.enumDownloadState.Downloading;
 
                     SaveDetail();
-                    DownloadStartedHandler(this, str, m_ImagePath);
+                    DownloadStartedHandler(this, sTitle, m_ImagePath);
                     Start();
                 }
                 else

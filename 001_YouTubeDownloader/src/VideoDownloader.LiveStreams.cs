@@ -24,15 +24,15 @@ public partial class VideoDownloader
 			// one quoted token in the concat list.
 			sPartFileNameString = sPartFileNameString + "file '" + sCombinedFileName.Replace("'", "'\\''") + "'" + Environment.NewLine;
 			// The list file lives inside the temp folder, so deleting that folder also removes it.
-			string text = Path.Combine(sTempPath, "partfilenames.txt");
-			File.WriteAllText(text, sPartFileNameString);
-			string text2 = sCombinedFileName;
-			text2 = GetUniqueFileName(text2);
-			sFinalFileName = text2;
+			string sListFile = Path.Combine(sTempPath, "partfilenames.txt");
+			File.WriteAllText(sListFile, sPartFileNameString);
+			string sOutputFileName = sCombinedFileName;
+			sOutputFileName = GetUniqueFileName(sOutputFileName);
+			sFinalFileName = sOutputFileName;
 			// -safe 0 lets the concat demuxer take absolute paths. -c copy joins without
 			// re-encoding, and aac_adtstoasc rewrites ADTS AAC headers so the audio can be muxed
 			// into the output container.
-			sParams = string.Format("-f concat -safe 0 -i \"{0}\" -absf aac_adtstoasc -c copy \"{1}\"", new object[2] { text, text2 });
+			sParams = string.Format("-f concat -safe 0 -i \"{0}\" -absf aac_adtstoasc -c copy \"{1}\"", sListFile, sOutputFileName);
 			CombineFile(sParams, Program.sFFMPEGPath);
 			Application.DoEvents();
 		}
@@ -50,124 +50,124 @@ public partial class VideoDownloader
 	/// </summary>
 	private bool DownloadVideoPart(string sDownloadUrl, string sFileName, ref bool bExit)
 	{
-		bool result = false;
+		bool bResult = false;
 		try
 		{
-			HttpWebRequest httpWebRequest = null;
-			WebResponse webResponse = null;
-			Stream stream = null;
-			FileStream fileStream = null;
-			long num = 0L;
-			long num2 = 0L;
+			HttpWebRequest oRequest = null;
+			WebResponse oResponse = null;
+			Stream oResponseStream = null;
+			FileStream oFileStream = null;
+			long nStartOffset = 0L;
+			long nBytesWritten = 0L;
 			try
 			{
-				httpWebRequest = (HttpWebRequest)WebRequest.Create(sDownloadUrl);
-				httpWebRequest.UserAgent = "Mozilla/5.0";
-				httpWebRequest.UserAgent = "Mozilla/5.0 Gecko/20100101 Firefox/76.0";
+				oRequest = (HttpWebRequest)WebRequest.Create(sDownloadUrl);
+				oRequest.UserAgent = "Mozilla/5.0";
+				oRequest.UserAgent = "Mozilla/5.0 Gecko/20100101 Firefox/76.0";
 				if (m_UseProxy)
 				{
-					WebProxy webProxy = new WebProxy(m_Address, m_Port);
-					httpWebRequest.Proxy = webProxy;
+					WebProxy oProxy = new WebProxy(m_Address, m_Port);
+					oRequest.Proxy = oProxy;
 				}
 				else
 				{
-					httpWebRequest.Proxy = null;
+					oRequest.Proxy = null;
 				}
-				httpWebRequest.Credentials = CredentialCache.DefaultCredentials;
+				oRequest.Credentials = CredentialCache.DefaultCredentials;
 				if (bUseCookie && !string.IsNullOrEmpty(sCurrentCookie))
 				{
-					httpWebRequest.Headers.Add(HttpRequestHeader.Cookie, sCurrentCookie);
+					oRequest.Headers.Add(HttpRequestHeader.Cookie, sCurrentCookie);
 				}
 				if (m_UseSiteLogin)
 				{
-					httpWebRequest.CookieContainer = Program.oYoutube.Cookies;
+					oRequest.CookieContainer = Program.oYoutube.Cookies;
 				}
-				Program.DoNotUnEscape(httpWebRequest.Address);
-				webResponse = httpWebRequest.GetResponse();
+				Program.DoNotUnEscape(oRequest.Address);
+				oResponse = oRequest.GetResponse();
 				long lPartialSize;
 				// lPartialSize is the server's ContentLength and may be -1 when unknown. The
 				// per-part percentage below divides by it, so an unknown length gives a negative
 				// or meaningless value.
-				long num3 = (lPartialSize = webResponse.ContentLength);
-				// num is always 0 here, so lContentSize starts at 0, the segment is always written
+				long nContentLength = (lPartialSize = oResponse.ContentLength);
+				// nStartOffset is always 0 here, so lContentSize starts at 0, the segment is always written
 				// from scratch, and the Create branch below is the one taken.
-				long lContentSize = num;
+				long lContentSize = nStartOffset;
 				if (bUseCookie)
 				{
-					string text = webResponse.Headers[HttpResponseHeader.SetCookie];
-					if (!string.IsNullOrEmpty(text))
+					string sSetCookie = oResponse.Headers[HttpResponseHeader.SetCookie];
+					if (!string.IsNullOrEmpty(sSetCookie))
 					{
-						sCurrentCookie = text;
+						sCurrentCookie = sSetCookie;
 					}
 				}
-				webResponse.Close();
-				webResponse = null;
-				httpWebRequest = null;
-				httpWebRequest = (HttpWebRequest)WebRequest.Create(sDownloadUrl);
-				httpWebRequest.UserAgent = "Mozilla/5.0";
+				oResponse.Close();
+				oResponse = null;
+				oRequest = null;
+				oRequest = (HttpWebRequest)WebRequest.Create(sDownloadUrl);
+				oRequest.UserAgent = "Mozilla/5.0";
 				if (m_UseProxy)
 				{
-					WebProxy webProxy2 = new WebProxy(m_Address, m_Port);
-					httpWebRequest.Proxy = webProxy2;
+					WebProxy oProxy = new WebProxy(m_Address, m_Port);
+					oRequest.Proxy = oProxy;
 				}
 				else
 				{
-					httpWebRequest.Proxy = null;
+					oRequest.Proxy = null;
 				}
-				httpWebRequest.Credentials = CredentialCache.DefaultCredentials;
+				oRequest.Credentials = CredentialCache.DefaultCredentials;
 				if (bUseCookie && !string.IsNullOrEmpty(sCurrentCookie))
 				{
-					httpWebRequest.Headers.Add(HttpRequestHeader.Cookie, sCurrentCookie);
+					oRequest.Headers.Add(HttpRequestHeader.Cookie, sCurrentCookie);
 				}
 				if (m_UseSiteLogin)
 				{
-					httpWebRequest.CookieContainer = Program.oYoutube.Cookies;
+					oRequest.CookieContainer = Program.oYoutube.Cookies;
 				}
-				Program.DoNotUnEscape(httpWebRequest.Address);
-				webResponse = httpWebRequest.GetResponse();
+				Program.DoNotUnEscape(oRequest.Address);
+				oResponse = oRequest.GetResponse();
 				if (bUseCookie)
 				{
-					string text2 = webResponse.Headers[HttpResponseHeader.SetCookie];
-					if (!string.IsNullOrEmpty(text2))
+					string sSetCookie = oResponse.Headers[HttpResponseHeader.SetCookie];
+					if (!string.IsNullOrEmpty(sSetCookie))
 					{
-						sCurrentCookie = text2;
+						sCurrentCookie = sSetCookie;
 					}
 				}
 				m_RetryCountForError = 0;
 				// For live or live-like downloads the body is read even when ContentLength is 0 or
 				// -1. Otherwise a zero length skips the read entirely.
-				if (lContentSize < num3 || m_IsLiveStream || bDownloadLikeLive)
+				if (lContentSize < nContentLength || m_IsLiveStream || bDownloadLikeLive)
 				{
-					stream = webResponse.GetResponseStream();
-					if (num == 0L)
+					oResponseStream = oResponse.GetResponseStream();
+					if (nStartOffset == 0L)
 					{
-						fileStream = new FileStream(sFileName, FileMode.Create, FileAccess.Write, FileShare.None);
+						oFileStream = new FileStream(sFileName, FileMode.Create, FileAccess.Write, FileShare.None);
 					}
 					else
 					{
-						fileStream = new FileStream(sFileName, FileMode.Append, FileAccess.Write, FileShare.None);
+						oFileStream = new FileStream(sFileName, FileMode.Append, FileAccess.Write, FileShare.None);
 					}
-					int count;
-					byte[] buffer = new byte[10240];
-					double num4 = 0.0;
-					while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+					int nBytesRead;
+					byte[] arrBuffer = new byte[10240];
+					double dLastReportedPercent = 0.0;
+					while ((nBytesRead = oResponseStream.Read(arrBuffer, 0, arrBuffer.Length)) > 0)
 					{
-						fileStream.Write(buffer, 0, count);
-						num2 = fileStream.Length;
+						oFileStream.Write(arrBuffer, 0, nBytesRead);
+						nBytesWritten = oFileStream.Length;
 						// This is the share of the current part, scaled to one part's slice of the
 						// whole. For example, 500 of 1000 bytes with 10 parts gives 0.5*100/10 =
 						// 5.
-						double num5 = (double)fileStream.Length * 100.0 / (double)lPartialSize / (double)m_TotalParts;
-						int num6 = Convert.ToInt32(num5);
+						double dPartPercent = (double)oFileStream.Length * 100.0 / (double)lPartialSize / (double)m_TotalParts;
+						int nPartPercent = Convert.ToInt32(dPartPercent);
 						// Progress is raised only after it moves more than 0.1 percent, which
 						// limits UI events. It is never raised for live streams, whose part count
 						// keeps growing.
-						if (num5 - num4 > 0.1 && !m_IsLiveStream)
+						if (dPartPercent - dLastReportedPercent > 0.1 && !m_IsLiveStream)
 						{
-							num4 = num5;
+							dLastReportedPercent = dPartPercent;
 							// Adds whole finished parts to the current part's share. With part 3
 							// of 10 plus 5, progress is 30 + 5 = 35.
-							m_Progress = Convert.ToInt32((double)m_CurrentPart * 1.0 / (double)m_TotalParts * 100.0) + num6;
+							m_Progress = Convert.ToInt32((double)m_CurrentPart * 1.0 / (double)m_TotalParts * 100.0) + nPartPercent;
 							// For adaptive formats progress is capped at 99, so 100 is only shown
 							// once the whole download completes.
 							if (m_AdaptiveFmt && m_Progress > 99)
@@ -194,34 +194,34 @@ public partial class VideoDownloader
 					// m_ReceiveSize below.
 					if (!m_Stop)
 					{
-						lContentSize = num2;
+						lContentSize = nBytesWritten;
 					}
-					if (fileStream != null)
+					if (oFileStream != null)
 					{
-						fileStream.Close();
-						fileStream.Dispose();
-						fileStream = null;
+						oFileStream.Close();
+						oFileStream.Dispose();
+						oFileStream = null;
 					}
-					if (stream != null)
+					if (oResponseStream != null)
 					{
-						stream.Close();
-						stream = null;
+						oResponseStream.Close();
+						oResponseStream = null;
 					}
-					if (httpWebRequest != null)
+					if (oRequest != null)
 					{
-						httpWebRequest = null;
+						oRequest = null;
 					}
-					if (webResponse != null)
+					if (oResponse != null)
 					{
-						webResponse.Close();
-						webResponse = null;
+						oResponse.Close();
+						oResponse = null;
 					}
 				}
 				else
 				{
-					num2 = lContentSize;
+					nBytesWritten = lContentSize;
 				}
-				m_ReceiveSize += num2;
+				m_ReceiveSize += nBytesWritten;
 				m_FileSize = m_ReceiveSize;
 				Application.DoEvents();
 				if (bExit)
@@ -230,7 +230,7 @@ public partial class VideoDownloader
 				}
 				if (!m_Stop)
 				{
-					result = true;
+					bResult = true;
 				}
 			}
 			catch (Exception ex)
@@ -242,33 +242,33 @@ public partial class VideoDownloader
 			}
 			finally
 			{
-				if (fileStream != null)
+				if (oFileStream != null)
 				{
-					fileStream.Close();
-					fileStream.Dispose();
-					fileStream = null;
+					oFileStream.Close();
+					oFileStream.Dispose();
+					oFileStream = null;
 				}
-				if (stream != null)
+				if (oResponseStream != null)
 				{
-					stream.Close();
-					stream = null;
+					oResponseStream.Close();
+					oResponseStream = null;
 				}
-				if (httpWebRequest != null)
+				if (oRequest != null)
 				{
-					httpWebRequest = null;
+					oRequest = null;
 				}
-				if (webResponse != null)
+				if (oResponse != null)
 				{
-					webResponse.Close();
-					webResponse = null;
+					oResponse.Close();
+					oResponse = null;
 				}
 			}
 		}
-		catch (Exception ex2)
+		catch (Exception ex)
 		{
-			oErrorLog.Write("DownloadVideoPart", ex2.Message);
+			oErrorLog.Write("DownloadVideoPart", ex.Message);
 		}
-		return result;
+		return bResult;
 	}
 
 	/// <summary>
@@ -278,110 +278,110 @@ public partial class VideoDownloader
 	/// </summary>
 	private bool DownloadVideoPartTwitch(string sDownloadUrl, string sFileName)
 	{
-		bool result = false;
+		bool bResult = false;
 		try
 		{
-			HttpWebRequest httpWebRequest = null;
-			WebResponse webResponse = null;
-			Stream stream = null;
-			FileStream fileStream = null;
-			long num = 0L;
-			long num2 = 0L;
+			HttpWebRequest oRequest = null;
+			WebResponse oResponse = null;
+			Stream oResponseStream = null;
+			FileStream oFileStream = null;
+			long nStartOffset = 0L;
+			long nBytesWritten = 0L;
 			try
 			{
-				httpWebRequest = (HttpWebRequest)WebRequest.Create(sDownloadUrl);
-				httpWebRequest.UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:58.0) Gecko/20100101 Firefox/58.0";
+				oRequest = (HttpWebRequest)WebRequest.Create(sDownloadUrl);
+				oRequest.UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:58.0) Gecko/20100101 Firefox/58.0";
 				if (m_UseProxy)
 				{
-					WebProxy webProxy = new WebProxy(m_Address, m_Port);
-					httpWebRequest.Proxy = webProxy;
+					WebProxy oProxy = new WebProxy(m_Address, m_Port);
+					oRequest.Proxy = oProxy;
 				}
 				else
 				{
-					httpWebRequest.Proxy = null;
+					oRequest.Proxy = null;
 				}
-				httpWebRequest.Credentials = CredentialCache.DefaultCredentials;
+				oRequest.Credentials = CredentialCache.DefaultCredentials;
 				if (bUseCookie && !string.IsNullOrEmpty(sCurrentCookie))
 				{
-					httpWebRequest.Headers.Add(HttpRequestHeader.Cookie, sCurrentCookie);
+					oRequest.Headers.Add(HttpRequestHeader.Cookie, sCurrentCookie);
 				}
 				if (m_UseSiteLogin)
 				{
-					httpWebRequest.CookieContainer = Program.oYoutube.Cookies;
+					oRequest.CookieContainer = Program.oYoutube.Cookies;
 				}
-				Program.DoNotUnEscape(httpWebRequest.Address);
-				httpWebRequest.Headers.Add("Client-ID", "YOUR_TWITCH_CLIENT_ID");
-				webResponse = httpWebRequest.GetResponse();
+				Program.DoNotUnEscape(oRequest.Address);
+				oRequest.Headers.Add("Client-ID", "YOUR_TWITCH_CLIENT_ID");
+				oResponse = oRequest.GetResponse();
 				long lPartialSize;
-				long num3 = (lPartialSize = webResponse.ContentLength);
-				long lContentSize = num;
+				long nContentLength = (lPartialSize = oResponse.ContentLength);
+				long lContentSize = nStartOffset;
 				if (bUseCookie)
 				{
-					string text = webResponse.Headers[HttpResponseHeader.SetCookie];
-					if (!string.IsNullOrEmpty(text))
+					string sSetCookie = oResponse.Headers[HttpResponseHeader.SetCookie];
+					if (!string.IsNullOrEmpty(sSetCookie))
 					{
-						sCurrentCookie = text;
+						sCurrentCookie = sSetCookie;
 					}
 				}
-				webResponse.Close();
-				webResponse = null;
-				httpWebRequest = null;
-				httpWebRequest = (HttpWebRequest)WebRequest.Create(sDownloadUrl);
-				httpWebRequest.UserAgent = "Mozilla/5.0";
+				oResponse.Close();
+				oResponse = null;
+				oRequest = null;
+				oRequest = (HttpWebRequest)WebRequest.Create(sDownloadUrl);
+				oRequest.UserAgent = "Mozilla/5.0";
 				if (m_UseProxy)
 				{
-					WebProxy webProxy2 = new WebProxy(m_Address, m_Port);
-					httpWebRequest.Proxy = webProxy2;
+					WebProxy oProxy = new WebProxy(m_Address, m_Port);
+					oRequest.Proxy = oProxy;
 				}
 				else
 				{
-					httpWebRequest.Proxy = null;
+					oRequest.Proxy = null;
 				}
-				httpWebRequest.Credentials = CredentialCache.DefaultCredentials;
+				oRequest.Credentials = CredentialCache.DefaultCredentials;
 				if (bUseCookie && !string.IsNullOrEmpty(sCurrentCookie))
 				{
-					httpWebRequest.Headers.Add(HttpRequestHeader.Cookie, sCurrentCookie);
+					oRequest.Headers.Add(HttpRequestHeader.Cookie, sCurrentCookie);
 				}
 				if (m_UseSiteLogin)
 				{
-					httpWebRequest.CookieContainer = Program.oYoutube.Cookies;
+					oRequest.CookieContainer = Program.oYoutube.Cookies;
 				}
-				Program.DoNotUnEscape(httpWebRequest.Address);
-				httpWebRequest.Headers.Add("Client-ID", "YOUR_TWITCH_CLIENT_ID");
-				webResponse = httpWebRequest.GetResponse();
+				Program.DoNotUnEscape(oRequest.Address);
+				oRequest.Headers.Add("Client-ID", "YOUR_TWITCH_CLIENT_ID");
+				oResponse = oRequest.GetResponse();
 				if (bUseCookie)
 				{
-					string text2 = webResponse.Headers[HttpResponseHeader.SetCookie];
-					if (!string.IsNullOrEmpty(text2))
+					string sSetCookie = oResponse.Headers[HttpResponseHeader.SetCookie];
+					if (!string.IsNullOrEmpty(sSetCookie))
 					{
-						sCurrentCookie = text2;
+						sCurrentCookie = sSetCookie;
 					}
 				}
 				m_RetryCountForError = 0;
-				if (lContentSize < num3 || m_IsLiveStream)
+				if (lContentSize < nContentLength || m_IsLiveStream)
 				{
-					stream = webResponse.GetResponseStream();
-					if (num == 0L)
+					oResponseStream = oResponse.GetResponseStream();
+					if (nStartOffset == 0L)
 					{
-						fileStream = new FileStream(sFileName, FileMode.Create, FileAccess.Write, FileShare.None);
+						oFileStream = new FileStream(sFileName, FileMode.Create, FileAccess.Write, FileShare.None);
 					}
 					else
 					{
-						fileStream = new FileStream(sFileName, FileMode.Append, FileAccess.Write, FileShare.None);
+						oFileStream = new FileStream(sFileName, FileMode.Append, FileAccess.Write, FileShare.None);
 					}
-					int count;
-					byte[] buffer = new byte[10240];
-					double num4 = 0.0;
-					while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+					int nBytesRead;
+					byte[] arrBuffer = new byte[10240];
+					double dLastReportedPercent = 0.0;
+					while ((nBytesRead = oResponseStream.Read(arrBuffer, 0, arrBuffer.Length)) > 0)
 					{
-						fileStream.Write(buffer, 0, count);
-						num2 = fileStream.Length;
-						double num5 = (double)fileStream.Length * 100.0 / (double)lPartialSize / (double)m_TotalParts;
-						int num6 = Convert.ToInt32(num5);
-						if (num5 - num4 > 0.1)
+						oFileStream.Write(arrBuffer, 0, nBytesRead);
+						nBytesWritten = oFileStream.Length;
+						double dPartPercent = (double)oFileStream.Length * 100.0 / (double)lPartialSize / (double)m_TotalParts;
+						int nPartPercent = Convert.ToInt32(dPartPercent);
+						if (dPartPercent - dLastReportedPercent > 0.1)
 						{
-							num4 = num5;
-							m_Progress = Convert.ToInt32((double)m_CurrentPart * 1.0 / (double)m_TotalParts * 100.0) + num6;
+							dLastReportedPercent = dPartPercent;
+							m_Progress = Convert.ToInt32((double)m_CurrentPart * 1.0 / (double)m_TotalParts * 100.0) + nPartPercent;
 							ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, m_ReceiveSize, m_ReceiveSize));
 						}
 						if (m_Cancel || m_Pause)
@@ -395,84 +395,84 @@ public partial class VideoDownloader
 					}
 					if (!m_Stop)
 					{
-						lContentSize = num2;
+						lContentSize = nBytesWritten;
 					}
-					if (fileStream != null)
+					if (oFileStream != null)
 					{
-						fileStream.Close();
-						fileStream.Dispose();
-						fileStream = null;
+						oFileStream.Close();
+						oFileStream.Dispose();
+						oFileStream = null;
 					}
-					if (stream != null)
+					if (oResponseStream != null)
 					{
-						stream.Close();
-						stream = null;
+						oResponseStream.Close();
+						oResponseStream = null;
 					}
-					if (httpWebRequest != null)
+					if (oRequest != null)
 					{
-						httpWebRequest = null;
+						oRequest = null;
 					}
-					if (webResponse != null)
+					if (oResponse != null)
 					{
-						webResponse.Close();
-						webResponse = null;
+						oResponse.Close();
+						oResponse = null;
 					}
 				}
 				else
 				{
-					num2 = lContentSize;
+					nBytesWritten = lContentSize;
 				}
-				m_ReceiveSize += num2;
+				m_ReceiveSize += nBytesWritten;
 				m_FileSize = m_ReceiveSize;
 				Application.DoEvents();
 				if (!m_Stop)
 				{
-					result = true;
+					bResult = true;
 				}
 			}
 			catch (WebException ex)
 			{
 				// ex.Response is null for failures that get no HTTP reply, such as DNS or timeout
 				// errors, and then this line throws. The outer catch only logs that throw.
-				HttpWebResponse obj = (HttpWebResponse)ex.Response;
-				strSource = new StreamReader(obj.GetResponseStream(), Encoding.Default).ReadToEnd();
+				HttpWebResponse oErrorResponse = (HttpWebResponse)ex.Response;
+				strSource = new StreamReader(oErrorResponse.GetResponseStream(), Encoding.Default).ReadToEnd();
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				oErrorLog.Write("DownloadVideoPartTwitch", ex2.Message);
+				oErrorLog.Write("DownloadVideoPartTwitch", ex.Message);
 				m_DownloadState = enumDownloadState.ErrorOccured;
-				m_ErrorMessage = ex2.Message;
+				m_ErrorMessage = ex.Message;
 				SaveDetail();
 			}
 			finally
 			{
-				if (fileStream != null)
+				if (oFileStream != null)
 				{
-					fileStream.Close();
-					fileStream.Dispose();
-					fileStream = null;
+					oFileStream.Close();
+					oFileStream.Dispose();
+					oFileStream = null;
 				}
-				if (stream != null)
+				if (oResponseStream != null)
 				{
-					stream.Close();
-					stream = null;
+					oResponseStream.Close();
+					oResponseStream = null;
 				}
-				if (httpWebRequest != null)
+				if (oRequest != null)
 				{
-					httpWebRequest = null;
+					oRequest = null;
 				}
-				if (webResponse != null)
+				if (oResponse != null)
 				{
-					webResponse.Close();
-					webResponse = null;
+					oResponse.Close();
+					oResponse = null;
 				}
 			}
 		}
-		catch (Exception ex3)
+		catch (Exception ex)
 		{
-			oErrorLog.Write("DownloadVideoPartTwitch", ex3.Message);
+			oErrorLog.Write("DownloadVideoPartTwitch", ex.Message);
 		}
-		return result;
+		return bResult;
 	}
 
 	/// <summary>
@@ -482,78 +482,78 @@ public partial class VideoDownloader
 	/// </summary>
 	private void CheckFailedLiveDownloads()
 	{
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string sTempFolderName = string.Empty;
+		string sTempFolderPath = string.Empty;
 		try
 		{
 			if (string.IsNullOrEmpty(m_TempFolderForLive))
 			{
 				return;
 			}
-			text = m_TempFolderForLive;
-			text2 = Path.Combine(m_Location, text);
-			if (!Directory.Exists(text2))
+			sTempFolderName = m_TempFolderForLive;
+			sTempFolderPath = Path.Combine(m_Location, sTempFolderName);
+			if (!Directory.Exists(sTempFolderPath))
 			{
 				return;
 			}
-			string text3 = string.Empty;
-			string text4 = Path.Combine(text2, Path.GetFileName(m_FileName));
-			List<long> list = new List<long>();
-			List<string> list2 = new List<string>();
+			string sOldPartFileNameString = string.Empty;
+			string sOldOutputInTemp = Path.Combine(sTempFolderPath, Path.GetFileName(m_FileName));
+			List<long> lstSequenceNumbers = new List<long>();
+			List<string> lstSkipNames = new List<string>();
 			// These names and the moved-in old output are not segments and must be kept out of the
 			// numeric list.
-			list2.Add("partfilenames.txt");
-			list2.Add("filenames.txt");
-			list2.Add("combined.mp4");
-			if (File.Exists(text4))
+			lstSkipNames.Add("partfilenames.txt");
+			lstSkipNames.Add("filenames.txt");
+			lstSkipNames.Add("combined.mp4");
+			if (File.Exists(sOldOutputInTemp))
 			{
-				text3 = text3 + "file '" + text4.Replace("'", "'\\''") + "'" + Environment.NewLine;
+				sOldPartFileNameString = sOldPartFileNameString + "file '" + sOldOutputInTemp.Replace("'", "'\\''") + "'" + Environment.NewLine;
 				string fileName = Path.GetFileName(m_FileName);
 				if (!string.IsNullOrEmpty(fileName))
 				{
 					fileName = fileName.ToLower();
-					list2.Add(fileName);
+					lstSkipNames.Add(fileName);
 				}
 			}
-			string[] files = Directory.GetFiles(text2);
-			foreach (string path in files)
+			string[] arrFiles = Directory.GetFiles(sTempFolderPath);
+			foreach (string sFilePath in arrFiles)
 			{
-				string fileName2 = Path.GetFileName(path);
-				string value = fileName2.ToLower();
-				if (!list2.Contains(value))
+				string sSegmentFileName = Path.GetFileName(sFilePath);
+				string sSegmentFileNameLower = sSegmentFileName.ToLower();
+				if (!lstSkipNames.Contains(sSegmentFileNameLower))
 				{
 					// Every other file must be named by a plain integer, the sequence number. Any
 					// stray file makes Convert.ToInt64 throw, and the whole recovery is then only
 					// logged and skipped.
-					long num = Convert.ToInt64(fileName2);
-					list.Add(num);
+					long nSequence = Convert.ToInt64(sSegmentFileName);
+					lstSequenceNumbers.Add(nSequence);
 				}
 			}
 			// Sorting numerically keeps the order right where a text sort would not: 10 comes
 			// after 9, not before 2.
-			list.Sort();
-			if (list.Count > 0)
+			lstSequenceNumbers.Sort();
+			if (lstSequenceNumbers.Count > 0)
 			{
 				string sPartFileNameString = string.Empty;
 				string sFinalFileName = string.Empty;
-				for (int j = 0; j < list.Count; j++)
+				for (int j = 0; j < lstSequenceNumbers.Count; j++)
 				{
-					sPartFileNameString = sPartFileNameString + "file '" + Path.Combine(text2, Convert.ToString(list[j])).Replace("'", "'\\''") + "'" + Environment.NewLine;
+					sPartFileNameString = sPartFileNameString + "file '" + Path.Combine(sTempFolderPath, Convert.ToString(lstSequenceNumbers[j])).Replace("'", "'\\''") + "'" + Environment.NewLine;
 				}
-				string text5 = Path.Combine(text2, "combined.mp4");
-				string sCombinedFileName = text5;
+				string sCombinedTempFile = Path.Combine(sTempFolderPath, "combined.mp4");
+				string sCombinedFileName = sCombinedTempFile;
 				if (!string.IsNullOrEmpty(sPartFileNameString))
 				{
-					CombinePartsLive(ref text2, ref sPartFileNameString, ref text5, ref sFinalFileName);
+					CombinePartsLive(ref sTempFolderPath, ref sPartFileNameString, ref sCombinedTempFile, ref sFinalFileName);
 				}
 				else
 				{
 					bMergingCompleted = true;
 				}
-				if (bMergingCompleted && m_Resume && !string.IsNullOrEmpty(text3))
+				if (bMergingCompleted && m_Resume && !string.IsNullOrEmpty(sOldPartFileNameString))
 				{
 					bMergingCompleted = false;
-					CombinePartsWithOldLive(ref text2, ref text3, ref text5, ref sCombinedFileName, ref sFinalFileName);
+					CombinePartsWithOldLive(ref sTempFolderPath, ref sOldPartFileNameString, ref sCombinedTempFile, ref sCombinedFileName, ref sFinalFileName);
 				}
 				if (File.Exists(sCombinedFileName))
 				{
@@ -562,15 +562,15 @@ public partial class VideoDownloader
 				// The name is made unique after the move, so the next download writes beside the
 				// recovered file instead of over it.
 				m_FileName = (m_DownloadFileName = GetUniqueFileName(m_FileName));
-				if (bMergingCompleted && Directory.Exists(text2))
+				if (bMergingCompleted && Directory.Exists(sTempFolderPath))
 				{
-					Directory.Delete(text2, recursive: true);
+					Directory.Delete(sTempFolderPath, recursive: true);
 				}
 			}
-			else if (File.Exists(text4))
+			else if (File.Exists(sOldOutputInTemp))
 			{
-				File.Move(text4, m_FileName);
-				Directory.Delete(text2, recursive: true);
+				File.Move(sOldOutputInTemp, m_FileName);
+				Directory.Delete(sTempFolderPath, recursive: true);
 			}
 		}
 		catch (Exception ex)
@@ -594,11 +594,11 @@ public partial class VideoDownloader
 		{
 			m_TotalParts = 0;
 		}
-		List<object> list = (List<object>)objArguments;
-		string sDownloadMainUrl2 = (string)list[0];
-		string text2 = string.Empty;
-		bool flag = false;
-		bool flag2 = false;
+		List<object> lstArguments = (List<object>)objArguments;
+		string sPlaylistUrl = (string)lstArguments[0];
+		string sTempFolderPath = string.Empty;
+		bool bErrorReported = false;
+		bool bFailed = false;
 		try
 		{
 			// This must run before m_TempFolderForLive is replaced, or the earlier run's folder
@@ -607,54 +607,54 @@ public partial class VideoDownloader
 			string randomFolderName = Program.GetRandomFolderName();
 			randomFolderName += sIndexRandom;
 			m_TempFolderForLive = randomFolderName;
-			text2 = Path.Combine(m_Location, randomFolderName);
-			if (!Directory.Exists(text2))
+			sTempFolderPath = Path.Combine(m_Location, randomFolderName);
+			if (!Directory.Exists(sTempFolderPath))
 			{
-				Directory.CreateDirectory(text2);
+				Directory.CreateDirectory(sTempFolderPath);
 			}
-			Dictionary<int, string> dictionary = (Dictionary<int, string>)list[1];
-			Dictionary<int, string> dictionary2 = new Dictionary<int, string>();
-			int num = (int)list[2];
+			Dictionary<int, string> dicSegments = (Dictionary<int, string>)lstArguments[1];
+			Dictionary<int, string> dicPendingSegments = new Dictionary<int, string>();
+			int nLastSequence = (int)lstArguments[2];
 			// Starts six sequences back from the newest, so recent segments still listed in the
 			// playlist are captured.
-			int num2 = num - 6;
+			int nStartSequence = nLastSequence - 6;
 			if (m_CurrentSequence != -1)
 			{
 				// When the saved sequence is no longer listed, the gap cannot be filled, so output
 				// goes to a new unique file instead of continuing the old one.
-				if (dictionary.ContainsKey(m_CurrentSequence))
+				if (dicSegments.ContainsKey(m_CurrentSequence))
 				{
-					num2 = m_CurrentSequence;
+					nStartSequence = m_CurrentSequence;
 				}
 				else
 				{
 					m_FileName = (m_DownloadFileName = GetUniqueFileName(m_FileName));
 				}
 			}
-			for (int i = num2; i <= num; i++)
+			for (int i = nStartSequence; i <= nLastSequence; i++)
 			{
-				if (dictionary.ContainsKey(i))
+				if (dicSegments.ContainsKey(i))
 				{
-					dictionary2.Add(i, dictionary[i]);
+					dicPendingSegments.Add(i, dicSegments[i]);
 				}
 			}
-			string text3 = string.Empty;
-			string text4 = string.Empty;
-			string text5 = Path.Combine(text2, "combined.mp4");
-			string text6 = string.Empty;
-			m_TotalParts = dictionary2.Count;
+			string sPartFileNameString = string.Empty;
+			string sOldPartFileNameString = string.Empty;
+			string sCombinedTempFile = Path.Combine(sTempFolderPath, "combined.mp4");
+			string sParams = string.Empty;
+			m_TotalParts = dicPendingSegments.Count;
 			if (m_Resume)
 			{
 				if (File.Exists(m_FileName))
 				{
-					FileInfo fileInfo = new FileInfo(m_FileName);
-					m_ReceiveSize = fileInfo.Length;
-					fileInfo = null;
-					string text7 = Path.Combine(text2, Path.GetFileName(m_FileName));
+					FileInfo oFileInfo = new FileInfo(m_FileName);
+					m_ReceiveSize = oFileInfo.Length;
+					oFileInfo = null;
+					string sOldOutputInTemp = Path.Combine(sTempFolderPath, Path.GetFileName(m_FileName));
 					// The earlier output is moved into the temp folder and later appended through
 					// CombinePartsWithOldLive.
-					File.Move(m_FileName, text7);
-					text4 = text4 + "file '" + text7.Replace("'", "'\\''") + "'" + Environment.NewLine;
+					File.Move(m_FileName, sOldOutputInTemp);
+					sOldPartFileNameString = sOldPartFileNameString + "file '" + sOldOutputInTemp.Replace("'", "'\\''") + "'" + Environment.NewLine;
 				}
 			}
 			else
@@ -664,12 +664,12 @@ public partial class VideoDownloader
 			}
 			m_DownloadState = enumDownloadState.Downloading;
 			SaveDetail();
-			long num3 = 0L;
+			long nReceivedSize = 0L;
 			bMergingCompleted = false;
-			string sCombinedFileName = text5;
+			string sCombinedFileName = sCombinedTempFile;
 			// Unregistered use is limited to 12 segments per run.
-			int num4 = 12;
-			int num5 = 0;
+			int nUnregisteredSegmentLimit = 12;
+			int nSegmentsDownloaded = 0;
 			ProgressChangedHandler(this, new ProgressChangedEventArgs(0, m_ReceiveSize, m_ReceiveSize));
 			Application.DoEvents();
 			SaveDetail();
@@ -683,15 +683,15 @@ public partial class VideoDownloader
 				{
 					break;
 				}
-				for (int i = num2; i <= num; i++)
+				for (int i = nStartSequence; i <= nLastSequence; i++)
 				{
 					try
 					{
 						m_CurrentPart = i;
 						m_CurrentSequence = i;
-						num3 = m_ReceiveSize;
+						nReceivedSize = m_ReceiveSize;
 						m_Progress = 0;
-						ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, num3, num3));
+						ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, nReceivedSize, nReceivedSize));
 						Application.DoEvents();
 						if (m_Cancel || m_Pause)
 						{
@@ -701,21 +701,21 @@ public partial class VideoDownloader
 						{
 							break;
 						}
-						if (dictionary2.ContainsKey(i))
+						if (dicPendingSegments.ContainsKey(i))
 						{
-							string text8 = dictionary2[i];
-							string text9 = Path.Combine(text2, i.ToString());
+							string sSegmentUrl = dicPendingSegments[i];
+							string sSegmentFilePath = Path.Combine(sTempFolderPath, i.ToString());
 							bool bExit = false;
-							if (!DownloadVideoPart(text8, text9, ref bExit))
+							if (!DownloadVideoPart(sSegmentUrl, sSegmentFilePath, ref bExit))
 							{
 								if (!m_Stop)
 								{
-									flag2 = true;
+									bFailed = true;
 								}
 								break;
 							}
-							text3 = text3 + "file '" + text9.Replace("'", "'\\''") + "'" + Environment.NewLine;
-							num5++;
+							sPartFileNameString = sPartFileNameString + "file '" + sSegmentFilePath.Replace("'", "'\\''") + "'" + Environment.NewLine;
+							nSegmentsDownloaded++;
 							// Saves state every 20 sequences so a crash can resume near the
 							// current point.
 							if (m_CurrentSequence % 20 == 0)
@@ -723,12 +723,12 @@ public partial class VideoDownloader
 								SaveDetail();
 							}
 						}
-						if (num5 >= num4 && !Program.bRegistered)
+						if (nSegmentsDownloaded >= nUnregisteredSegmentLimit && !Program.bRegistered)
 						{
 							m_RetryCountForError = 10;
 							m_ErrorMessage = GetCultureSpecificResourceString("Main_StatusCompleteDownloadRegister");
 							m_DownloadState = enumDownloadState.ErrorOccured;
-							flag2 = true;
+							bFailed = true;
 							break;
 						}
 					}
@@ -737,8 +737,8 @@ public partial class VideoDownloader
 						m_DownloadState = enumDownloadState.ErrorOccured;
 						bErrorFromDoWork = true;
 						DownloadErrorHandler(this, ex);
-						flag = true;
-						flag2 = true;
+						bErrorReported = true;
+						bFailed = true;
 						SaveDetail();
 						break;
 					}
@@ -747,23 +747,23 @@ public partial class VideoDownloader
 				{
 					m_Stop = true;
 				}
-				if (m_Stop || flag2)
+				if (m_Stop || bFailed)
 				{
 					break;
 				}
-				dictionary2.Clear();
+				dicPendingSegments.Clear();
 				// After a pass, only sequences newer than the highest seen are accepted.
-				num2 = num + 1;
-				string stringFromUrl = GetStringFromUrl(sDownloadMainUrl2, "Mozilla/5.0 (Windows NT 5.1; rv:26.0) Gecko/20100101 Firefox/26.0");
-				if (string.IsNullOrEmpty(stringFromUrl))
+				nStartSequence = nLastSequence + 1;
+				string sPlaylistContent = GetStringFromUrl(sPlaylistUrl, "Mozilla/5.0 (Windows NT 5.1; rv:26.0) Gecko/20100101 Firefox/26.0");
+				if (string.IsNullOrEmpty(sPlaylistContent))
 				{
-					flag2 = true;
+					bFailed = true;
 					break;
 				}
-				string text10 = sDownloadMainUrl2.Substring(0, sDownloadMainUrl2.LastIndexOf("/"));
-				string[] array = stringFromUrl.Split(new string[1] { "\n" }, StringSplitOptions.None);
-				int num6 = 0;
-				for (int j = 0; j < array.Length; j++)
+				string sBaseUrl = sPlaylistUrl.Substring(0, sPlaylistUrl.LastIndexOf("/"));
+				string[] arrPlaylistLines = sPlaylistContent.Split(new string[1] { "\n" }, StringSplitOptions.None);
+				int nSequence = 0;
+				for (int j = 0; j < arrPlaylistLines.Length; j++)
 				{
 					if (m_Cancel || m_Pause)
 					{
@@ -773,104 +773,104 @@ public partial class VideoDownloader
 					{
 						break;
 					}
-					string text11 = array[j];
-					if (string.IsNullOrEmpty(text11))
+					string sLineLower = arrPlaylistLines[j];
+					if (string.IsNullOrEmpty(sLineLower))
 					{
 						continue;
 					}
-					// Only the lowered copy is used for the tag test. text12 is read from the
+					// Only the lowered copy is used for the tag test. sSegmentUri is read from the
 					// array, so segment URLs keep their case.
-					text11 = text11.ToLower();
-					if (text11.StartsWith("#extinf"))
+					sLineLower = sLineLower.ToLower();
+					if (sLineLower.StartsWith("#extinf"))
 					{
 						// The URI line follows #EXTINF. A trailing #EXTINF with nothing after it
-						// makes array[j] throw, which lands in the outer catch.
+						// makes arrPlaylistLines[j] throw, which lands in the outer catch.
 						j++;
-						string text12 = array[j];
-						string text13 = text12;
+						string sSegmentUri = arrPlaylistLines[j];
+						string sNewSegmentUrl = sSegmentUri;
 						if (bUseBaseUrl)
 						{
-							text13 = text10 + "/" + text12;
+							sNewSegmentUrl = sBaseUrl + "/" + sSegmentUri;
 						}
-						string pattern = "sq/(.*?)/";
+						string sPattern = "sq/(.*?)/";
 						if (bUseSequencePattern)
 						{
-							pattern = sSequencePattern;
+							sPattern = sSequencePattern;
 						}
 						// The sequence number is taken from the URL: first the "sq/N/" or
 						// configured pattern, then "segmentN", then "media-..._N.ts". If none
 						// match, the last number is incremented.
-						Match match = Regex.Match(text12, pattern, RegexOptions.IgnoreCase);
-						if (match == null || string.IsNullOrEmpty(match.Value))
+						Match oMatch = Regex.Match(sSegmentUri, sPattern, RegexOptions.IgnoreCase);
+						if (oMatch == null || string.IsNullOrEmpty(oMatch.Value))
 						{
-							pattern = "segment([0-9]{1,})";
-							match = Regex.Match(text12, pattern, RegexOptions.IgnoreCase);
+							sPattern = "segment([0-9]{1,})";
+							oMatch = Regex.Match(sSegmentUri, sPattern, RegexOptions.IgnoreCase);
 						}
-						if (match != null && !string.IsNullOrEmpty(match.Value))
+						if (oMatch != null && !string.IsNullOrEmpty(oMatch.Value))
 						{
-							if (match.Groups.Count > 1)
+							if (oMatch.Groups.Count > 1)
 							{
-								num6 = Convert.ToInt32(match.Groups[1].Value);
+								nSequence = Convert.ToInt32(oMatch.Groups[1].Value);
 							}
 						}
 						else
 						{
-							bool flag3 = false;
-							if (!string.IsNullOrEmpty(text12))
+							bool bSequenceFound = false;
+							if (!string.IsNullOrEmpty(sSegmentUri))
 							{
-								string[] array2 = text12.Split(new string[1] { "/" }, StringSplitOptions.None);
-								foreach (string text14 in array2)
+								string[] arrUriParts = sSegmentUri.Split(new string[1] { "/" }, StringSplitOptions.None);
+								foreach (string sUriPart in arrUriParts)
 								{
-									string text15 = text14;
-									if (string.IsNullOrEmpty(text15))
+									string sUriPartLower = sUriPart;
+									if (string.IsNullOrEmpty(sUriPartLower))
 									{
 										continue;
 									}
-									text15 = text15.ToLower();
-									if (text15.Contains(".ts"))
+									sUriPartLower = sUriPartLower.ToLower();
+									if (sUriPartLower.Contains(".ts"))
 									{
-										pattern = "media-.*?_(.*?)\\.ts";
-										match = Regex.Match(text14, pattern, RegexOptions.IgnoreCase);
-										if (match != null && !string.IsNullOrEmpty(match.Value) && match.Groups.Count > 1)
+										sPattern = "media-.*?_(.*?)\\.ts";
+										oMatch = Regex.Match(sUriPart, sPattern, RegexOptions.IgnoreCase);
+										if (oMatch != null && !string.IsNullOrEmpty(oMatch.Value) && oMatch.Groups.Count > 1)
 										{
-											num6 = Convert.ToInt32(match.Groups[1].Value);
-											flag3 = true;
+											nSequence = Convert.ToInt32(oMatch.Groups[1].Value);
+											bSequenceFound = true;
 										}
 									}
 								}
 							}
-							if (!flag3)
+							if (!bSequenceFound)
 							{
-								num6++;
+								nSequence++;
 							}
 						}
 						// Only strictly newer sequences are added, which avoids duplicates across
 						// polls.
-						if (num6 > num)
+						if (nSequence > nLastSequence)
 						{
-							dictionary2.Add(num6, text13);
-							num = num6;
+							dicPendingSegments.Add(nSequence, sNewSegmentUrl);
+							nLastSequence = nSequence;
 						}
 					}
 				}
 			}
-			if (!string.IsNullOrEmpty(text3))
+			if (!string.IsNullOrEmpty(sPartFileNameString))
 			{
-				CombinePartsLive(ref text2, ref text3, ref text5, ref text6);
+				CombinePartsLive(ref sTempFolderPath, ref sPartFileNameString, ref sCombinedTempFile, ref sParams);
 			}
 			else
 			{
-				if (!string.IsNullOrEmpty(text4))
+				if (!string.IsNullOrEmpty(sOldPartFileNameString))
 				{
-					File.Move(Path.Combine(text2, Path.GetFileName(m_FileName)), m_FileName);
-					text4 = string.Empty;
+					File.Move(Path.Combine(sTempFolderPath, Path.GetFileName(m_FileName)), m_FileName);
+					sOldPartFileNameString = string.Empty;
 				}
 				bMergingCompleted = true;
 			}
-			if (bMergingCompleted && m_Resume && !string.IsNullOrEmpty(text4))
+			if (bMergingCompleted && m_Resume && !string.IsNullOrEmpty(sOldPartFileNameString))
 			{
 				bMergingCompleted = false;
-				CombinePartsWithOldLive(ref text2, ref text4, ref text5, ref sCombinedFileName, ref text6);
+				CombinePartsWithOldLive(ref sTempFolderPath, ref sOldPartFileNameString, ref sCombinedTempFile, ref sCombinedFileName, ref sParams);
 			}
 			// A missing combined file, for example after a failed merge, leaves m_FileName
 			// untouched.
@@ -880,11 +880,11 @@ public partial class VideoDownloader
 			}
 			// Keeping the folder after a failed merge leaves the parts for
 			// CheckFailedLiveDownloads to recover.
-			if (bMergingCompleted && Directory.Exists(text2))
+			if (bMergingCompleted && Directory.Exists(sTempFolderPath))
 			{
-				Directory.Delete(text2, recursive: true);
+				Directory.Delete(sTempFolderPath, recursive: true);
 			}
-			if (!flag2)
+			if (!bFailed)
 			{
 				if (m_Stop)
 				{
@@ -894,8 +894,8 @@ public partial class VideoDownloader
 				}
 				else
 				{
-					num3 = m_ReceiveSize;
-					ProgressChangedHandler(this, new ProgressChangedEventArgs(100, num3, num3));
+					nReceivedSize = m_ReceiveSize;
+					ProgressChangedHandler(this, new ProgressChangedEventArgs(100, nReceivedSize, nReceivedSize));
 					m_DownloadState = enumDownloadState.Completed;
 					CompleteHandler(this, new EventArgs());
 					SaveDetail();
@@ -905,30 +905,30 @@ public partial class VideoDownloader
 			else
 			{
 				m_DownloadState = enumDownloadState.ErrorOccured;
-				Exception ex2 = null;
-				ex2 = ((oErrorObj != null) ? oErrorObj : ((!string.IsNullOrEmpty(m_ErrorMessage)) ? new Exception(m_ErrorMessage) : new Exception(GetCultureSpecificResourceString("Main_UnKnownError"))));
+				Exception oException = null;
+				oException = ((oErrorObj != null) ? oErrorObj : ((!string.IsNullOrEmpty(m_ErrorMessage)) ? new Exception(m_ErrorMessage) : new Exception(GetCultureSpecificResourceString("Main_UnKnownError"))));
 				bErrorFromDoWork = true;
-				DownloadErrorHandler(this, ex2);
-				flag = true;
+				DownloadErrorHandler(this, oException);
+				bErrorReported = true;
 				if ((RetryCountForError > MaxRetryCountForError || bNotSupported) && !bRetryCountLeft)
 				{
 					CleanUp();
 				}
 			}
 		}
-		catch (Exception ex3)
+		catch (Exception ex)
 		{
-			oErrorLog.Write("DoWorkMultipartVideoLive", ex3.Message);
+			oErrorLog.Write("DoWorkMultipartVideoLive", ex.Message);
 			m_DownloadState = enumDownloadState.ErrorOccured;
 			bErrorFromDoWork = true;
-			DownloadErrorHandler(this, ex3);
-			flag = true;
+			DownloadErrorHandler(this, ex);
+			bErrorReported = true;
 			if ((RetryCountForError > MaxRetryCountForError || bNotSupported) && !bRetryCountLeft)
 			{
 				CleanUp();
 			}
 		}
-		// Always called last, with flag telling it whether an error was reported.
-		RetryDownload(flag);
+		// Always called last, with bErrorReported telling it whether an error was reported.
+		RetryDownload(bErrorReported);
 	}
 }

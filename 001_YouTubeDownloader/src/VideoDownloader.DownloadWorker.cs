@@ -14,7 +14,7 @@ namespace YouTubeDownloader
     public partial class VideoDownloader
     {
         /// <summary>
-        /// Worker-thread body for one download. Arguments holds the video URL at index 0, the
+        /// Worker-thread body for one download. lstArguments holds the video URL at index 0, the
         /// target file path at index 1 and the resume offset in bytes at index 2.
         /// </summary>
         private void DoWork(object objArguments)
@@ -22,18 +22,18 @@ namespace YouTubeDownloader
             // Set per thread so that GetCultureSpecificResourceString returns messages in the
             // chosen language on this worker thread.
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(Program.sLanguageCode);
-            List<object> Arguments = (List<object>)objArguments;
-            HttpWebRequest hwrq = null;
-            WebResponse hwrs = null;
-            Stream stm = null;
-            Stream fs = null;
-            HttpWebRequest hwrq1 = null;
-            WebResponse hwrs1 = null;
-            Stream stm1 = null;
-            Stream fs1 = null;
+            List<object> lstArguments = (List<object>)objArguments;
+            HttpWebRequest oVideoRequest = null;
+            WebResponse oVideoResponse = null;
+            Stream oVideoResponseStream = null;
+            Stream oVideoFileStream = null;
+            HttpWebRequest oAudioRequest = null;
+            WebResponse oAudioResponse = null;
+            Stream oAudioResponseStream = null;
+            Stream oAudioFileStream = null;
             bool bIsError = false;
-            long iRemoteSize1 = 0;
-            long iFromSize1 = 0;
+            long nAudioContentLength = 0;
+            long nAudioFromSize = 0;
 
             // Exits before any network request if CheckNotAvailable reports true, releasing
             // resources through CleanUp.
@@ -44,145 +44,145 @@ namespace YouTubeDownloader
             }
 
             bool bIsErrorOccured = false;
-            bool bUserRequested = false;
+            bool bExitIssued = false;
             try
             {
-                hwrq = (HttpWebRequest)WebRequest.Create(new Uri(Convert.ToString(Arguments[0])));
-                hwrq.CookieContainer = new CookieContainer();
+                oVideoRequest = (HttpWebRequest)WebRequest.Create(new Uri(Convert.ToString(lstArguments[0])));
+                oVideoRequest.CookieContainer = new CookieContainer();
                 if (m_VideoWebsite == enumWebsite.Youtube || m_VideoWebsite == enumWebsite.S56 || m_VideoWebsite == enumWebsite.Bliptv || m_VideoWebsite == enumWebsite.EHow)
                 {
-                    hwrq.UserAgent = "Mozilla/5.0";
+                    oVideoRequest.UserAgent = "Mozilla/5.0";
                 }
                 else if (m_VideoWebsite == enumWebsite.Vimeo)
                 {
-                    hwrq.UserAgent = "Mozilla/5.0";
+                    oVideoRequest.UserAgent = "Mozilla/5.0";
                 }
                 else if (m_VideoWebsite == enumWebsite.DailyMotion)
                 {
-                    hwrq.Referer = m_Videourl;
-                    hwrq.UserAgent = "Mozilla/5.0 (Windows NT 10.0; Win64; x64; rv:65.0) Gecko/20100101 Firefox/65.0";
-                    hwrq.Accept = "text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
-                    hwrq.Headers.Add("Accept-Encoding: gzip, deflate, br");
-                    hwrq.Headers.Add("Accept-Language: en-US,en;q=0.5");
-                    hwrq.Headers.Add("Cache-Control: no-cache");
-                    hwrq.Headers.Add("Upgrade-Insecure-Requests: 1");
-                    hwrq.KeepAlive = true;
+                    oVideoRequest.Referer = m_Videourl;
+                    oVideoRequest.UserAgent = "Mozilla/5.0 (Windows NT 10.0; Win64; x64; rv:65.0) Gecko/20100101 Firefox/65.0";
+                    oVideoRequest.Accept = "text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
+                    oVideoRequest.Headers.Add("Accept-Encoding: gzip, deflate, br");
+                    oVideoRequest.Headers.Add("Accept-Language: en-US,en;q=0.5");
+                    oVideoRequest.Headers.Add("Cache-Control: no-cache");
+                    oVideoRequest.Headers.Add("Upgrade-Insecure-Requests: 1");
+                    oVideoRequest.KeepAlive = true;
                 }
                 else if (m_VideoWebsite == enumWebsite.okru)
                 {
-                    hwrq.UserAgent = "Mozilla/5.0 Gecko/20100101 Firefox/81.0";
+                    oVideoRequest.UserAgent = "Mozilla/5.0 Gecko/20100101 Firefox/81.0";
                 }
 
                 if (m_UseProxy)
                 {
-                    WebProxy wprxy = new WebProxy(m_Address, m_Port);
-                    hwrq.Proxy = wprxy;
+                    WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                    oVideoRequest.Proxy = oProxy;
                 }
                 else
                 {
                     // A null proxy makes the request go direct instead of through the system
                     // default proxy.
-                    hwrq.Proxy = null;
+                    oVideoRequest.Proxy = null;
                 }
 
-                hwrq.Credentials = CredentialCache.DefaultCredentials;
+                oVideoRequest.Credentials = CredentialCache.DefaultCredentials;
                 if (m_UseSiteLogin)
                 {
                     // With site login the shared session cookies replace the empty container, so
                     // the request carries the signed-in state.
-                    hwrq.CookieContainer = Program.oYoutube.Cookies;
+                    oVideoRequest.CookieContainer = Program.oYoutube.Cookies;
                 }
-                Program.DoNotUnEscape(hwrq.Address);
+                Program.DoNotUnEscape(oVideoRequest.Address);
                 // This first response is used only to read the video's ContentLength. It is closed
                 // right away and the real download uses a new request.
-                hwrs = hwrq.GetResponse();
+                oVideoResponse = oVideoRequest.GetResponse();
 
-                long iContentLength = hwrs.ContentLength;
-                long iFromSize = Convert.ToInt64(Arguments[2]);
-                hwrs.Close();
-                hwrs = null;
-                hwrq = null;
+                long iContentLength = oVideoResponse.ContentLength;
+                long nVideoFromSize = Convert.ToInt64(lstArguments[2]);
+                oVideoResponse.Close();
+                oVideoResponse = null;
+                oVideoRequest = null;
                 if (m_AdaptiveFmt)
                 {
                     // Probes the separate audio stream in the same way, only to learn its length.
-                    HttpWebRequest hwrq2 = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
-                    hwrq2.CookieContainer = new CookieContainer();
-                    hwrq2.UserAgent = "Mozilla/5.0";
+                    HttpWebRequest oAudioProbeRequest = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
+                    oAudioProbeRequest.CookieContainer = new CookieContainer();
+                    oAudioProbeRequest.UserAgent = "Mozilla/5.0";
                     if (m_UseProxy)
                     {
-                        WebProxy wproxy = new WebProxy(m_Address, m_Port);
-                        hwrq2.Proxy = wproxy;
+                        WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                        oAudioProbeRequest.Proxy = oProxy;
                     }
                     else
                     {
-                        hwrq2.Proxy = null;
+                        oAudioProbeRequest.Proxy = null;
                     }
 
                     // When resuming, the audio offset is the length of the partial audio file
                     // already on disk.
                     if (m_Resume && System.IO.File.Exists(m_AudioFileName))
                     {
-                        FileInfo fi = new FileInfo(m_AudioFileName);
-                        iFromSize1 = fi.Length;
+                        FileInfo oAudioFileInfo = new FileInfo(m_AudioFileName);
+                        nAudioFromSize = oAudioFileInfo.Length;
                     }
 
-                    hwrq2.Credentials = CredentialCache.DefaultCredentials;
+                    oAudioProbeRequest.Credentials = CredentialCache.DefaultCredentials;
                     if (m_UseSiteLogin)
                     {
-                        hwrq2.CookieContainer = Program.oYoutube.Cookies;
+                        oAudioProbeRequest.CookieContainer = Program.oYoutube.Cookies;
                     }
-                    Program.DoNotUnEscape(hwrq2.Address);
-                    WebResponse hwrs2 = hwrq2.GetResponse();
-                    iRemoteSize1 = hwrs2.ContentLength;
-                    if (hwrq2 != null)
+                    Program.DoNotUnEscape(oAudioProbeRequest.Address);
+                    WebResponse oAudioProbeResponse = oAudioProbeRequest.GetResponse();
+                    nAudioContentLength = oAudioProbeResponse.ContentLength;
+                    if (oAudioProbeRequest != null)
                     {
-                        hwrq2 = null;
+                        oAudioProbeRequest = null;
                     }
-                    if (hwrs2 != null)
+                    if (oAudioProbeResponse != null)
                     {
-                        hwrs2.Close();
-                        hwrs2 = null;
+                        oAudioProbeResponse.Close();
+                        oAudioProbeResponse = null;
                     }
                 }
                 // The total covers both streams, so a single progress bar spans video then audio.
                 // For example, 80,000,000 video bytes plus 5,000,000 audio bytes give 85,000,000.
-                m_FileSize = iContentLength + iRemoteSize1;
-                hwrq = (HttpWebRequest)WebRequest.Create(Convert.ToString(Arguments[0]));
+                m_FileSize = iContentLength + nAudioContentLength;
+                oVideoRequest = (HttpWebRequest)WebRequest.Create(Convert.ToString(lstArguments[0]));
                 if (m_VideoWebsite == enumWebsite.Vimeo || m_VideoWebsite == enumWebsite.Youtube || m_VideoWebsite == enumWebsite.S56 || m_VideoWebsite == enumWebsite.Bliptv || m_VideoWebsite == enumWebsite.EHow)
                 {
-                    hwrq.UserAgent = "Mozilla/5.0";
+                    oVideoRequest.UserAgent = "Mozilla/5.0";
                 }
-                hwrq.CookieContainer = new CookieContainer();
+                oVideoRequest.CookieContainer = new CookieContainer();
                 if (m_VideoWebsite == enumWebsite.DailyMotion)
                 {
-                    hwrq.Referer = m_Videourl;
-                    hwrq.UserAgent = "Mozilla/5.0 (Windows NT 10.0; Win64; x64; rv:65.0) Gecko/20100101 Firefox/65.0";
-                    hwrq.Accept = "text/html, application/xhtml+xml, application/pdf, */*";
-                    hwrq.Headers.Add("Accept-Encoding: gzip, deflate, br");
-                    hwrq.Headers.Add("Accept-Language: en-US,en;q=0.9");
-                    hwrq.Headers.Add("Cache-Control: no-cache");
-                    hwrq.Headers.Add("Upgrade-Insecure-Requests: 1");
-                    hwrq.KeepAlive = true;
+                    oVideoRequest.Referer = m_Videourl;
+                    oVideoRequest.UserAgent = "Mozilla/5.0 (Windows NT 10.0; Win64; x64; rv:65.0) Gecko/20100101 Firefox/65.0";
+                    oVideoRequest.Accept = "text/html, application/xhtml+xml, application/pdf, */*";
+                    oVideoRequest.Headers.Add("Accept-Encoding: gzip, deflate, br");
+                    oVideoRequest.Headers.Add("Accept-Language: en-US,en;q=0.9");
+                    oVideoRequest.Headers.Add("Cache-Control: no-cache");
+                    oVideoRequest.Headers.Add("Upgrade-Insecure-Requests: 1");
+                    oVideoRequest.KeepAlive = true;
                 }
                 else if (m_VideoWebsite == enumWebsite.okru)
                 {
-                    hwrq.UserAgent = "Mozilla/5.0 Gecko/20100101 Firefox/81.0";
+                    oVideoRequest.UserAgent = "Mozilla/5.0 Gecko/20100101 Firefox/81.0";
                 }
                 
 
                 if (m_UseProxy)
                 {
-                    WebProxy wproxy = new WebProxy(m_Address, m_Port);
-                    hwrq.Proxy = wproxy;
+                    WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                    oVideoRequest.Proxy = oProxy;
                 }
                 else
                 {
-                    hwrq.Proxy = null;
+                    oVideoRequest.Proxy = null;
                 }
 
                 // A Range header is sent only for a real partial resume. An offset of 0 or one at
                 // or past the end downloads normally.
-                if (iFromSize > 0 && iFromSize < iContentLength)
+                if (nVideoFromSize > 0 && nVideoFromSize < iContentLength)
                 {                  
                     // On HttpWebRequest, Range is a restricted header that Headers.Add rejects.
                     // The internal AddWithoutValidate method is called through reflection to set
@@ -195,22 +195,22 @@ namespace YouTubeDownloader
                     {
                         // For Sohu the range is closed at the content length, for example
                         // "bytes=1000-5000". Every other site gets the open form "bytes=1000-".
-                        sValue = string.Format("bytes={0}-{1}", Convert.ToInt64(Arguments[2]), iContentLength);
+                        sValue = string.Format("bytes={0}-{1}", Convert.ToInt64(lstArguments[2]), iContentLength);
                     }
                     else
                     {
-                        sValue = string.Format("bytes={0}-{1}", Convert.ToInt64(Arguments[2]), string.Empty);
+                        sValue = string.Format("bytes={0}-{1}", Convert.ToInt64(lstArguments[2]), string.Empty);
                     }
                     Object[] methodArgs = { sKey, sValue };
-                    methodInfo.Invoke(hwrq.Headers, methodArgs);                   
+                    methodInfo.Invoke(oVideoRequest.Headers, methodArgs);                   
                 }
-                hwrq.Credentials = CredentialCache.DefaultCredentials;
+                oVideoRequest.Credentials = CredentialCache.DefaultCredentials;
                 if (m_UseSiteLogin)
                 {
-                    hwrq.CookieContainer = Program.oYoutube.Cookies;
+                    oVideoRequest.CookieContainer = Program.oYoutube.Cookies;
                 }
-                Program.DoNotUnEscape(hwrq.Address);
-                hwrs = hwrq.GetResponse();
+                Program.DoNotUnEscape(oVideoRequest.Address);
+                oVideoResponse = oVideoRequest.GetResponse();
                 // A response with a known length resets the error retry counter.
                 if (iContentLength >= 0)
                 {
@@ -227,36 +227,36 @@ namespace YouTubeDownloader
 
                 // If the offset already reaches the content length, the video part is skipped and
                 // only counted as received.
-                if (iFromSize < iContentLength)
+                if (nVideoFromSize < iContentLength)
                 {
-                    stm = hwrs.GetResponseStream();
+                    oVideoResponseStream = oVideoResponse.GetResponseStream();
                     // An offset of 0 truncates any old file. Any other offset appends, so the
                     // bytes on disk must match the offset sent in the Range header.
-                    if (Convert.ToInt64(Arguments[2]) == 0)
+                    if (Convert.ToInt64(lstArguments[2]) == 0)
                     {
-                        fs = new FileStream(Convert.ToString(Arguments[1]), FileMode.Create, FileAccess.Write, FileShare.None);
+                        oVideoFileStream = new FileStream(Convert.ToString(lstArguments[1]), FileMode.Create, FileAccess.Write, FileShare.None);
                     }
                     else
                     {
-                        fs = new FileStream(Convert.ToString(Arguments[1]), FileMode.Append, FileAccess.Write, FileShare.None);
+                        oVideoFileStream = new FileStream(Convert.ToString(lstArguments[1]), FileMode.Append, FileAccess.Write, FileShare.None);
                     }
-                    int bytesSize = 0;
-                    Byte[] downBuffer = new Byte[16384];
+                    int nBytesRead = 0;
+                    Byte[] arrBuffer = new Byte[16384];
                     double dLastPercent = 0;
 
                     // This is whole-percent integer division on longs. For example, 2,500,000
                     // bytes of 10,000,000 gives 25. A total of zero throws here, and the outer
                     // catch reports that as an error.
-                    m_Progress = Convert.ToInt32(fs.Length * 100 / m_FileSize);
+                    m_Progress = Convert.ToInt32(oVideoFileStream.Length * 100 / m_FileSize);
                     ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, m_FileSize, m_ReceiveSize));
                     Application.DoEvents();
                     SaveDetail();
-                    while ((bytesSize = stm.Read(downBuffer, 0, downBuffer.Length)) > 0)
+                    while ((nBytesRead = oVideoResponseStream.Read(arrBuffer, 0, arrBuffer.Length)) > 0)
                     {
-                        fs.Write(downBuffer, 0, bytesSize);
-                        m_ReceiveSize = fs.Length;
-                        double dPercent = fs.Length * 100d / m_FileSize;
-                        int iPercent = Convert.ToInt32(fs.Length * 100 / m_FileSize);
+                        oVideoFileStream.Write(arrBuffer, 0, nBytesRead);
+                        m_ReceiveSize = oVideoFileStream.Length;
+                        double dPercent = oVideoFileStream.Length * 100d / m_FileSize;
+                        int iPercent = Convert.ToInt32(oVideoFileStream.Length * 100 / m_FileSize);
                         // Progress is raised only after more than 0.1 percent of change, which
                         // limits event traffic. CheckNotAvailable is also polled only at those
                         // points.
@@ -267,7 +267,7 @@ namespace YouTubeDownloader
                             ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, m_FileSize, m_ReceiveSize));
                             if (CheckNotAvailable())
                             {
-                                bUserRequested = true;
+                                bExitIssued = true;
                                 break;
                             }
                         }
@@ -284,32 +284,32 @@ namespace YouTubeDownloader
                             break;
                         }
                     }
-                    // From here on, iFromSize holds the video bytes on disk. Audio progress is
+                    // From here on, nVideoFromSize holds the video bytes on disk. Audio progress is
                     // added on top of that value.
-                    iFromSize = m_ReceiveSize;
-                    if (fs != null)
+                    nVideoFromSize = m_ReceiveSize;
+                    if (oVideoFileStream != null)
                     {
-                        fs.Close();
-                        fs.Dispose();
-                        fs = null;
+                        oVideoFileStream.Close();
+                        oVideoFileStream.Dispose();
+                        oVideoFileStream = null;
                     }
-                    if (stm != null)
+                    if (oVideoResponseStream != null)
                     {
-                        stm.Close();
-                        stm = null;
+                        oVideoResponseStream.Close();
+                        oVideoResponseStream = null;
                     }
-                    if (hwrs != null)
+                    if (oVideoResponse != null)
                     {
-                        hwrs.Close();
-                        hwrs = null;
+                        oVideoResponse.Close();
+                        oVideoResponse = null;
                     }
-                    if (hwrq != null)
+                    if (oVideoRequest != null)
                     {
-                        hwrq = null;
+                        oVideoRequest = null;
                     }
                     // If CheckNotAvailable triggers, the method returns without the audio stage,
                     // retry or state change.
-                    if (bUserRequested)
+                    if (bExitIssued)
                     {
                         CleanUp();
                         return;
@@ -317,99 +317,99 @@ namespace YouTubeDownloader
                 }
                 else
                 {
-                    m_ReceiveSize = iFromSize;
+                    m_ReceiveSize = nVideoFromSize;
                 }
 
                 Application.DoEvents();
                 // The audio stage runs only for adaptive formats, only when the audio is
                 // incomplete, and only when no stop was requested.
-                if (m_AdaptiveFmt && iFromSize1 < iRemoteSize1 & !m_Stop)
+                if (m_AdaptiveFmt && nAudioFromSize < nAudioContentLength & !m_Stop)
                 {
                     try
                     {
                         // The response from this extra request is discarded. Any exception it
                         // throws is swallowed, so the real audio request below still runs.
-                        HttpWebRequest hwrq3 = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
-                        hwrq3.CookieContainer = new CookieContainer();
-                        hwrq3.UserAgent = "Mozilla/5.0";
+                        HttpWebRequest oAudioWarmupRequest = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
+                        oAudioWarmupRequest.CookieContainer = new CookieContainer();
+                        oAudioWarmupRequest.UserAgent = "Mozilla/5.0";
                         if (m_UseProxy)
                         {
-                            WebProxy wproxy = new WebProxy(m_Address, m_Port);
-                            hwrq3.Proxy = wproxy;
+                            WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                            oAudioWarmupRequest.Proxy = oProxy;
                         }
                         else
                         {
-                            hwrq3.Proxy = null;
+                            oAudioWarmupRequest.Proxy = null;
                         }
 
-                        hwrq3.Credentials = CredentialCache.DefaultCredentials;
-                        Program.DoNotUnEscape(hwrq3.Address);
-                        var hwrs3 = hwrq3.GetResponse();
+                        oAudioWarmupRequest.Credentials = CredentialCache.DefaultCredentials;
+                        Program.DoNotUnEscape(oAudioWarmupRequest.Address);
+                        var oAudioWarmupResponse = oAudioWarmupRequest.GetResponse();
 
-                        if (hwrq3 != null)
+                        if (oAudioWarmupRequest != null)
                         {
-                            hwrq3 = null;
+                            oAudioWarmupRequest = null;
                         }
-                        if (hwrs3 != null)
+                        if (oAudioWarmupResponse != null)
                         {
-                            hwrs3.Close();
-                            hwrs3 = null;
+                            oAudioWarmupResponse.Close();
+                            oAudioWarmupResponse = null;
                         }
                     }
                     catch (Exception ex)
                     {
 
                     }
-                    hwrq1 = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
-                    hwrq1.CookieContainer = new CookieContainer();
-                    hwrq1.UserAgent = "Mozilla/5.0";
+                    oAudioRequest = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
+                    oAudioRequest.CookieContainer = new CookieContainer();
+                    oAudioRequest.UserAgent = "Mozilla/5.0";
                     if (m_UseProxy)
                     {
-                        WebProxy wproxy = new WebProxy(m_Address, m_Port);
-                        hwrq1.Proxy = wproxy;
+                        WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                        oAudioRequest.Proxy = oProxy;
                     }
                     else
                     {
-                        hwrq1.Proxy = null;
+                        oAudioRequest.Proxy = null;
                     }
 
                     // The audio resume works like the video resume but always uses the open-ended
                     // range.
-                    if (iFromSize1 > 0 && iFromSize1 < iRemoteSize1)
+                    if (nAudioFromSize > 0 && nAudioFromSize < nAudioContentLength)
                     {
                         MethodInfo methodInfo = typeof(WebHeaderCollection).GetMethod("AddWithoutValidate",
                                 BindingFlags.Instance | BindingFlags.NonPublic);
                         string sKey = "Range";
-                        string sValue = string.Format("bytes={0}-{1}", iFromSize1, string.Empty);
+                        string sValue = string.Format("bytes={0}-{1}", nAudioFromSize, string.Empty);
                         Object[] methodArgs = { sKey, sValue };
-                        methodInfo.Invoke(hwrq1.Headers, methodArgs);
+                        methodInfo.Invoke(oAudioRequest.Headers, methodArgs);
                     }
 
-                    hwrq1.Credentials = CredentialCache.DefaultCredentials;
-                    Program.DoNotUnEscape(hwrq1.Address);
-                    hwrs1 = hwrq1.GetResponse();
-                    stm1 = hwrs1.GetResponseStream();
+                    oAudioRequest.Credentials = CredentialCache.DefaultCredentials;
+                    Program.DoNotUnEscape(oAudioRequest.Address);
+                    oAudioResponse = oAudioRequest.GetResponse();
+                    oAudioResponseStream = oAudioResponse.GetResponseStream();
 
                     // As with the video, an offset of 0 recreates the audio file and any other
                     // offset appends to it.
-                    if (iFromSize1 == 0)
+                    if (nAudioFromSize == 0)
                     {
-                        fs1 = new FileStream(m_AudioFileName, FileMode.Create, FileAccess.Write, FileShare.None);
+                        oAudioFileStream = new FileStream(m_AudioFileName, FileMode.Create, FileAccess.Write, FileShare.None);
                     }
                     else
                     {
-                        fs1 = new FileStream(m_AudioFileName, FileMode.Append, FileAccess.Write, FileShare.None);
+                        oAudioFileStream = new FileStream(m_AudioFileName, FileMode.Append, FileAccess.Write, FileShare.None);
                     }
-                    int bytesSize1 = 0;
-                    Byte[] downBuffer1 = new Byte[2048];
+                    int nAudioBytesRead = 0;
+                    Byte[] arrAudioBuffer = new Byte[2048];
                     {
                         m_DownloadState = enumDownloadState.Downloading;
-                        while ((bytesSize1 = stm1.Read(downBuffer1, 0, downBuffer1.Length)) > 0)
+                        while ((nAudioBytesRead = oAudioResponseStream.Read(arrAudioBuffer, 0, arrAudioBuffer.Length)) > 0)
                         {
-                            fs1.Write(downBuffer1, 0, bytesSize1);
+                            oAudioFileStream.Write(arrAudioBuffer, 0, nAudioBytesRead);
                             // Combined progress is the video bytes plus the audio bytes written so
                             // far, measured against m_FileSize.
-                            m_ReceiveSize = iFromSize + fs1.Length;
+                            m_ReceiveSize = nVideoFromSize + oAudioFileStream.Length;
                             m_Progress = Convert.ToInt32(m_ReceiveSize * 100L / m_FileSize);
                             ProgressChangedHandler(this, new ProgressChangedEventArgs(m_Progress, m_FileSize, m_ReceiveSize));
                             if ((m_Cancel | m_Pause))
@@ -424,7 +424,7 @@ namespace YouTubeDownloader
 
                             if (CheckNotAvailable())
                             {
-                                bUserRequested = true;
+                                bExitIssued = true;
                                 break;
                             }
                         }
@@ -434,7 +434,7 @@ namespace YouTubeDownloader
                 {
                     // Audio that was already complete is counted so that m_ReceiveSize can equal
                     // m_FileSize.
-                    m_ReceiveSize += iFromSize1;
+                    m_ReceiveSize += nAudioFromSize;
                 }
             }
             catch (Exception ex)
@@ -456,52 +456,52 @@ namespace YouTubeDownloader
             {
                 // The file streams, the responses and their streams are closed here; the requests
                 // are released by setting them to null.
-                if (fs != null)
+                if (oVideoFileStream != null)
                 {
-                    fs.Close();
-                    fs.Dispose();
-                    fs = null;
+                    oVideoFileStream.Close();
+                    oVideoFileStream.Dispose();
+                    oVideoFileStream = null;
                 }
-                if (stm != null)
+                if (oVideoResponseStream != null)
                 {
-                    stm.Close();
-                    stm = null;
+                    oVideoResponseStream.Close();
+                    oVideoResponseStream = null;
                 }
-                if (hwrq != null)
+                if (oVideoRequest != null)
                 {
-                    hwrq = null;
+                    oVideoRequest = null;
                 }
-                if (hwrs != null)
+                if (oVideoResponse != null)
                 {
-                    hwrs.Close();
-                    hwrs = null;
+                    oVideoResponse.Close();
+                    oVideoResponse = null;
                 }
-                if (fs1 != null)
+                if (oAudioFileStream != null)
                 {
-                    fs1.Close();
-                    fs1.Dispose();
-                    fs1 = null;
+                    oAudioFileStream.Close();
+                    oAudioFileStream.Dispose();
+                    oAudioFileStream = null;
                 }
-                if (stm1 != null)
+                if (oAudioResponseStream != null)
                 {
-                    stm1.Close();
-                    stm1 = null;
+                    oAudioResponseStream.Close();
+                    oAudioResponseStream = null;
                 }
-                if (hwrq1 != null)
+                if (oAudioRequest != null)
                 {
-                    hwrq1 = null;
+                    oAudioRequest = null;
                 }
-                if (hwrs1 != null)
+                if (oAudioResponse != null)
                 {
-                    hwrs1.Close();
-                    hwrs1 = null;
+                    oAudioResponse.Close();
+                    oAudioResponse = null;
                 }
             }
             try
             {
                 // CleanUp has already run once inside the loop path, and this return also skips
                 // RetryDownload.
-                if (bUserRequested)
+                if (bExitIssued)
                 {
                     CleanUp();
                     return;

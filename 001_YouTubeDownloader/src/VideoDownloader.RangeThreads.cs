@@ -26,32 +26,32 @@ namespace YouTubeDownloader
             try
             {
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(Program.sLanguageCode);
-                ThreadStateInfo threadStateInfo = (ThreadStateInfo)objArguments;
-                HttpWebRequest httpWebRequest = null;
-                WebResponse webResponse = null;
+                ThreadStateInfo oThreadStateInfo = (ThreadStateInfo)objArguments;
+                HttpWebRequest oRequest = null;
+                WebResponse oResponse = null;
                 Stream responseStream = null;
                 Stream localFileStream = null;
-                string sDownloadUrl = threadStateInfo.sDownloadUrl;
-                string sPartFilePath = threadStateInfo.sPartFilePath;
-                long nEndpoint = threadStateInfo.nEndpoint;
+                string sDownloadUrl = oThreadStateInfo.sDownloadUrl;
+                string sPartFilePath = oThreadStateInfo.sPartFilePath;
+                long nEndpoint = oThreadStateInfo.nEndpoint;
                 long nRangeEnd = 0L;
-                long nRangeStart = threadStateInfo.nStartpoint;
-                long nStartpoint = threadStateInfo.nStartpoint;
-                long nReceivedSize = threadStateInfo.nReceivedSize;
+                long nRangeStart = oThreadStateInfo.nStartpoint;
+                long nStartpoint = oThreadStateInfo.nStartpoint;
+                long nReceivedSize = oThreadStateInfo.nReceivedSize;
                 bool bError = false;
                 bool bExit = false;
-                Random random = new Random(DateTime.Now.Millisecond);
+                Random oRandom = new Random(DateTime.Now.Millisecond);
                 // The chunk is about 9.6 MB plus a random extra of up to about 400 KB, so chunk
                 // edges differ from run to run. For example, 10076160 + 200000 gives a request of
                 // 10276160 bytes.
-                long nChunkSize = 10076160 + random.Next(1, 409600);
+                long nChunkSize = 10076160 + oRandom.Next(1, 409600);
                 nRangeEnd = nRangeStart + nChunkSize;
                 // On resume, the first range starts after the bytes already held for this part.
                 // For example, with a start point of 0 and 5000 bytes received, the range starts
                 // at 5000.
                 if (nReceivedSize > 0L)
                 {
-                    nRangeStart = nStartpoint + Convert.ToInt64(threadStateInfo.nReceivedSize);
+                    nRangeStart = nStartpoint + Convert.ToInt64(oThreadStateInfo.nReceivedSize);
                     nRangeEnd = nRangeStart + nChunkSize;
                 }
                 // The last chunk is clamped to the part's end point. Without the clamp, the loop
@@ -77,7 +77,7 @@ namespace YouTubeDownloader
                 {
                     // Each pass asks for one chunk only. The per-part counters are then rebuilt
                     // from the local file's length, not from what the call reports.
-                    this.DownloadFileWithRangeAndThread(sDownloadUrl, httpWebRequest, nReceivedSize, nEndpoint, nRangeStart, nRangeEnd, webResponse, responseStream, localFileStream, 0L, ref bError, ref threadStateInfo);
+                    this.DownloadFileWithRangeAndThread(sDownloadUrl, oRequest, nReceivedSize, nEndpoint, nRangeStart, nRangeEnd, oResponse, responseStream, localFileStream, 0L, ref bError, ref oThreadStateInfo);
                     if (this.m_Cancel | this.m_Pause)
                         this.m_Stop = true;
                     if (this.m_Stop || bError)
@@ -85,7 +85,7 @@ namespace YouTubeDownloader
                     // The next start comes from the bytes actually on disk, so a short or broken
                     // read is asked for again rather than skipped.
                     nRangeStart = nStartpoint + localFileStream.Length;
-                    nChunkSize = 10076160 + random.Next(1, 409600);
+                    nChunkSize = 10076160 + oRandom.Next(1, 409600);
                     nRangeEnd = nRangeStart + nChunkSize;
                     if (nRangeStart < nEndpoint && nRangeEnd > nEndpoint)
                         nRangeEnd = nEndpoint;
@@ -101,16 +101,16 @@ namespace YouTubeDownloader
                 // restarts is not counted twice.
                 this.m_ReceiveSize = 0L;
                 for (int index = 0; index < this.lstThreadStateInfo.Count; ++index)
-                    this.m_ReceiveSize = this.m_ReceiveSize + (long)this.lstThreadStateInfo[index].nReceivedSize;
+                    this.m_ReceiveSize = this.m_ReceiveSize + this.lstThreadStateInfo[index].nReceivedSize;
                 if (bExit)
-                    threadStateInfo.bExit = bExit;
+                    oThreadStateInfo.bExit = bExit;
                 if (bError)
-                    threadStateInfo.bErrorInner = bError;
+                    oThreadStateInfo.bErrorInner = bError;
                 if (localFileStream != null)
                 {
                     localFileStream.Close();
                     localFileStream.Dispose();
-                    localFileStream = (Stream)null;
+                    localFileStream = null;
                 }
             }
             catch (Exception ex)
@@ -137,24 +137,24 @@ namespace YouTubeDownloader
 
                 if (this.m_UseProxy)
                 {
-                    WebProxy webProxy = new WebProxy(this.m_Address, this.m_Port);
-                    req.Proxy = (IWebProxy)webProxy;
+                    WebProxy oProxy = new WebProxy(this.m_Address, this.m_Port);
+                    req.Proxy = oProxy;
                 }
                 else
-                    req.Proxy = (IWebProxy)null;
+                    req.Proxy = null;
                 if (nFileDownloaded < fileSize)
                 {
                     // The Range header is added through the non-public AddWithoutValidate, which
                     // bypasses header validation. This depends on WebHeaderCollection having that
                     // private method; if the method is missing, the call throws and the part is
                     // marked as failed.
-                    MethodInfo method = typeof(WebHeaderCollection).GetMethod("AddWithoutValidate", BindingFlags.Instance | BindingFlags.NonPublic);
-                    string name = "Range";
+                    MethodInfo oAddWithoutValidate = typeof(WebHeaderCollection).GetMethod("AddWithoutValidate", BindingFlags.Instance | BindingFlags.NonPublic);
+                    string sHeaderName = "Range";
                     // HTTP byte ranges include both ends. For example, bytes=0-10276160 asks for
                     // 10276161 bytes, so the end byte of one range overlaps the start of the next.
-                    string str = string.Format("bytes={0}-{1}", (object)nStartPoint, (object)nEndPoint);
-                    object[] objArray = new object[2] { (object)name, (object)str };
-                    method.Invoke((object)req.Headers, objArray);
+                    string sRangeValue = string.Format("bytes={0}-{1}", nStartPoint, nEndPoint);
+                    object[] arrMethodArgs = new object[2] { sHeaderName, sRangeValue };
+                    oAddWithoutValidate.Invoke((object)req.Headers, arrMethodArgs);
                 }
                 req.Credentials = CredentialCache.DefaultCredentials;
                 if (this.m_UseSiteLogin)
@@ -165,12 +165,12 @@ namespace YouTubeDownloader
                 Program.DoNotUnEscape(req.Address);
                 res = req.GetResponse();
                 resStream = res.GetResponseStream();
-                int count = 0;
-                byte[] buffer = new byte[16384];
+                int nBytesRead = 0;
+                byte[] arrBuffer = new byte[16384];
                 double dLastProgress = 0.0;
-                while ((count = resStream.Read(buffer, 0, buffer.Length)) > 0)
+                while ((nBytesRead = resStream.Read(arrBuffer, 0, arrBuffer.Length)) > 0)
                 {
-                    localStream.Write(buffer, 0, count);
+                    localStream.Write(arrBuffer, 0, nBytesRead);
                     // nTotalFileDownloaded is always 0 from the caller, so the part's received
                     // size equals the part file's length.
                     oThreadStateInfo.nReceivedSize = nTotalFileDownloaded + localStream.Length;
@@ -178,7 +178,7 @@ namespace YouTubeDownloader
                     // Each part thread adds up all parts' counters without a lock. The total
                     // reflects whatever values the other threads have written at that moment.
                     for (int index = 0; index < this.lstThreadStateInfo.Count; ++index)
-                        this.m_ReceiveSize = this.m_ReceiveSize + (long)this.lstThreadStateInfo[index].nReceivedSize;
+                        this.m_ReceiveSize = this.m_ReceiveSize + this.lstThreadStateInfo[index].nReceivedSize;
                     // The fractional percent is used only to limit UI updates to steps of more
                     // than 0.1 percent. The value sent out is the whole-number percent.
                     double dProgress = (double)this.m_ReceiveSize * 100.0 / (double)this.m_FileSize;
@@ -209,11 +209,11 @@ namespace YouTubeDownloader
                 this.oErrorLog.Write("DownloadFileWithRangeAndThread", ex.Message);
                 // The disk-full case is found by matching English error text, so under another
                 // system language the flag may stay unset.
-                string str = ex.Message;
-                if (!string.IsNullOrEmpty(str))
+                string sErrorMessage = ex.Message;
+                if (!string.IsNullOrEmpty(sErrorMessage))
                 {
-                    str = str.ToLower();
-                    if (str.Contains("there is not enough space on the disk"))
+                    sErrorMessage = sErrorMessage.ToLower();
+                    if (sErrorMessage.Contains("there is not enough space on the disk"))
                         this.bNotEnoghSpace = true;
                 }
                 bError = true;
@@ -226,15 +226,15 @@ namespace YouTubeDownloader
                 if (resStream != null)
                 {
                     resStream.Close();
-                    resStream = (Stream)null;
+                    resStream = null;
                 }
                 if (res != null)
                 {
                     res.Close();
-                    res = (WebResponse)null;
+                    res = null;
                 }
                 if (req != null)
-                    req = (HttpWebRequest)null;
+                    req = null;
             }
         }
 
@@ -294,11 +294,11 @@ namespace YouTubeDownloader
             if (!this.m_tryUnknown)
             {
                 this.m_HelperDownloading = true;
-                string location = this.m_Location;
+                string sLocation = this.m_Location;
                 // The helper's download location is always given with a trailing backslash.
-                if (!location.EndsWith("\\"))
-                    location = location + "\\";
-                this.oVideoDownloadHelper.DownloadLocation = location;
+                if (!sLocation.EndsWith("\\"))
+                    sLocation = sLocation + "\\";
+                this.oVideoDownloadHelper.DownloadLocation = sLocation;
                 this.oVideoDownloadHelper.VideoWebsite = this.VideoWebsite;
                 this.oVideoDownloadHelper.DownloadVideo(this.m_Videourl, Program.sHelperPath);
             }
@@ -309,13 +309,13 @@ namespace YouTubeDownloader
                 if (this.m_VideoWebsite == VideoDownloader.enumWebsite.Youtube)
                 {
                     this.m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
-                    Exception youtubeError = (Exception)null;
+                    Exception oError = null;
                     if (this.oErrorObj != null)
-                        youtubeError = this.oErrorObj;
+                        oError = this.oErrorObj;
                     else
-                        youtubeError = new Exception(this.GetCultureSpecificResourceString("Main_UnKnownError"));
+                        oError = new Exception(this.GetCultureSpecificResourceString("Main_UnKnownError"));
                     this.m_Progress = 0;
-                    this.DownloadErrorHandler(this, youtubeError);
+                    this.DownloadErrorHandler(this, oError);
                     this.SaveDetail();
                     return;
                 }
@@ -326,25 +326,25 @@ namespace YouTubeDownloader
                 DataTable dataTableClone = this.oTable.Clone();
                 try
                 {
-                    CookieContainer cookieContainer = (CookieContainer)null;
-                    cookieContainer = new CookieContainer();
-                    this.oCookieContainerClassLevel = cookieContainer;
+                    CookieContainer oCookieContainer = null;
+                    oCookieContainer = new CookieContainer();
+                    this.oCookieContainerClassLevel = oCookieContainer;
                     string sPageContent = GetStringFromUrl(this.m_Videourl, "Mozilla/5.0 (Windows NT 6.1; rv:58.0) Gecko/20100101 Firefox/58.0");
                     // For a direct link, GetStringFromUrl's result is read as a content type such
                     // as "video/webm". Any type naming audio gives mp3, a type/subtype pair gives
                     // the subtype, and anything else stays mp4.
                     if (this.bDirectDownload)
                     {
-                        string frmt = "mp4";
+                        string sFormat = "mp4";
                         if (!string.IsNullOrEmpty(sPageContent))
                         {
                             string[] contentTypeParts = sPageContent.Split(new string[1] { "/" }, StringSplitOptions.None);
                             if (contentTypeParts.Length != 0 && contentTypeParts[0].Contains("audio"))
-                                frmt = "mp3";
+                                sFormat = "mp3";
                             else if (contentTypeParts.Length == 2)
-                                frmt = contentTypeParts[1];
+                                sFormat = contentTypeParts[1];
                         }
-                        AddToDownloadTable(dataTableClone, this.m_Videourl, frmt, "large");
+                        AddToDownloadTable(dataTableClone, this.m_Videourl, sFormat, "large");
                         // A direct link has no page title, so the URL itself becomes the title
                         // and, with invalid characters stripped, the file name.
                         sTitle = this.m_Videourl;
@@ -358,18 +358,18 @@ namespace YouTubeDownloader
                     }
                     else if (!string.IsNullOrEmpty(sPageContent))
                     {
-                        string sPattern = (string)null;
-                        MatchCollection matchCollection = (MatchCollection)null;
+                        string sPattern = null;
+                        MatchCollection oMatchCollection = null;
                         if (sPageContent.Contains(".mp4") || sPageContent.Contains(".avi") || (sPageContent.Contains(".flv") || sPageContent.Contains(".webm")) || (sPageContent.Contains(".wmv") || sPageContent.Contains(".mp3") || sPageContent.Contains(".3gp")))
                         {
                             // The first match group is leading whitespace. Group 2 is the text
                             // from a media extension up to the next whitespace, and it is searched
                             // for quoted URLs.
                             sPattern = "([\\s]{0,})(\\S*?(\\.mp4|\\.avi|\\.flv|\\.webm|\\.wmv|\\.mp3|\\.3gp).*?\\s)";
-                            matchCollection = Regex.Matches(sPageContent, sPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
-                            for (int i = 0; i < matchCollection.Count; ++i)
+                            oMatchCollection = Regex.Matches(sPageContent, sPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
+                            for (int i = 0; i < oMatchCollection.Count; ++i)
                             {
-                                Match match = matchCollection[i];
+                                Match match = oMatchCollection[i];
                                 if (match != null && !string.IsNullOrEmpty(match.Value) && match.Groups.Count > 1)
                                 {
                                     string sPath = match.Groups[2].Value;
@@ -386,17 +386,17 @@ namespace YouTubeDownloader
                         // quotes, or none with a trailing space. Only the group that matched has a
                         // value, so they are checked in order.
                         sPattern = "\"([\\S]+youtube\\.com.*?)\"|'([\\S]+youtube\\.com.*?)'|([\\S]+youtube\\.com.*?)[ ]";
-                        matchCollection = Regex.Matches(sPageContent, sPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
-                        foreach (Match current in matchCollection)
+                        oMatchCollection = Regex.Matches(sPageContent, sPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
+                        foreach (Match oLinkMatch in oMatchCollection)
                         {
-                            if (current != null && !string.IsNullOrEmpty(current.Value) && current.Groups.Count > 1)
+                            if (oLinkMatch != null && !string.IsNullOrEmpty(oLinkMatch.Value) && oLinkMatch.Groups.Count > 1)
                             {
-                                string sLink = current.Groups[1].Value;
-                                if (string.IsNullOrEmpty(sLink) && current.Groups.Count > 2)
+                                string sLink = oLinkMatch.Groups[1].Value;
+                                if (string.IsNullOrEmpty(sLink) && oLinkMatch.Groups.Count > 2)
                                 {
-                                    sLink = current.Groups[2].Value;
-                                    if (current.Groups.Count > 3 && string.IsNullOrEmpty(sLink))
-                                        sLink = current.Groups[3].Value;
+                                    sLink = oLinkMatch.Groups[2].Value;
+                                    if (oLinkMatch.Groups.Count > 3 && string.IsNullOrEmpty(sLink))
+                                        sLink = oLinkMatch.Groups[3].Value;
                                 }
                                 if (!string.IsNullOrEmpty(sLink))
                                 {
@@ -413,8 +413,8 @@ namespace YouTubeDownloader
                                         // also spans the punctuation between Z and a.
                                         if (string.IsNullOrEmpty(Regex.Replace(sVideoId, "[a-zA-z0-9_-]", "")))
                                         {
-                                            string Url = "https://www.youtube.com/watch?v=" + sVideoId;
-                                            AddToDownloadTable(dataTableClone, Url, "youtube", "large");
+                                            string sYoutubeUrl = "https://www.youtube.com/watch?v=" + sVideoId;
+                                            AddToDownloadTable(dataTableClone, sYoutubeUrl, "youtube", "large");
                                         }
                                     }
                                 }
@@ -464,25 +464,25 @@ namespace YouTubeDownloader
                     // CheckForMoreFiles for the user to choose from, but never on resume.
                     if (dataTableClone.Rows.Count > 0)
                     {
-                        string Url = string.Empty;
-                        string Format = string.Empty;
-                        string Title = sFileName;
-                        Url = Convert.ToString(dataTableClone.Rows[0].ItemArray[0]);
-                        Format = "." + Convert.ToString(dataTableClone.Rows[0].ItemArray[1]);
+                        string sDownloadLink = string.Empty;
+                        string sFormat = string.Empty;
+                        string sListTitle = sFileName;
+                        sDownloadLink = Convert.ToString(dataTableClone.Rows[0].ItemArray[0]);
+                        sFormat = "." + Convert.ToString(dataTableClone.Rows[0].ItemArray[1]);
                         // ".youtube" marks an embedded video ID. That row is passed to the YouTube
                         // path instead of being downloaded directly.
-                        if (Format == ".youtube")
+                        if (sFormat == ".youtube")
                         {
-                            this.StartDownloadYoutube(Url);
+                            this.StartDownloadYoutube(sDownloadLink);
                         }
                         else
                         {
                             this.m_QualityWithoutSpace = Convert.ToString(dataTableClone.Rows[0].ItemArray[2]);
-                            sFileName = Path.Combine(this.m_Location, sFileName + "_" + this.m_QualityWithoutSpace + Format);
+                            sFileName = Path.Combine(this.m_Location, sFileName + "_" + this.m_QualityWithoutSpace + sFormat);
                             // The file name gets the quality and extension appended, then is made
                             // unique so an existing file is not overwritten.
                             sFileName = this.GetUniqueFileName(sFileName);
-                            this.m_DownloadUrl = Url;
+                            this.m_DownloadUrl = sDownloadLink;
                             // On resume the saved file name is kept, so the existing part files
                             // still match. The non-short-circuit & evaluates both sides.
                             if (!string.IsNullOrEmpty(this.m_DownloadFileName) & this.m_Resume)
@@ -496,17 +496,17 @@ namespace YouTubeDownloader
                             this.Start();
                         }
                         if (this.CheckForMoreFiles != null && dataTableClone.Rows.Count > 1 && !this.m_Resume)
-                            this.CheckForMoreFilesHandler(this, dataTableClone, Title);
+                            this.CheckForMoreFilesHandler(this, dataTableClone, sListTitle);
                     }
                     else
                     {
                         this.m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
-                        Exception Error = (Exception)null;
+                        Exception oError = null;
                         if (this.oErrorObj != null)
-                            Error = this.oErrorObj;
+                            oError = this.oErrorObj;
                         else
-                            Error = new Exception(this.GetCultureSpecificResourceString("VideoDownload_NotSupported"));
-                        this.DownloadErrorHandler(this, Error);
+                            oError = new Exception(this.GetCultureSpecificResourceString("VideoDownload_NotSupported"));
+                        this.DownloadErrorHandler(this, oError);
                         this.SaveDetail();
                     }
                 }
@@ -539,16 +539,16 @@ namespace YouTubeDownloader
                             if (!string.IsNullOrEmpty(sCheck))
                             {
                                 string sLower = sCheck.ToLower();
-                                Uri uri = new Uri(this.m_Videourl);
+                                Uri oPageUri = new Uri(this.m_Videourl);
                                 // Relative links are resolved against the page URL. A leading //
                                 // gets the page's scheme, a leading / gets the scheme, host and port,
                                 // and anything else is joined to the page's folder.
                                 if (!sLower.StartsWith("http") && !sLower.StartsWith("https"))
                                 {
                                     if (sLower.StartsWith("//"))
-                                        sUrl = uri.Scheme + ":" + sUrl;
+                                        sUrl = oPageUri.Scheme + ":" + sUrl;
                                     else if (sLower.StartsWith("/"))
-                                        sUrl = uri.Scheme + "://" + uri.Authority + sUrl;
+                                        sUrl = oPageUri.Scheme + "://" + oPageUri.Authority + sUrl;
                                     else if (this.m_Videourl.EndsWith("/"))
                                         sUrl = Path.Combine(this.m_Videourl, sUrl);
                                     else
@@ -562,15 +562,15 @@ namespace YouTubeDownloader
                                 Match urlMatch = Regex.Match(sUrl, sPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
                                 if (urlMatch != null && !string.IsNullOrEmpty(urlMatch.Value))
                                 {
-                                    string Format = extensionMatch.Groups[1].Value;
+                                    string sFormat = extensionMatch.Groups[1].Value;
                                     // Duplicate URLs are skipped. Single quotes are doubled
                                     // because the URL goes inside a DataTable.Select filter
                                     // string.
                                     if (oTable.Select("DownloadUrl='" + sUrl.Replace("'", "''") + "'").Length == 0)
                                     {
-                                        if (Format.StartsWith("."))
-                                            Format = Format.Substring(1);
-                                        AddToDownloadTable(oTable, sUrl, Format, "large");
+                                        if (sFormat.StartsWith("."))
+                                            sFormat = sFormat.Substring(1);
+                                        AddToDownloadTable(oTable, sUrl, sFormat, "large");
                                     }
                                 }
                             }
@@ -596,55 +596,55 @@ namespace YouTubeDownloader
                 if (!string.IsNullOrEmpty(sPageContent))
                 {
                     // The video ID is the first word after the host in the page URL.
-                    string pattern1 = "thevideo\\.me/\\b([\\w ]+)\\b";
-                    Match match = Regex.Match(this.m_Videourl, pattern1, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
+                    string sIdPattern = "thevideo\\.me/\\b([\\w ]+)\\b";
+                    Match match = Regex.Match(this.m_Videourl, sIdPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
                     if (match != null && !string.IsNullOrEmpty(match.Value) && match.Groups.Count > 1)
                     {
                         string sVideoId = match.Groups[1].Value;
-                        string url = string.Format("http://thevideo.me/download/getversions/{0}", (object)sVideoId);
-                        string sVersionsContent = GetStringFromUrl(url, "Mozilla/5.0 (Windows NT 5.1; rv:26.0) Gecko/20100101 Firefox/26.0");
-                        string pattern2 = "download_video\\((.*?)\\)";
-                        foreach (Match versionMatch in Regex.Matches(sVersionsContent, pattern2, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline))
+                        string sVersionsUrl = string.Format("http://thevideo.me/download/getversions/{0}", sVideoId);
+                        string sVersionsContent = GetStringFromUrl(sVersionsUrl, "Mozilla/5.0 (Windows NT 5.1; rv:26.0) Gecko/20100101 Firefox/26.0");
+                        string sVersionPattern = "download_video\\((.*?)\\)";
+                        foreach (Match versionMatch in Regex.Matches(sVersionsContent, sVersionPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline))
                         {
                             if (versionMatch != null && !string.IsNullOrEmpty(versionMatch.Value) && versionMatch.Groups.Count > 1)
                             {
-                                string input = versionMatch.Groups[1].Value;
-                                if (!string.IsNullOrEmpty(input))
+                                string sVersionArgs = versionMatch.Groups[1].Value;
+                                if (!string.IsNullOrEmpty(sVersionArgs))
                                 {
                                     // The download_video call needs at least three comma-separated
                                     // arguments. Its first three, with quotes and spaces trimmed,
                                     // form the download path.
-                                    string[] arguments = input.Split(new string[1] { "," }, StringSplitOptions.None);
-                                    if (arguments.Length > 2)
+                                    string[] arrVersionArgs = sVersionArgs.Split(new string[1] { "," }, StringSplitOptions.None);
+                                    if (arrVersionArgs.Length > 2)
                                     {
-                                        string data = arguments[0].Trim(' ', '\'', '"');
-                                        string key = arguments[1].Trim(' ', '\'', '"');
-                                        string sHash = arguments[2].Trim(' ', '\'', '"');
-                                        string url1 = string.Format("http://thevideo.me/download/{0}/{1}/{2}", (object)data, (object)key, (object)sHash);
-                                        string sDownloadContent = GetStringFromUrl(url1, "Mozilla/5.0 (Windows NT 5.1; rv:26.0) Gecko/20100101 Firefox/26.0");
+                                        string sVersionData = arrVersionArgs[0].Trim(' ', '\'', '"');
+                                        string sVersionKey = arrVersionArgs[1].Trim(' ', '\'', '"');
+                                        string sHash = arrVersionArgs[2].Trim(' ', '\'', '"');
+                                        string sDownloadPageUrl = string.Format("http://thevideo.me/download/{0}/{1}/{2}", sVersionData, sVersionKey, sHash);
+                                        string sDownloadContent = GetStringFromUrl(sDownloadPageUrl, "Mozilla/5.0 (Windows NT 5.1; rv:26.0) Gecko/20100101 Firefox/26.0");
                                         string sQuality = "large";
                                         // The key sets the quality label: "h" gives hd720, "l"
                                         // gives medium, and anything else gives large.
-                                        if (key == "h")
+                                        if (sVersionKey == "h")
                                             sQuality = "hd720";
-                                        else if (key == "l")
+                                        else if (sVersionKey == "l")
                                             sQuality = "medium";
-                                        string pattern3 = "href=\"\\b([\\S ]+(\\.mp4|\\.avi|\\.flv|\\.webm|\\.wmv).*?)\\s";
-                                        Match linkMatch = Regex.Match(sDownloadContent, pattern3, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
+                                        string sLinkPattern = "href=\"\\b([\\S ]+(\\.mp4|\\.avi|\\.flv|\\.webm|\\.wmv).*?)\\s";
+                                        Match linkMatch = Regex.Match(sDownloadContent, sLinkPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
                                         if (linkMatch != null && !string.IsNullOrEmpty(linkMatch.Value) && linkMatch.Groups.Count > 1)
                                         {
-                                            string Url = linkMatch.Groups[1].Value;
+                                            string sDownloadLink = linkMatch.Groups[1].Value;
                                             // Every link found here is stored as mp4, whatever
                                             // extension was matched.
-                                            AddToDownloadTable(this.oTable, Url, "mp4", sQuality);
+                                            AddToDownloadTable(this.oTable, sDownloadLink, "mp4", sQuality);
                                         }
                                     }
                                 }
                             }
                         }
                     }
-                    string pattern4 = "<meta name=\"title\" content=\"(.*?)\"[ ]{0,}>";
-                    Match titleMatch = Regex.Match(sPageContent, pattern4, RegexOptions.IgnoreCase);
+                    string sTitlePattern = "<meta name=\"title\" content=\"(.*?)\"[ ]{0,}>";
+                    Match titleMatch = Regex.Match(sPageContent, sTitlePattern, RegexOptions.IgnoreCase);
                     if (titleMatch == null || string.IsNullOrEmpty(titleMatch.Value))
                         titleMatch = Regex.Match(sPageContent, "<meta property=\"title\" content=\"(.*?)\"[ ]{0,}>", RegexOptions.IgnoreCase);
                     if (titleMatch == null || string.IsNullOrEmpty(titleMatch.Value))
@@ -682,55 +682,55 @@ namespace YouTubeDownloader
                         this.m_QualityWithoutSpace = this.m_Quality;
                         this.m_QualityWithoutSpace = Regex.Replace(this.m_Quality, "[ ]", "");
                     }
-                    string Url = string.Empty;
-                    string Format = string.Empty;
+                    string sDownloadLink = string.Empty;
+                    string sFormat = string.Empty;
                     if (this.oTable.Rows.Count > 0)
                     {
                         // With one link there is no choice to make, so its quality and format are
                         // used as they are.
                         if (this.oTable.Rows.Count == 1)
                         {
-                            Url = Convert.ToString(this.oTable.Rows[0].ItemArray[0]);
+                            sDownloadLink = Convert.ToString(this.oTable.Rows[0].ItemArray[0]);
                             this.m_QualityWithoutSpace = Convert.ToString(this.oTable.Rows[0].ItemArray[2]);
-                            Format = "." + Convert.ToString(this.oTable.Rows[0].ItemArray[1]);
+                            sFormat = "." + Convert.ToString(this.oTable.Rows[0].ItemArray[1]);
                         }
                         else
                         {
-                            string lower = this.m_QualityWithoutSpace.ToLower();
+                            string sQualityLower = this.m_QualityWithoutSpace.ToLower();
                             // Any quality from hd720 upward maps to hd720, and small maps to
                             // medium, because those are the only labels this site's rows carry.
-                            if (lower == "8k" || lower == "4k" || (lower == "highres" || lower == "hd1080" || lower == "hd720"))
-                                Url = this.GetDownloadUrl(this.oTable, "hd720", ref Format);
-                            else if (lower == "large")
-                                Url = this.GetDownloadUrl(this.oTable, "large", ref Format);
-                            else if (lower == "medium" || lower == "small")
-                                Url = this.GetDownloadUrl(this.oTable, "medium", ref Format);
+                            if (sQualityLower == "8k" || sQualityLower == "4k" || (sQualityLower == "highres" || sQualityLower == "hd1080" || sQualityLower == "hd720"))
+                                sDownloadLink = this.GetDownloadUrl(this.oTable, "hd720", ref sFormat);
+                            else if (sQualityLower == "large")
+                                sDownloadLink = this.GetDownloadUrl(this.oTable, "large", ref sFormat);
+                            else if (sQualityLower == "medium" || sQualityLower == "small")
+                                sDownloadLink = this.GetDownloadUrl(this.oTable, "medium", ref sFormat);
                             else
-                                Url = this.GetDownloadUrl(this.oTable, this.m_QualityWithoutSpace, ref Format);
+                                sDownloadLink = this.GetDownloadUrl(this.oTable, this.m_QualityWithoutSpace, ref sFormat);
                         }
                     }
                     // If no row matches the wanted quality, the listener is asked to pick one from
                     // the table, and the lookup runs again with the answer.
-                    if (string.IsNullOrEmpty(Url) && this.QualityNotAvailable != null)
+                    if (string.IsNullOrEmpty(sDownloadLink) && this.QualityNotAvailable != null)
                     {
                         if (this.oTable != null && this.oTable.Rows.Count > 0)
                         {
                             this.QualityNotAvailableHandler(this, this.oTable, ref this.m_QualityWithoutSpace);
                             this.m_QualityWithoutSpace = Regex.Replace(this.m_QualityWithoutSpace, "[ ]", "");
-                            Url = this.GetDownloadUrl(this.oTable, this.m_QualityWithoutSpace, ref Format);
+                            sDownloadLink = this.GetDownloadUrl(this.oTable, this.m_QualityWithoutSpace, ref sFormat);
                         }
                         else
                         {
                             this.m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
-                            Exception Error = new Exception(this.GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
-                            this.DownloadErrorHandler(this, Error);
+                            Exception oError = new Exception(this.GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
+                            this.DownloadErrorHandler(this, oError);
                             this.SaveDetail();
                             return;
                         }
                     }
-                    sFileName = Path.Combine(this.m_Location, sFileName + "_" + this.m_QualityWithoutSpace + Format);
+                    sFileName = Path.Combine(this.m_Location, sFileName + "_" + this.m_QualityWithoutSpace + sFormat);
                     sFileName = this.GetUniqueFileName(sFileName);
-                    this.m_DownloadUrl = Url;
+                    this.m_DownloadUrl = sDownloadLink;
                     // On resume the saved file name is kept so the partly downloaded parts stay
                     // linked to it.
                     if (!string.IsNullOrEmpty(this.m_DownloadFileName) & this.m_Resume)
@@ -748,8 +748,8 @@ namespace YouTubeDownloader
                     // If no link was found the download fails. This branch does not call
                     // SaveDetail, unlike the other error paths.
                     this.m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
-                    Exception Error = new Exception(this.GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
-                    this.DownloadErrorHandler(this, Error);
+                    Exception oError = new Exception(this.GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
+                    this.DownloadErrorHandler(this, oError);
                 }
             }
             catch (Exception ex)

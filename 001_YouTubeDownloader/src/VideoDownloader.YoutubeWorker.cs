@@ -29,17 +29,17 @@ namespace YouTubeDownloader
             // at index 1, and the count of video bytes already on disk at index 2.
             List<object> objParams = (List<object>)objArguments;
 
-            HttpWebRequest httpWebRequest = null;
-            WebResponse httpWebResponse = null;
-            Stream httpWebStream = null;
-            Stream fileLocalStream = null;
+            HttpWebRequest oVideoRequest = null;
+            WebResponse oVideoResponse = null;
+            Stream oVideoResponseStream = null;
+            Stream oVideoFileStream = null;
 
-            HttpWebRequest httpWebRequestAudio = null;
-            WebResponse httpWebResponseAudio = null;
-            Stream httpWebStreamAudio = null;
-            Stream fileLocalStreamAudio = null;
+            HttpWebRequest oAudioRequest = null;
+            WebResponse oAudioResponse = null;
+            Stream oAudioResponseStream = null;
+            Stream oAudioFileStream = null;
 
-            long nVideoDownloaded = 0;
+            long nAudioContentLength = 0;
             long nAudioDownloaded = 0;
 
             // Stop before any network work when the download cannot go on. CleanUp runs and
@@ -62,60 +62,60 @@ namespace YouTubeDownloader
             try
             {
                 //Create request
-                httpWebRequest = (HttpWebRequest)WebRequest.Create(new Uri((string)objParams[0]));
+                oVideoRequest = (HttpWebRequest)WebRequest.Create(new Uri((string)objParams[0]));
 
                 if (oCookieContainerClassLevel != null)
                 {
-                    httpWebRequest.CookieContainer = oCookieContainerClassLevel;
+                    oVideoRequest.CookieContainer = oCookieContainerClassLevel;
                 }
                 else
                 {
-                    httpWebRequest.CookieContainer = new CookieContainer();
+                    oVideoRequest.CookieContainer = new CookieContainer();
                 }
                 if (m_VideoWebsite == enumWebsite.Youtube || m_VideoWebsite == enumWebsite.S56 || m_VideoWebsite == enumWebsite.Bliptv 
                     || m_VideoWebsite == enumWebsite.EHow)
                 {
-                    httpWebRequest.UserAgent = "Mozilla/5.0";
+                    oVideoRequest.UserAgent = "Mozilla/5.0";
                 }
                 else if (m_VideoWebsite == enumWebsite.Vimeo)
                 {
-                    httpWebRequest.UserAgent = "Mozilla/5.0";
+                    oVideoRequest.UserAgent = "Mozilla/5.0";
                 }
 
-                long httpWebResponseContentLength;
+                long nVideoContentLength;
 
                 //Proxy
                 if (m_UseProxy)
                 {
                     WebProxy myProxy = new WebProxy(m_Address, m_Port);
-                    httpWebRequest.Proxy = myProxy;
+                    oVideoRequest.Proxy = myProxy;
                 }
                 else
                 {
                     // A null proxy sends the request directly instead of through the system
                     // default proxy.
-                    httpWebRequest.Proxy = null;
+                    oVideoRequest.Proxy = null;
                 }
 
                 //Get information
 
-                httpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
+                oVideoRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
                 if (m_UseSiteLogin)
                 {
                     // With site login, the login cookies replace whichever container was set
                     // above, so this assignment has to come after that one.
-                    httpWebRequest.CookieContainer = Program.oYoutube.Cookies;
+                    oVideoRequest.CookieContainer = Program.oYoutube.Cookies;
                 }
                 
-                Program.DoNotUnEscape(httpWebRequest.Address);
+                Program.DoNotUnEscape(oVideoRequest.Address);
 
                 // Only a failure whose message contains "403" switches to the alternate address.
                 // Any other failure is rethrown to the outer catch and reported as a download
                 // error.
                 try
                 {
-                    httpWebResponse = httpWebRequest.GetResponse();
+                    oVideoResponse = oVideoRequest.GetResponse();
                 }
                 catch (System.Exception ex)
                 {
@@ -126,43 +126,43 @@ namespace YouTubeDownloader
                         bFromAlternateUrl = true;
 
                         //Create request
-                        httpWebRequest = (HttpWebRequest)WebRequest.Create(new Uri(m_AlternateDownloadUrl));
+                        oVideoRequest = (HttpWebRequest)WebRequest.Create(new Uri(m_AlternateDownloadUrl));
 
                         if (oCookieContainerClassLevel != null)
                         {
-                            httpWebRequest.CookieContainer = oCookieContainerClassLevel;
+                            oVideoRequest.CookieContainer = oCookieContainerClassLevel;
                         }
                         else
                         {
-                            httpWebRequest.CookieContainer = new CookieContainer();
+                            oVideoRequest.CookieContainer = new CookieContainer();
                         }
-                        httpWebRequest.UserAgent = "Mozilla/5.0";
+                        oVideoRequest.UserAgent = "Mozilla/5.0";
 
                         //Proxy
                         if (m_UseProxy)
                         {
                             WebProxy myProxy = new WebProxy(m_Address, m_Port);
-                            httpWebRequest.Proxy = myProxy;
+                            oVideoRequest.Proxy = myProxy;
                         }
                         else
                         {
-                            httpWebRequest.Proxy = null;
+                            oVideoRequest.Proxy = null;
                         }
 
                         //Get information
 
-                        httpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
+                        oVideoRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
                         if (m_UseSiteLogin)
                         {
-                            httpWebRequest.CookieContainer = Program.oYoutube.Cookies;
+                            oVideoRequest.CookieContainer = Program.oYoutube.Cookies;
                         }
 
-                        Program.DoNotUnEscape(httpWebRequest.Address);
+                        Program.DoNotUnEscape(oVideoRequest.Address);
 
                         // If the alternate address fails too, the exception is not caught here and
                         // goes to the outer catch.
-                        httpWebResponse = httpWebRequest.GetResponse();
+                        oVideoResponse = oVideoRequest.GetResponse();
                     }
                     else
                     {
@@ -172,43 +172,43 @@ namespace YouTubeDownloader
                 
                 // Read the length before the response is closed. Every range and the completion
                 // check below are measured against this value.
-                httpWebResponseContentLength = httpWebResponse.ContentLength;
+                nVideoContentLength = oVideoResponse.ContentLength;
 
                 // When this is 0, the local file is created fresh. Any other value appends to the
                 // partly downloaded file.
                 long nFileDownloaded = Convert.ToInt64(objParams[2]);
 
-                httpWebResponse.Close();
-                httpWebResponse = null;
-                httpWebRequest = null;
+                oVideoResponse.Close();
+                oVideoResponse = null;
+                oVideoRequest = null;
 
                 // Adaptive formats deliver audio as a separate stream. It is probed for its size
                 // here, downloaded into m_AudioFileName after the video, and merged at the end.
                 if (m_AdaptiveFmt)
                 {
                     //Create request
-                    WebResponse httpWebResponse2 = null;
-                    httpWebRequestAudio = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
+                    WebResponse oAudioProbeResponse = null;
+                    oAudioRequest = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
 
                     if (oCookieContainerClassLevel != null)
                     {
-                        httpWebRequestAudio.CookieContainer = oCookieContainerClassLevel;
+                        oAudioRequest.CookieContainer = oCookieContainerClassLevel;
                     }
                     else
                     {
-                        httpWebRequestAudio.CookieContainer = new CookieContainer();
+                        oAudioRequest.CookieContainer = new CookieContainer();
                     }
-                    httpWebRequestAudio.UserAgent = "Mozilla/5.0";
+                    oAudioRequest.UserAgent = "Mozilla/5.0";
 
                     //Proxy
                     if (m_UseProxy)
                     {
                         WebProxy myProxy = new WebProxy(m_Address, m_Port);
-                        httpWebRequestAudio.Proxy = myProxy;
+                        oAudioRequest.Proxy = myProxy;
                     }
                     else
                     {
-                        httpWebRequestAudio.Proxy = null;
+                        oAudioRequest.Proxy = null;
                     }
 
                     // When resuming, the existing audio file length is the number of audio bytes
@@ -224,18 +224,18 @@ namespace YouTubeDownloader
 
                     //Get information
 
-                    httpWebRequestAudio.Credentials = System.Net.CredentialCache.DefaultCredentials;
+                    oAudioRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
                     if (m_UseSiteLogin)
                     {
-                        httpWebRequestAudio.CookieContainer = Program.oYoutube.Cookies;
+                        oAudioRequest.CookieContainer = Program.oYoutube.Cookies;
                     }
 
-                    Program.DoNotUnEscape(httpWebRequestAudio.Address);
+                    Program.DoNotUnEscape(oAudioRequest.Address);
 
                     try
                     {
-                        httpWebResponse2 = httpWebRequestAudio.GetResponse();
+                        oAudioProbeResponse = oAudioRequest.GetResponse();
                     }
                     catch (System.Exception ex)
                     {
@@ -246,27 +246,27 @@ namespace YouTubeDownloader
                             bFromAlternateAudioUrl = true;
 
                             //Create request
-                            httpWebRequestAudio = (HttpWebRequest)WebRequest.Create(m_AlternateAudioDownloadUrl);
+                            oAudioRequest = (HttpWebRequest)WebRequest.Create(m_AlternateAudioDownloadUrl);
 
                             if (oCookieContainerClassLevel != null)
                             {
-                                httpWebRequestAudio.CookieContainer = oCookieContainerClassLevel;
+                                oAudioRequest.CookieContainer = oCookieContainerClassLevel;
                             }
                             else
                             {
-                                httpWebRequestAudio.CookieContainer = new CookieContainer();
+                                oAudioRequest.CookieContainer = new CookieContainer();
                             }
-                            httpWebRequestAudio.UserAgent = "Mozilla/5.0";
+                            oAudioRequest.UserAgent = "Mozilla/5.0";
 
                             //Proxy
                             if (m_UseProxy)
                             {
                                 WebProxy myProxy = new WebProxy(m_Address, m_Port);
-                                httpWebRequestAudio.Proxy = myProxy;
+                                oAudioRequest.Proxy = myProxy;
                             }
                             else
                             {
-                                httpWebRequestAudio.Proxy = null;
+                                oAudioRequest.Proxy = null;
                             }
 
                             if (m_Resume)
@@ -280,16 +280,16 @@ namespace YouTubeDownloader
 
                             //Get information
 
-                            httpWebRequestAudio.Credentials = System.Net.CredentialCache.DefaultCredentials;
+                            oAudioRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
                             if (m_UseSiteLogin)
                             {
-                                httpWebRequestAudio.CookieContainer = Program.oYoutube.Cookies;
+                                oAudioRequest.CookieContainer = Program.oYoutube.Cookies;
                             }
 
-                            Program.DoNotUnEscape(httpWebRequestAudio.Address);
+                            Program.DoNotUnEscape(oAudioRequest.Address);
 
-                            httpWebResponse2 = httpWebRequestAudio.GetResponse();
+                            oAudioProbeResponse = oAudioRequest.GetResponse();
                         }
                         else
                         {
@@ -297,25 +297,24 @@ namespace YouTubeDownloader
                         }
                     }
 
-                    // Despite its name, this variable holds the audio stream's total length from
-                    // here on. The audio loop uses it as its end limit.
-                    nVideoDownloaded = httpWebResponse2.ContentLength;
+                    // The audio stream's total length; the audio loop uses it as its end limit.
+                    nAudioContentLength = oAudioProbeResponse.ContentLength;
 
-                    if (httpWebRequestAudio != null)
+                    if (oAudioRequest != null)
                     {
-                        httpWebRequestAudio = null;
+                        oAudioRequest = null;
                     }
-                    if (httpWebResponse2 != null)
+                    if (oAudioProbeResponse != null)
                     {
-                        httpWebResponse2.Close();                        
-                        httpWebResponse2 = null;
+                        oAudioProbeResponse.Close();                        
+                        oAudioProbeResponse = null;
                     }
                 }
 
                 // The total size covers both streams. For example, 50,000,000 video bytes plus
                 // 3,000,000 audio bytes give 53,000,000 bytes, and progress is measured against
                 // that.
-                m_FileSize = httpWebResponseContentLength + nVideoDownloaded;
+                m_FileSize = nVideoContentLength + nAudioContentLength;
 
                 // A successful probe resets the retry counter, so later failures start counting
                 // from zero again.
@@ -332,39 +331,39 @@ namespace YouTubeDownloader
 
                 // Skip the video loop when the whole video is already on disk. In that case the
                 // progress counter is just set to the stored byte count.
-                if (nFileDownloaded < httpWebResponseContentLength)
+                if (nFileDownloaded < nVideoContentLength)
                 {
-                    long sTempEndRange = 0;
-                    long sTempStartRange = 0;
-                    Random random = new Random(DateTime.Now.Millisecond);
+                    long nRangeEnd = 0;
+                    long nRangeStart = 0;
+                    Random oRandom = new Random(DateTime.Now.Millisecond);
                     // Each chunk is 10,076,160 bytes plus a random 1 to 409,599 bytes, so every
                     // requested range differs in size.
-                    long nRandom = 10076160 + random.Next(1, 409600);
-                    sTempEndRange = nRandom;
+                    long nRandom = 10076160 + oRandom.Next(1, 409600);
+                    nRangeEnd = nRandom;
 
                     if (nFileDownloaded > 0)
                     {
-                        sTempStartRange = Convert.ToInt64(objParams[2]);
-                        sTempEndRange = sTempStartRange + nRandom;
+                        nRangeStart = Convert.ToInt64(objParams[2]);
+                        nRangeEnd = nRangeStart + nRandom;
                     }
 
                     // The last range is capped at the content length. For example, starting at
                     // 50,000,000 with a 10,200,000-byte chunk against a 55,000,000-byte file gives
                     // an end of 55,000,000 instead of 60,200,000.
-                    if (sTempStartRange < httpWebResponseContentLength && sTempEndRange > httpWebResponseContentLength)
+                    if (nRangeStart < nVideoContentLength && nRangeEnd > nVideoContentLength)
                     {
-                        sTempEndRange = httpWebResponseContentLength;
+                        nRangeEnd = nVideoContentLength;
                     }
 
                     //Create local file for writing (stream)
                     if (Convert.ToInt64(objParams[2]) == 0)
                     {
-                        fileLocalStream = new FileStream((string)objParams[1],
+                        oVideoFileStream = new FileStream((string)objParams[1],
                             System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
                     }
                     else
                     {
-                        fileLocalStream = new FileStream((string)objParams[1],
+                        oVideoFileStream = new FileStream((string)objParams[1],
                             System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.None);
                     }
 
@@ -389,11 +388,11 @@ namespace YouTubeDownloader
                     // The loop ends once a computed end passes the content length. After the
                     // capped last chunk, the next start equals the file length, that start is not
                     // less than the length, so the end is not capped and the loop exits.
-                    while (sTempEndRange <= httpWebResponseContentLength)
+                    while (nRangeEnd <= nVideoContentLength)
                     {
                         // DownloadFileWithRange creates its own request. The request, response and
                         // stream passed in are only placeholders.
-                        DownloadFileWithRange(sTempUrl, httpWebRequest, Convert.ToInt64(objParams[2]), httpWebResponseContentLength, sTempStartRange, sTempEndRange, httpWebResponse, httpWebStream, fileLocalStream,
+                        DownloadFileWithRange(sTempUrl, oVideoRequest, Convert.ToInt64(objParams[2]), nVideoContentLength, nRangeStart, nRangeEnd, oVideoResponse, oVideoResponseStream, oVideoFileStream,
                         0, ref bChunkError);
 
                         // Pause and cancel both end the loop through m_Stop. The state reported
@@ -410,15 +409,15 @@ namespace YouTubeDownloader
 
                         // The next range starts at the real length of the local file, so a chunk
                         // that ended early is continued from the byte where it stopped.
-                        sTempStartRange = fileLocalStream.Length;
+                        nRangeStart = oVideoFileStream.Length;
 
-                        nRandom = 10076160 + random.Next(1, 409600);
+                        nRandom = 10076160 + oRandom.Next(1, 409600);
 
-                        sTempEndRange = sTempStartRange + nRandom;
+                        nRangeEnd = nRangeStart + nRandom;
 
-                        if (sTempStartRange < httpWebResponseContentLength && sTempEndRange > httpWebResponseContentLength)
+                        if (nRangeStart < nVideoContentLength && nRangeEnd > nVideoContentLength)
                         {
-                            sTempEndRange = httpWebResponseContentLength;
+                            nRangeEnd = nVideoContentLength;
                         }
 
                         // An unavailable target ends the whole download. CleanUp runs and the
@@ -434,11 +433,11 @@ namespace YouTubeDownloader
                     // progress counts both files together.
                     nFileDownloaded = m_ReceiveSize;
 
-                    if (fileLocalStream != null)
+                    if (oVideoFileStream != null)
                     {
-                        fileLocalStream.Close();
-                        fileLocalStream.Dispose();
-                        fileLocalStream = null;
+                        oVideoFileStream.Close();
+                        oVideoFileStream.Dispose();
+                        oVideoFileStream = null;
                     }
 
                     if (bRangeError)
@@ -456,7 +455,7 @@ namespace YouTubeDownloader
 
                 // Audio is fetched only after the video finished without a stop or a chunk error,
                 // and only if audio bytes are still missing.
-                if (m_AdaptiveFmt && nAudioDownloaded < nVideoDownloaded && !m_Stop && !bChunkError)
+                if (m_AdaptiveFmt && nAudioDownloaded < nAudioContentLength && !m_Stop && !bChunkError)
                 {
                     string sTempUrl = m_AudioDownloadUrl;
 
@@ -469,49 +468,49 @@ namespace YouTubeDownloader
                     // failure from it is ignored, and the range requests below still run.
                     try
                     {
-                        HttpWebRequest httpWebRequest2;
+                        HttpWebRequest oAudioWarmupRequest;
 
-                        httpWebRequest2 = (HttpWebRequest)WebRequest.Create(sTempUrl);
+                        oAudioWarmupRequest = (HttpWebRequest)WebRequest.Create(sTempUrl);
 
                         if (oCookieContainerClassLevel != null)
                         {
-                            httpWebRequest2.CookieContainer = oCookieContainerClassLevel;
+                            oAudioWarmupRequest.CookieContainer = oCookieContainerClassLevel;
                         }
                         else
                         {
-                            httpWebRequest2.CookieContainer = new CookieContainer();
+                            oAudioWarmupRequest.CookieContainer = new CookieContainer();
                         }
-                        httpWebRequest2.UserAgent = "Mozilla/5.0";
+                        oAudioWarmupRequest.UserAgent = "Mozilla/5.0";
 
                         //Proxy
                         if (m_UseProxy)
                         {
                             WebProxy myProxy = new WebProxy(m_Address, m_Port);
-                            httpWebRequest2.Proxy = myProxy;
+                            oAudioWarmupRequest.Proxy = myProxy;
                         }
                         else
                         {
-                            httpWebRequest2.Proxy = null;
+                            oAudioWarmupRequest.Proxy = null;
                         }
 
                         //Get information
 
-                        httpWebRequest2.Credentials = System.Net.CredentialCache.DefaultCredentials;
+                        oAudioWarmupRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-                        Program.DoNotUnEscape(httpWebRequest2.Address);
+                        Program.DoNotUnEscape(oAudioWarmupRequest.Address);
 
-                        WebResponse httpWebResponse2;
+                        WebResponse oAudioWarmupResponse;
 
-                        httpWebResponse2 = httpWebRequest2.GetResponse();
+                        oAudioWarmupResponse = oAudioWarmupRequest.GetResponse();
 
-                        if (httpWebRequest2 != null)
+                        if (oAudioWarmupRequest != null)
                         {
-                            httpWebRequest2 = null;
+                            oAudioWarmupRequest = null;
                         }
-                        if (httpWebResponse2 != null)
+                        if (oAudioWarmupResponse != null)
                         {
-                            httpWebResponse2.Close();
-                            httpWebResponse2 = null;
+                            oAudioWarmupResponse.Close();
+                            oAudioWarmupResponse = null;
                         }              
                         
                     }
@@ -519,21 +518,21 @@ namespace YouTubeDownloader
                     { 
                     }
 
-                    long sTempEndRange = 0;
-                    long sTempStartRange = 0;
-                    Random random = new Random(DateTime.Now.Millisecond);
-                    long nRandom = 10076160 + random.Next(1, 409600);
-                    sTempEndRange = nRandom;
+                    long nRangeEnd = 0;
+                    long nRangeStart = 0;
+                    Random oRandom = new Random(DateTime.Now.Millisecond);
+                    long nRandom = 10076160 + oRandom.Next(1, 409600);
+                    nRangeEnd = nRandom;
 
                     if (nAudioDownloaded > 0)
                     {
-                        sTempStartRange = nAudioDownloaded;
-                        sTempEndRange = sTempStartRange + nRandom;
+                        nRangeStart = nAudioDownloaded;
+                        nRangeEnd = nRangeStart + nRandom;
                     }
 
-                    if (sTempStartRange < nVideoDownloaded && sTempEndRange > nVideoDownloaded)
+                    if (nRangeStart < nAudioContentLength && nRangeEnd > nAudioContentLength)
                     {
-                        sTempEndRange = nVideoDownloaded;
+                        nRangeEnd = nAudioContentLength;
                     }
 
                     // No audio on disk means a new file. Otherwise the audio continues from the
@@ -541,22 +540,22 @@ namespace YouTubeDownloader
                     if (nAudioDownloaded == 0)
                     {
                         //Create local file for writing (stream)
-                        fileLocalStreamAudio = new FileStream(m_AudioFileName,
+                        oAudioFileStream = new FileStream(m_AudioFileName,
                             System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
                     }
                     else
                     {
                         //Create local file for writing (stream)
-                        fileLocalStreamAudio = new FileStream(m_AudioFileName,
+                        oAudioFileStream = new FileStream(m_AudioFileName,
                             System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.None);
                     }
 
                     // This works the same as the video loop, but bounded by the audio length held
-                    // in nVideoDownloaded.
-                    while (sTempEndRange <= nVideoDownloaded)
+                    // in nAudioContentLength.
+                    while (nRangeEnd <= nAudioContentLength)
                     {
-                        DownloadFileWithRange(sTempUrl, httpWebRequestAudio, nAudioDownloaded, nVideoDownloaded, sTempStartRange, sTempEndRange,
-                            httpWebResponseAudio, httpWebStreamAudio, fileLocalStreamAudio, nFileDownloaded,
+                        DownloadFileWithRange(sTempUrl, oAudioRequest, nAudioDownloaded, nAudioContentLength, nRangeStart, nRangeEnd,
+                            oAudioResponse, oAudioResponseStream, oAudioFileStream, nFileDownloaded,
                             ref bChunkError);
 
                         if (m_Cancel || m_Pause)
@@ -569,15 +568,15 @@ namespace YouTubeDownloader
                             break;
                         }                        
 
-                        sTempStartRange = fileLocalStreamAudio.Length;
+                        nRangeStart = oAudioFileStream.Length;
 
-                        nRandom = 10076160 + random.Next(1, 409600);
+                        nRandom = 10076160 + oRandom.Next(1, 409600);
 
-                        sTempEndRange = sTempStartRange + nRandom;
+                        nRangeEnd = nRangeStart + nRandom;
 
-                        if (sTempStartRange < nVideoDownloaded && sTempEndRange > nVideoDownloaded)
+                        if (nRangeStart < nAudioContentLength && nRangeEnd > nAudioContentLength)
                         {
-                            sTempEndRange = nVideoDownloaded;
+                            nRangeEnd = nAudioContentLength;
                         }
 
                         if (CheckNotAvailable())
@@ -588,11 +587,11 @@ namespace YouTubeDownloader
                     }
 
 
-                    if (fileLocalStreamAudio != null)
+                    if (oAudioFileStream != null)
                     {
-                        fileLocalStreamAudio.Close();
-                        fileLocalStreamAudio.Dispose();
-                        fileLocalStreamAudio = null;
+                        oAudioFileStream.Close();
+                        oAudioFileStream.Dispose();
+                        oAudioFileStream = null;
                     }
                 }
                 else
@@ -620,48 +619,48 @@ namespace YouTubeDownloader
             }
             finally
             {
-                if (fileLocalStream != null)
+                if (oVideoFileStream != null)
                 {
-                    fileLocalStream.Close();
-                    fileLocalStream.Dispose();
-                    fileLocalStream = null;
+                    oVideoFileStream.Close();
+                    oVideoFileStream.Dispose();
+                    oVideoFileStream = null;
                 }
 
-                if (httpWebStream != null)
+                if (oVideoResponseStream != null)
                 {
-                    httpWebStream = null;
+                    oVideoResponseStream = null;
                 }
 
-                if (httpWebRequest != null)
+                if (oVideoRequest != null)
                 {
-                    httpWebRequest = null;
+                    oVideoRequest = null;
                 }
 
-                if (httpWebResponse != null)
+                if (oVideoResponse != null)
                 {
-                    httpWebResponse = null;
+                    oVideoResponse = null;
                 }
                 
-                if (fileLocalStreamAudio != null)
+                if (oAudioFileStream != null)
                 {
-                    fileLocalStreamAudio.Close();
-                    fileLocalStreamAudio.Dispose();
-                    fileLocalStreamAudio = null;
+                    oAudioFileStream.Close();
+                    oAudioFileStream.Dispose();
+                    oAudioFileStream = null;
                 }
 
-                if (httpWebStreamAudio != null)
+                if (oAudioResponseStream != null)
                 {
-                    httpWebStreamAudio = null;
+                    oAudioResponseStream = null;
                 }
 
-                if (httpWebRequestAudio != null)
+                if (oAudioRequest != null)
                 {
-                    httpWebRequestAudio = null;
+                    oAudioRequest = null;
                 }
 
-                if (httpWebResponseAudio != null)
+                if (oAudioResponse != null)
                 {
-                    httpWebResponseAudio = null;
+                    oAudioResponse = null;
                 }
             }
 
@@ -680,10 +679,10 @@ namespace YouTubeDownloader
                 // exception, which DownloadFileWithRange has already logged.
                 if (bChunkError)
                 {
-                    Exception sOmitMe = new Exception(GetCultureSpecificResourceString("VideoDownload_CheckConnection"));
+                    Exception oException = new Exception(GetCultureSpecificResourceString("VideoDownload_CheckConnection"));
                     m_DownloadState = enumDownloadState.ErrorOccured;
                     bErrorFromDoWork = true;
-                    DownloadErrorHandler(this, sOmitMe);
+                    DownloadErrorHandler(this, oException);
 
                     bTotalError = true;
                     bError = true;
@@ -717,10 +716,10 @@ namespace YouTubeDownloader
                         // connection.
                         if (m_ReceiveSize < m_FileSize)
                         {
-                            Exception sOmitMe = new Exception(GetCultureSpecificResourceString("VideoDownload_CheckConnection"));
+                            Exception oException = new Exception(GetCultureSpecificResourceString("VideoDownload_CheckConnection"));
                             m_DownloadState = enumDownloadState.ErrorOccured;
                             bErrorFromDoWork = true;
-                            DownloadErrorHandler(this, sOmitMe);
+                            DownloadErrorHandler(this, oException);
 
                             bTotalError = true;
 
@@ -901,13 +900,13 @@ namespace YouTubeDownloader
                     //http://www.chilkatsoft.com/p/p_507.asp
                     //http://msdn.microsoft.com/en-us/library/system.net.webheadercollection.item.aspx
 
-                    MethodInfo method = typeof(WebHeaderCollection).GetMethod("AddWithoutValidate",
+                    MethodInfo oAddWithoutValidate = typeof(WebHeaderCollection).GetMethod("AddWithoutValidate",
                     BindingFlags.Instance | BindingFlags.NonPublic);
 
                     // HTTP byte ranges include both ends. For example, "bytes=0-10100000" asks for
                     // 10,100,001 bytes, and the next chunk starts at the resulting local file
                     // length.
-                    method.Invoke(req.Headers, new object[] { "Range", string.Format(("bytes={0}-{1}"), nStartPoint, nEndPoint) });
+                    oAddWithoutValidate.Invoke(req.Headers, new object[] { "Range", string.Format(("bytes={0}-{1}"), nStartPoint, nEndPoint) });
                 }
                 req.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
@@ -923,16 +922,16 @@ namespace YouTubeDownloader
                 resStream = res.GetResponseStream();
 
                 //Progress
-                int nSize = 0;
+                int nBytesRead = 0;
 
-                byte[] buffer = new byte[16384];
+                byte[] arrBuffer = new byte[16384];
 
                 double dCalculated = 0;
 
                 //Waiting for the next chunks
-                while ((nSize = resStream.Read(buffer, 0, buffer.Length)) > 0)
+                while ((nBytesRead = resStream.Read(arrBuffer, 0, arrBuffer.Length)) > 0)
                 {
-                    localStream.Write(buffer, 0, nSize);
+                    localStream.Write(arrBuffer, 0, nBytesRead);
 
                     // The received size comes from the local file length, which grows with each
                     // write, so it also counts bytes written by earlier chunks and earlier

@@ -549,12 +549,12 @@ namespace YouTubeDownloader
             {
                 // The video id is taken from the part after "v_" or "vid-" and before the next
                 // ".". If nothing matches, the id stays empty and the request is made without one.
-                string jsonUrl = "(v_|vid-)(.*?)\\.";
+                string sIdPattern = "(v_|vid-)(.*?)\\.";
                 string videoId = string.Empty;
-                Match dupOne = Regex.Match(m_Videourl, jsonUrl, RegexOptions.IgnoreCase);
-                if (dupOne != null && !string.IsNullOrEmpty(dupOne.Value) && dupOne.Groups.Count > 2)
+                Match oIdMatch = Regex.Match(m_Videourl, sIdPattern, RegexOptions.IgnoreCase);
+                if (oIdMatch != null && !string.IsNullOrEmpty(oIdMatch.Value) && oIdMatch.Groups.Count > 2)
                 {
-                    videoId = dupOne.Groups[2].Value;
+                    videoId = oIdMatch.Groups[2].Value;
                 }
                 req = (HttpWebRequest)WebRequest.Create(string.Format("http://vxml.56.com/json/{0}/?src=site", videoId));
 
@@ -571,11 +571,11 @@ namespace YouTubeDownloader
                 resp = (HttpWebResponse)req.GetResponse();
                 strSource = new StreamReader(resp.GetResponseStream(), Encoding.Default).ReadToEnd();
             }
-            catch (Exception ew)
+            catch (Exception ex)
             {
-                oErrorLog.Write("StartDownloadS56|DownloadString", ew.Message);
+                oErrorLog.Write("StartDownloadS56|DownloadString", ex.Message);
                 m_DownloadState = VideoDownloader.enumDownloadState.ErrorOccured;
-                DownloadErrorHandler(this, ew);
+                DownloadErrorHandler(this, ex);
                 SaveDetail();
                 return;
             }

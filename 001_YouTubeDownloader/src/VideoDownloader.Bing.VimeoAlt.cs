@@ -284,10 +284,10 @@ namespace YouTubeDownloader
             string pattern = "(http(s){0,1}.*?)(\\?|$)";
             Match mPlayerUrl = Regex.Match(m_Videourl, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline);
             string videoId = string.Empty;
-            string url720 = string.Empty;
-            string url1080 = string.Empty;
-            string urllow = string.Empty;
-            string juicyBeats = string.Empty;
+            string sHdUrl = string.Empty;
+            string sMobileUrl = string.Empty;
+            string sSdUrl = string.Empty;
+            string sFileName = string.Empty;
             if (((mPlayerUrl != null)
                         && !string.IsNullOrEmpty(mPlayerUrl.Value)))
             {
@@ -316,14 +316,14 @@ namespace YouTubeDownloader
                         if (((mInitializerContainer != null)
                                     && !string.IsNullOrEmpty(mInitializerContainer.Value)))
                         {
-                            object result = cJson.JsonDecode(mInitializerContainer.Value);
-                            if ((result != null))
+                            object oInitializerJson = cJson.JsonDecode(mInitializerContainer.Value);
+                            if ((oInitializerJson != null))
                             {
-                                Hashtable InitializerContainerValue = ((Hashtable)(result));
+                                Hashtable InitializerContainerValue = ((Hashtable)(oInitializerJson));
                             }
                         }
-                        string[] t = mPlayerUrl.Groups[1].Value.Split(new string[] { "/" }, System.StringSplitOptions.RemoveEmptyEntries);
-                        videoId = t[(t.Length - 1)];
+                        string[] arrUrlParts = mPlayerUrl.Groups[1].Value.Split(new string[] { "/" }, System.StringSplitOptions.RemoveEmptyEntries);
+                        videoId = arrUrlParts[(arrUrlParts.Length - 1)];
                         pattern = "data-config-url=\"(.*?)\"";
                         Match mDataConfigUrl = Regex.Match(strSource, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline);
                         string dataConfigUrl = string.Empty;
@@ -386,55 +386,55 @@ namespace YouTubeDownloader
                         bool isHQ = false;
                         string downloadDetailsUrl = string.Empty;
                         string strJsonFeed = string.Empty;
-                        Hashtable result = ((Hashtable)(cJson.JsonDecode(strSource)));
-                        if (result.ContainsKey("video"))
+                        Hashtable htConfig = ((Hashtable)(cJson.JsonDecode(strSource)));
+                        if (htConfig.ContainsKey("video"))
                         {
-                            Hashtable result1 = ((Hashtable)(result["video"]));
-                            if ((result1 != null))
+                            Hashtable htVideo = ((Hashtable)(htConfig["video"]));
+                            if ((htVideo != null))
                             {
-                                if (result1.ContainsKey("title"))
+                                if (htVideo.ContainsKey("title"))
                                 {
-                                    juicyBeats = Convert.ToString(result1["title"]);
+                                    sFileName = Convert.ToString(htVideo["title"]);
                                     // Same ANSI-to-UTF-8 round trip as the page title, since the
                                     // config response was also read with Encoding.Default.
-                                    byte[] bytes = Encoding.Default.GetBytes(juicyBeats);
-                                    juicyBeats = Encoding.UTF8.GetString(bytes);
-                                    m_VideoTitle = strvideotitle = juicyBeats;
+                                    byte[] bytes = Encoding.Default.GetBytes(sFileName);
+                                    sFileName = Encoding.UTF8.GetString(bytes);
+                                    m_VideoTitle = strvideotitle = sFileName;
                                     // The unfiltered title is kept for display in m_VideoTitle,
                                     // while only the file-name copy has the characters that are
                                     // invalid in file names removed.
                                     string invalidChars = Regex.Escape(new string(Path.GetInvalidFileNameChars()));
-                                    juicyBeats = Regex.Replace(juicyBeats, "[" + invalidChars + "]", "");
+                                    sFileName = Regex.Replace(sFileName, "[" + invalidChars + "]", "");
                                 }
-                                if (((result1.ContainsKey("hd"))
-                                            && (result1["hd"] != null)))
+                                if (((htVideo.ContainsKey("hd"))
+                                            && (htVideo["hd"] != null)))
                                 {
                                     double isHQVideoAvailable = 0;
-                                    string blaze = Convert.ToString(result1["hd"]);
-                                    if (string.IsNullOrEmpty(blaze))
+                                    string sHdFlag = Convert.ToString(htVideo["hd"]);
+                                    if (string.IsNullOrEmpty(sHdFlag))
                                     {
-                                        blaze = "0";
+                                        sHdFlag = "0";
                                     }
                                     // "hd" may arrive as a string such as "1" or "1.0". If parsing
                                     // in the current culture fails, the dot is replaced by the
                                     // culture's decimal separator and parsing is tried again.
                                     try
                                     {
-                                        isHQVideoAvailable = Convert.ToDouble(blaze);
+                                        isHQVideoAvailable = Convert.ToDouble(sHdFlag);
                                     }
                                     catch (Exception)
                                     {
-                                        if ((blaze.Contains(".") && (Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator != ".")))
+                                        if ((sHdFlag.Contains(".") && (Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator != ".")))
                                         {
-                                            if (blaze.Contains(","))
+                                            if (sHdFlag.Contains(","))
                                             {
-                                                blaze = blaze.Replace(blaze, "");
+                                                sHdFlag = sHdFlag.Replace(sHdFlag, "");
                                             }
-                                            blaze = blaze.Replace(".", Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator);
+                                            sHdFlag = sHdFlag.Replace(".", Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator);
                                         }
-                                        if ((!string.IsNullOrEmpty(blaze)))
+                                        if ((!string.IsNullOrEmpty(sHdFlag)))
                                         {
-                                            isHQVideoAvailable = Convert.ToDouble(blaze);
+                                            isHQVideoAvailable = Convert.ToDouble(sHdFlag);
                                         }
                                     }
                                     // HD rows are added only when the flag equals exactly 1.
@@ -445,62 +445,62 @@ namespace YouTubeDownloader
                                 }
                             }
                         }
-                        if (((result.ContainsKey("request"))
-                                    && (result["request"] != null)))
+                        if (((htConfig.ContainsKey("request"))
+                                    && (htConfig["request"] != null)))
                         {
-                            Hashtable result2 = ((Hashtable)(result["request"]));
-                            if (((result2.ContainsKey("files"))
-                                        && (result2["files"] != null)))
+                            Hashtable htRequest = ((Hashtable)(htConfig["request"]));
+                            if (((htRequest.ContainsKey("files"))
+                                        && (htRequest["files"] != null)))
                             {
-                                Hashtable result3 = ((Hashtable)(result2["files"]));
+                                Hashtable htFiles = ((Hashtable)(htRequest["files"]));
                                 // The older h264 layout with hd, sd and mobile keys is preferred.
                                 // The progressive list is read only when h264 is absent.
-                                if (((result3.ContainsKey("h264"))
-                                            && (result3["h264"] != null)))
+                                if (((htFiles.ContainsKey("h264"))
+                                            && (htFiles["h264"] != null)))
                                 {
-                                    Hashtable result4 = ((Hashtable)(result3["h264"]));
+                                    Hashtable htH264 = ((Hashtable)(htFiles["h264"]));
                                     if ((isHQ
-                                                && (result4.ContainsKey("hd")
-                                                && (result4["hd"] != null))))
+                                                && (htH264.ContainsKey("hd")
+                                                && (htH264["hd"] != null))))
                                     {
-                                        Hashtable result5 = ((Hashtable)(result4["hd"]));
-                                        if (((result5.ContainsKey("url"))
-                                                    && (result5["url"] != null)))
+                                        Hashtable htHd = ((Hashtable)(htH264["hd"]));
+                                        if (((htHd.ContainsKey("url"))
+                                                    && (htHd["url"] != null)))
                                         {
-                                            url720 = ((string)(result5["url"]));
+                                            sHdUrl = ((string)(htHd["url"]));
                                         }
                                         // Both hd720 and hd1080 rows point at the same hd url, so
                                         // a request for either quality resolves to that stream.
-                                        oTable.Rows.Add(url720, "mp4", "hd720", 720);
-                                        oTable.Rows.Add(url720, "mp4", "hd1080", 1080);
+                                        oTable.Rows.Add(sHdUrl, "mp4", "hd720", 720);
+                                        oTable.Rows.Add(sHdUrl, "mp4", "hd1080", 1080);
                                     }
-                                    if (((result4.ContainsKey("sd"))
-                                                && (result4["sd"] != null)))
+                                    if (((htH264.ContainsKey("sd"))
+                                                && (htH264["sd"] != null)))
                                     {
-                                        Hashtable result6 = ((Hashtable)(result4["sd"]));
-                                        if (((result6.ContainsKey("url"))
-                                                    && (result6["url"] != null)))
+                                        Hashtable htSd = ((Hashtable)(htH264["sd"]));
+                                        if (((htSd.ContainsKey("url"))
+                                                    && (htSd["url"] != null)))
                                         {
-                                            urllow = ((string)(result6["url"]));
+                                            sSdUrl = ((string)(htSd["url"]));
                                         }
-                                        oTable.Rows.Add(urllow, "mp4", "large", 480);
+                                        oTable.Rows.Add(sSdUrl, "mp4", "large", 480);
                                     }
-                                    if (((result4.ContainsKey("mobile"))
-                                                && (result4["mobile"] != null)))
+                                    if (((htH264.ContainsKey("mobile"))
+                                                && (htH264["mobile"] != null)))
                                     {
-                                        Hashtable result7 = ((Hashtable)(result4["mobile"]));
-                                        if (((result7.ContainsKey("url"))
-                                                    && (result7["url"] != null)))
+                                        Hashtable htMobile = ((Hashtable)(htH264["mobile"]));
+                                        if (((htMobile.ContainsKey("url"))
+                                                    && (htMobile["url"] != null)))
                                         {
-                                            url1080 = ((string)(result7["url"]));
+                                            sMobileUrl = ((string)(htMobile["url"]));
                                         }
-                                        oTable.Rows.Add(url1080, "mp4", "small", 270);
+                                        oTable.Rows.Add(sMobileUrl, "mp4", "small", 270);
                                     }
                                 }
-                                else if (((result3.ContainsKey("progressive"))
-                                            && (result3["progressive"] != null)))
+                                else if (((htFiles.ContainsKey("progressive"))
+                                            && (htFiles["progressive"] != null)))
                                 {
-                                    ArrayList progressiveArrayList = ((ArrayList)(result3["progressive"]));
+                                    ArrayList progressiveArrayList = ((ArrayList)(htFiles["progressive"]));
                                     foreach (Hashtable progressiveHash in progressiveArrayList)
                                     {
                                         int height = 0;
@@ -552,8 +552,8 @@ namespace YouTubeDownloader
                         }
                         // The decoded JSON is released here because everything needed has already
                         // been copied into oTable.
-                        result.Clear();
-                        result = null;
+                        htConfig.Clear();
+                        htConfig = null;
                         if ((oTable.Rows.Count > 0))
                         {
                             if (string.IsNullOrEmpty(m_QualityWithoutSpace))
@@ -626,9 +626,9 @@ namespace YouTubeDownloader
                             }
                             // Same naming as the page path, for example "Title_large.mp4", made
                             // unique inside the target folder.
-                            juicyBeats = juicyBeats + "_" + m_QualityWithoutSpace + downloadUrlExtension;
-                            juicyBeats = Path.Combine(this.m_Location, juicyBeats);
-                            juicyBeats = GetUniqueFileName(juicyBeats);
+                            sFileName = sFileName + "_" + m_QualityWithoutSpace + downloadUrlExtension;
+                            sFileName = Path.Combine(this.m_Location, sFileName);
+                            sFileName = GetUniqueFileName(sFileName);
                             m_DownloadUrl = downloadUrl;
                             if ((!string.IsNullOrEmpty(m_DownloadFileName) & m_Resume))
                             {
@@ -636,7 +636,7 @@ namespace YouTubeDownloader
                             }
                             else
                             {
-                                m_FileName = m_DownloadFileName = juicyBeats;
+                                m_FileName = m_DownloadFileName = sFileName;
                             }
                             m_VideoTitle = strvideotitle;
                             m_DownloadState = enumDownloadState.Downloading;
@@ -649,8 +649,8 @@ namespace YouTubeDownloader
                             // No usable stream rows were found in the config, so the download is
                             // reported as failed.
                             m_DownloadState = enumDownloadState.ErrorOccured;
-                            System.Exception ex2 = new System.Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
-                            DownloadErrorHandler(this, ex2);
+                            System.Exception oException = new System.Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
+                            DownloadErrorHandler(this, oException);
                         }
                     }
                     catch (Exception exDownloadStartDownloadVimeo)
@@ -673,8 +673,8 @@ namespace YouTubeDownloader
             else
             {
                 m_DownloadState = enumDownloadState.ErrorOccured;
-                System.Exception ex1 = new System.Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
-                DownloadErrorHandler(this, ex1);
+                System.Exception oException = new System.Exception(GetCultureSpecificResourceString("VideoDownload_ErrorOccured"));
+                DownloadErrorHandler(this, oException);
                 return;
             }
         }

@@ -28,8 +28,8 @@ namespace YouTubeDownloader
                 oHttpWebRequest.UserAgent = "Mozilla/5.0";
                 if (m_UseProxy)
                 {
-                    WebProxy webProxy = new WebProxy(m_Address, m_Port);
-                    oHttpWebRequest.Proxy = webProxy;
+                    WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                    oHttpWebRequest.Proxy = oProxy;
                 }
                 else { oHttpWebRequest.Proxy = null; }
 
@@ -266,8 +266,8 @@ namespace YouTubeDownloader
                         // Turns the matched text into bytes with the system code page and reads
                         // those bytes back as UTF-8. Characters that were UTF-8 bytes read one
                         // byte per character come back as the characters they stood for.
-                        byte[] asiiBytes = Encoding.Default.GetBytes(title);
-                        title = Encoding.UTF8.GetString(asiiBytes);
+                        byte[] arrTitleBytes = Encoding.Default.GetBytes(title);
+                        title = Encoding.UTF8.GetString(arrTitleBytes);
                         title = DecodedUrl(title);
                         // Removes "|" from the title.
                         title = title.Replace("|", string.Empty);
@@ -453,8 +453,8 @@ namespace YouTubeDownloader
                 oHttpWebRequest.UserAgent = "Mozilla/5.0";
                 if (m_UseProxy)
                 {
-                    WebProxy webProxy = new WebProxy(m_Address, m_Port);
-                    oHttpWebRequest.Proxy = webProxy;
+                    WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                    oHttpWebRequest.Proxy = oProxy;
                 }
                 else { oHttpWebRequest.Proxy = null; }
 
@@ -630,8 +630,8 @@ namespace YouTubeDownloader
                         // Turns the matched text into bytes with the system code page and reads
                         // those bytes back as UTF-8. Characters that were UTF-8 bytes read one
                         // byte per character come back as the characters they stood for.
-                        byte[] asiiBytes = Encoding.Default.GetBytes(title);
-                        title = Encoding.UTF8.GetString(asiiBytes);
+                        byte[] arrTitleBytes = Encoding.Default.GetBytes(title);
+                        title = Encoding.UTF8.GetString(arrTitleBytes);
                         title = DecodedUrl(title);
                         title = title.Replace("|", string.Empty);
                         title = title.Trim();

@@ -236,23 +236,23 @@ namespace YouTubeDownloader
                     // The first pattern needs the object to end with "};". The second also accepts
                     // an object that runs until the closing script tag.
                     String pattern3 = @"embedvars[ ]{0,}=[ ]{0,}({.*?};)";
-                    Match match3 = Regex.Match(strSource, pattern3, RegexOptions.IgnoreCase | RegexOptions.Singleline);
-                    if (match3 == null || String.IsNullOrEmpty(match3.Value))
+                    Match oEmbedVarsMatch = Regex.Match(strSource, pattern3, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    if (oEmbedVarsMatch == null || String.IsNullOrEmpty(oEmbedVarsMatch.Value))
                     {
                         pattern3 = @"embedvars[ ]{0,}=[ ]{0,}({.*?)(};|</script>)";
-                        match3 = Regex.Match(strSource, pattern3, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                        oEmbedVarsMatch = Regex.Match(strSource, pattern3, RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     }
-                    if (match3 != null && !String.IsNullOrEmpty(match3.Value))
+                    if (oEmbedVarsMatch != null && !String.IsNullOrEmpty(oEmbedVarsMatch.Value))
                     {
-                        if (match3.Groups.Count > 1)
+                        if (oEmbedVarsMatch.Groups.Count > 1)
                         {
-                            string jason = match3.Groups[1].Value;
-                            if (!String.IsNullOrEmpty(jason))
+                            string sEmbedVarsJson = oEmbedVarsMatch.Groups[1].Value;
+                            if (!String.IsNullOrEmpty(sEmbedVarsJson))
                             {
                                 // The captured text is URL-decoded before JSON decoding. A result
                                 // that is not an object makes the cast throw. A null result throws
                                 // at the Count check, which is caught below.
-                                Hashtable ht = (Hashtable)cJson.JsonDecode(DecodedUrl(jason));
+                                Hashtable ht = (Hashtable)cJson.JsonDecode(DecodedUrl(sEmbedVarsJson));
                                 if (ht.Count > 0)
                                 {
                                     string youtubeVideoId = String.Empty;
@@ -281,48 +281,48 @@ namespace YouTubeDownloader
                                     {
                                         foreach (Hashtable ht_media in (ArrayList)ht["media"])
                                         {
-                                            int resoluton = 0;
-                                            string ur = String.Empty;
+                                            int nHeight = 0;
+                                            string sMediaUri = String.Empty;
                                             if (ht_media.ContainsKey("height") && ht_media["height"] != null)
                                             {
-                                                resoluton = Convert.ToInt32(ht_media["height"]);
+                                                nHeight = Convert.ToInt32(ht_media["height"]);
                                             }
                                             if (ht_media.ContainsKey("uri") && ht_media["uri"] != null)
                                             {
-                                                ur = Convert.ToString(ht_media["uri"]);
+                                                sMediaUri = Convert.ToString(ht_media["uri"]);
                                             }
-                                            if (!String.IsNullOrEmpty(ur) && resoluton > 0)
+                                            if (!String.IsNullOrEmpty(sMediaUri) && nHeight > 0)
                                             {
                                                 string resolutionInText = string.Empty;
-                                                if (resoluton > 2160)
+                                                if (nHeight > 2160)
                                                 {
                                                     resolutionInText = "8k";
                                                 }
-                                                else if (resoluton > 1440)
+                                                else if (nHeight > 1440)
                                                 {
                                                     resolutionInText = "4k";
                                                 }
-                                                else if (resoluton > 1080)
+                                                else if (nHeight > 1080)
                                                 {
                                                     resolutionInText = "highres";
                                                 }
-                                                else if (resoluton > 720)
+                                                else if (nHeight > 720)
                                                 {
                                                     resolutionInText = "hd1080";
                                                 }
-                                                else if (resoluton > 480)
+                                                else if (nHeight > 480)
                                                 {
                                                     resolutionInText = "hd720";
                                                 }
-                                                else if (resoluton > 360)
+                                                else if (nHeight > 360)
                                                 {
                                                     resolutionInText = "large";
                                                 }
-                                                else if (resoluton > 240)
+                                                else if (nHeight > 240)
                                                 {
                                                     resolutionInText = "medium";
                                                 }
-                                                else if (resoluton > 0)
+                                                else if (nHeight > 0)
                                                 {
                                                     resolutionInText = "small";
                                                 }
@@ -338,7 +338,7 @@ namespace YouTubeDownloader
                                                     string extension = "mp4";
                                                     // The auth token is added as the query string. If
                                                     // there is no token, the URL simply ends with "?".
-                                                    oTable.Rows.Add(ur + "?" + tokenKey, extension, resolutionInText, oResolutionValue[resolutionInText]);
+                                                    oTable.Rows.Add(sMediaUri + "?" + tokenKey, extension, resolutionInText, oResolutionValue[resolutionInText]);
                                                 }
                                             }
                                         }

@@ -115,29 +115,29 @@ namespace YouTubeDownloader
                         // JSON replaces hashResult before the "video" lookup below.
                         if (!hashResult.ContainsKey("video") && hashResult.ContainsKey("node") && hashResult["node"] != null)
                         {
-                            Hashtable ht4 = (Hashtable)hashResult["node"];
+                            Hashtable htNode = (Hashtable)hashResult["node"];
 
-                            if (ht4.ContainsKey("url") && ht4["url"] != null)
+                            if (htNode.ContainsKey("url") && htNode["url"] != null)
                             {
-                                string fk = Convert.ToString(ht4["url"]);
+                                string sNodeUrl = Convert.ToString(htNode["url"]);
 
-                                string pattern6 = "(embed|video)/(.*?)/";
-                                string match4 = string.Empty;
+                                string sIdPattern = "(embed|video)/(.*?)/";
+                                string sVideoId = string.Empty;
 
-                                Match RegexMatch4 = Regex.Match(fk, pattern6, RegexOptions.IgnoreCase);
-                                if ((RegexMatch4 != null) && (!string.IsNullOrEmpty(RegexMatch4.Value)))
+                                Match oIdMatch = Regex.Match(sNodeUrl, sIdPattern, RegexOptions.IgnoreCase);
+                                if ((oIdMatch != null) && (!string.IsNullOrEmpty(oIdMatch.Value)))
                                 {
-                                    if (RegexMatch4.Groups.Count > 2)
+                                    if (oIdMatch.Groups.Count > 2)
                                     {
-                                        match4 = RegexMatch4.Groups[1].Value + "/" + RegexMatch4.Groups[2].Value;
+                                        sVideoId = oIdMatch.Groups[1].Value + "/" + oIdMatch.Groups[2].Value;
                                     }
 
 
-                                    if (!string.IsNullOrEmpty(match4))
+                                    if (!string.IsNullOrEmpty(sVideoId))
                                     {
-                                        string url2 = string.Format("https://www.collegehumor.com/moogaloop/{0}.json", match4);
+                                        string sJsonUrl = string.Format("https://www.collegehumor.com/moogaloop/{0}.json", sVideoId);
 
-                                        strSource = GetStringFromUrl(url2, "Mozilla/5.0 (Windows NT 6.1; rv:59.0) Gecko/20100101 Firefox/59.0");
+                                        strSource = GetStringFromUrl(sJsonUrl, "Mozilla/5.0 (Windows NT 6.1; rv:59.0) Gecko/20100101 Firefox/59.0");
 
                                         if (!string.IsNullOrEmpty(strSource))
                                         {
@@ -162,19 +162,19 @@ namespace YouTubeDownloader
                         {
                             Hashtable ht = (Hashtable)hashResult["video"];
 
-                            string rew = string.Empty;
+                            string sYoutubeId = string.Empty;
 
                             if (ht.ContainsKey("youtubeId") && ht["youtubeId"] != null)
                             {
-                                rew = Convert.ToString(ht["youtubeId"]);
+                                sYoutubeId = Convert.ToString(ht["youtubeId"]);
                             }
 
-                            if (!string.IsNullOrEmpty(rew))
+                            if (!string.IsNullOrEmpty(sYoutubeId))
                             {
 
-                                string exr = "https://www.youtube.com/watch?v=" + rew;
+                                string sYoutubeUrl = "https://www.youtube.com/watch?v=" + sYoutubeId;
 
-                                StartDownloadYoutube(exr);
+                                StartDownloadYoutube(sYoutubeUrl);
 
                                 return;
 
@@ -186,35 +186,35 @@ namespace YouTubeDownloader
                             // rows.
                             if (ht.ContainsKey("webm") && ht["webm"] != null)
                             {
-                                Hashtable ht2 = (Hashtable)ht["webm"];
+                                Hashtable htWebm = (Hashtable)ht["webm"];
 
-                                if (ht2.ContainsKey("high_quality") && ht2["high_quality"] != null)
+                                if (htWebm.ContainsKey("high_quality") && htWebm["high_quality"] != null)
                                 {
-                                    string ety = Convert.ToString(ht2["high_quality"]);
-                                    AddToDownloadTable(oTable, ety, "webm", "hd720");
+                                    string sFormatUrl = Convert.ToString(htWebm["high_quality"]);
+                                    AddToDownloadTable(oTable, sFormatUrl, "webm", "hd720");
                                 }
 
-                                if (ht2.ContainsKey("low_quality") && ht2["low_quality"] != null)
+                                if (htWebm.ContainsKey("low_quality") && htWebm["low_quality"] != null)
                                 {
-                                    string ety = Convert.ToString(ht2["low_quality"]);
-                                    AddToDownloadTable(oTable, ety, "webm", "medium");
+                                    string sFormatUrl = Convert.ToString(htWebm["low_quality"]);
+                                    AddToDownloadTable(oTable, sFormatUrl, "webm", "medium");
                                 }
                             }
 
                             if (ht.ContainsKey("mp4") && ht["mp4"] != null)
                             {
-                                Hashtable ht2 = (Hashtable)ht["mp4"];
+                                Hashtable htMp4 = (Hashtable)ht["mp4"];
 
-                                if (ht2.ContainsKey("high_quality") && ht2["high_quality"] != null)
+                                if (htMp4.ContainsKey("high_quality") && htMp4["high_quality"] != null)
                                 {
-                                    string ety = Convert.ToString(ht2["high_quality"]);
-                                    AddToDownloadTable(oTable, ety, "mp4", "hd720");
+                                    string sFormatUrl = Convert.ToString(htMp4["high_quality"]);
+                                    AddToDownloadTable(oTable, sFormatUrl, "mp4", "hd720");
                                 }
 
-                                if (ht2.ContainsKey("low_quality") && ht2["low_quality"] != null)
+                                if (htMp4.ContainsKey("low_quality") && htMp4["low_quality"] != null)
                                 {
-                                    string ety = Convert.ToString(ht2["low_quality"]);
-                                    AddToDownloadTable(oTable, ety, "mp4", "medium");
+                                    string sFormatUrl = Convert.ToString(htMp4["low_quality"]);
+                                    AddToDownloadTable(oTable, sFormatUrl, "mp4", "medium");
                                 }
                             }
                             if (ht.ContainsKey("title") && ht["title"] != null)
@@ -451,13 +451,13 @@ namespace YouTubeDownloader
                 }
 
             }
-            catch (Exception enew)
+            catch (Exception ex)
             {
                 // Failures after the download table is built are logged, the state is set to
                 // error and the error handler is called.
-                oErrorLog.Write("StartDownloadCollegeHumor", enew.Message);
+                oErrorLog.Write("StartDownloadCollegeHumor", ex.Message);
                 m_DownloadState = enumDownloadState.ErrorOccured;
-                DownloadErrorHandler(this, enew);
+                DownloadErrorHandler(this, ex);
                 SaveDetail();
             }
 
@@ -521,23 +521,23 @@ namespace YouTubeDownloader
                 // The Wistia media id is the quoted argument of the first Wistia.embed(' call on
                 // the page. Without it no links are collected and the job ends in the error
                 // branch.
-                string pattern7 = "Wistia.embed\\('(.*?)'";
+                string sWistiaPattern = "Wistia.embed\\('(.*?)'";
 
 
 
-                Match RegexMatch7 = Regex.Match(strSource, pattern7, RegexOptions.IgnoreCase | RegexOptions.Singleline);
-                string match5 = string.Empty;
+                Match oWistiaMatch = Regex.Match(strSource, sWistiaPattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                string sWistiaId = string.Empty;
 
-                if ((RegexMatch7 != null) && (!string.IsNullOrEmpty(RegexMatch7.Value)) && (RegexMatch7.Groups.Count > 1))
+                if ((oWistiaMatch != null) && (!string.IsNullOrEmpty(oWistiaMatch.Value)) && (oWistiaMatch.Groups.Count > 1))
                 {
-                    match5 = RegexMatch7.Groups[1].Value;
+                    sWistiaId = oWistiaMatch.Groups[1].Value;
                 }
 
-                if (!string.IsNullOrEmpty(match5))
+                if (!string.IsNullOrEmpty(sWistiaId))
                 {
                     // The callback parameter makes the reply arrive wrapped as JSONP rather than
                     // as plain JSON.
-                    string url = string.Format("http://fast.wistia.com/embed/medias/{0}.json?callback=json1", match5);
+                    string url = string.Format("http://fast.wistia.com/embed/medias/{0}.json?callback=json1", sWistiaId);
 
                     oWebRequest = (HttpWebRequest)WebRequest.Create(url);
                     oWebRequest.UserAgent = "Mozilla/5.0";

@@ -116,8 +116,8 @@ namespace YouTubeDownloader
                     // Turning the ANSI text back into its bytes and decoding them as UTF-8
                     // recovers multi-byte characters; for example "Ã©" read under Windows-1252
                     // becomes "é" again.
-                    byte[] asciiBytes = System.Text.Encoding.Default.GetBytes(sOutputFileName);
-                    sOutputFileName = System.Text.Encoding.UTF8.GetString(asciiBytes);
+                    byte[] arrTitleBytes = System.Text.Encoding.Default.GetBytes(sOutputFileName);
+                    sOutputFileName = System.Text.Encoding.UTF8.GetString(arrTitleBytes);
 
                     // m_VideoTitle keeps the readable title, while sOutputFileName is stripped
                     // below for use as a file name.
@@ -153,7 +153,7 @@ namespace YouTubeDownloader
                     }
                     // o1 may still be null here; the whole block is inside the outer try.
                     Hashtable ht = (Hashtable)o1;
-                    if (((System.Collections.Hashtable)(ht)).ContainsKey("title") && string.IsNullOrEmpty(sVidoeTitle))
+                    if (ht.ContainsKey("title") && string.IsNullOrEmpty(sVidoeTitle))
                     {
                         sOutputFileName = System.Web.HttpUtility.HtmlDecode(match.Groups[1].ToString());
 
@@ -163,26 +163,26 @@ namespace YouTubeDownloader
                     }
                     // Each stream_h264_* key maps to one fixed quality; absent keys leave that
                     // quality empty.
-                    if (((System.Collections.Hashtable)(ht)).ContainsKey("stream_h264_ld_url"))
+                    if (ht.ContainsKey("stream_h264_ld_url"))
                     {
                         sOutput240 = Convert.ToString(ht["stream_h264_ld_url"]);
                     }
-                    if (((System.Collections.Hashtable)(ht)).ContainsKey("stream_h264_sd_url"))
+                    if (ht.ContainsKey("stream_h264_sd_url"))
                     {
                         sOutput380 = Convert.ToString(ht["stream_h264_sd_url"]);
                     }
 
-                    if (((System.Collections.Hashtable)(ht)).ContainsKey("stream_h264_hq_url"))
+                    if (ht.ContainsKey("stream_h264_hq_url"))
                     {
                         sOutput480 = Convert.ToString(ht["stream_h264_hq_url"]);
                     }
 
-                    if (((System.Collections.Hashtable)(ht)).ContainsKey("stream_h264_hd1080_url"))
+                    if (ht.ContainsKey("stream_h264_hd1080_url"))
                     {
                         sOutputHD1080 = Convert.ToString(ht["stream_h264_hd1080_url"]);
                     }
 
-                    if (((System.Collections.Hashtable)(ht)).ContainsKey("stream_h264_hd_url"))
+                    if (ht.ContainsKey("stream_h264_hd_url"))
                     {
                         sOutput720 = Convert.ToString(ht["stream_h264_hd_url"]);
                     }
@@ -329,11 +329,11 @@ namespace YouTubeDownloader
                                 // Cleared so that a title found in the metadata always replaces
                                 // the one taken from the page.
                                 sVidoeTitle = string.Empty;
-                                if (((System.Collections.Hashtable)(ht1)).ContainsKey("title") && string.IsNullOrEmpty(sVidoeTitle))
+                                if (ht1.ContainsKey("title") && string.IsNullOrEmpty(sVidoeTitle))
                                 {
                                     string sTitle = (string)ht1["title"];
-                                    byte[] asciiBytes = System.Text.Encoding.Default.GetBytes(sTitle);
-                                    sTitle = System.Text.Encoding.UTF8.GetString(asciiBytes);
+                                    byte[] arrTitleBytes = System.Text.Encoding.Default.GetBytes(sTitle);
+                                    sTitle = System.Text.Encoding.UTF8.GetString(arrTitleBytes);
 
                                     sOutputFileName = System.Web.HttpUtility.HtmlDecode(sTitle);
 
@@ -342,13 +342,13 @@ namespace YouTubeDownloader
                                     sOutputFileName = Regex.Replace(sOutputFileName, "[" + Regex.Escape(invalids) + "]", "");
                                 }
 
-                                if (((System.Collections.Hashtable)(ht1)).ContainsKey("poster_url") && ht1["poster_url"] != null)
+                                if (ht1.ContainsKey("poster_url") && ht1["poster_url"] != null)
                                 {
                                     m_ImagePath = Convert.ToString(ht1["poster_url"]);
                                 }
                                 // Posters are only used when there is no poster_url, and the
                                 // smallest available size is taken first, starting at 60.
-                                if (string.IsNullOrEmpty(m_ImagePath) && ((System.Collections.Hashtable)(ht1)).ContainsKey("posters") && ht1["posters"] != null)
+                                if (string.IsNullOrEmpty(m_ImagePath) && ht1.ContainsKey("posters") && ht1["posters"] != null)
                                 {
                                     Hashtable htTemp = (Hashtable)ht1["posters"];
                                     if (htTemp.ContainsKey("60") && htTemp["60"] != null)
@@ -391,7 +391,7 @@ namespace YouTubeDownloader
                                         m_ImagePath = Convert.ToString(htTemp["1080"]);
                                     }
                                 }
-                                if (((System.Collections.Hashtable)(ht1)).ContainsKey("qualities"))
+                                if (ht1.ContainsKey("qualities"))
                                 {
                                     string strHls_url = string.Empty;
 
@@ -466,11 +466,10 @@ namespace YouTubeDownloader
                                         if (!string.IsNullOrEmpty(sPlaylist))
                                         {
                                             Dictionary<string, string> dictNew = new Dictionary<string, string>();
-                                            // sHeight tracks the largest variant height. sWidth
-                                            // starts at 5000 and tracks the smallest height,
-                                            // despite its name.
-                                            string sHeight = "0";
-                                            string sWidth = "5000";
+                                            // sMaxHeight tracks the largest variant height.
+                                            // sMinHeight starts at 5000 and tracks the smallest.
+                                            string sMaxHeight = "0";
+                                            string sMinHeight = "5000";
                                             string sHeightQuality = "";
                                             string[] lines = sPlaylist.Split(new string[] { "\n" }, StringSplitOptions.None);
                                             for (int i = 0; i < lines.Length; i++)
@@ -523,14 +522,14 @@ namespace YouTubeDownloader
                                                             {
                                                                 dictNew.Add(sQ, playlistUrl);
                                                             }
-                                                            if (h > Convert.ToInt32(sHeight))
+                                                            if (h > Convert.ToInt32(sMaxHeight))
                                                             {
-                                                                sHeight = resHeight;
+                                                                sMaxHeight = resHeight;
                                                                 sHeightQuality = sQ;
                                                             }
-                                                            if (h < Convert.ToInt32(sWidth))
+                                                            if (h < Convert.ToInt32(sMinHeight))
                                                             {
-                                                                sWidth = resHeight;
+                                                                sMinHeight = resHeight;
                                                             }
                                                         }
 

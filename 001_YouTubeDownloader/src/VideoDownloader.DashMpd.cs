@@ -614,42 +614,42 @@ namespace YouTubeDownloader
                                                             string sExtension = this.GetMatchedValue(sMimeType, "video/(.*?)$");
                                                             // The video height is read and turned into a quality
                                                             // label.
-                                                            XmlAttribute attrWidth = nodeRepresentation.Attributes["height"];
-                                                            string sWidth = string.Empty;
-                                                            if (attrWidth != null)
+                                                            XmlAttribute attrHeight = nodeRepresentation.Attributes["height"];
+                                                            string sHeight = string.Empty;
+                                                            if (attrHeight != null)
                                                             {
-                                                                sWidth = attrWidth.Value;
+                                                                sHeight = attrHeight.Value;
                                                             }
                                                             string sQuality = string.Empty;
                                                             // Convert.ToInt32 of an empty string throws, so a
                                                             // video representation without a height ends the
                                                             // whole parse at the catch. Rows added before that
                                                             // point are kept.
-                                                            int nokata = Convert.ToInt32(sWidth);
+                                                            int nHeight = Convert.ToInt32(sHeight);
                                                             // The thresholds are exclusive. For example, height
                                                             // 1080 gives hd1080, 1081 gives highres, 720 gives
                                                             // hd720, 360 gives medium and 240 gives small.
-                                                            if (nokata > 1080)
+                                                            if (nHeight > 1080)
                                                             {
                                                                 sQuality = "highres";  // "4096x2160";
                                                             }
-                                                            else if (nokata > 720)
+                                                            else if (nHeight > 720)
                                                             {
                                                                 sQuality = "hd1080"; // "1920x1080";
                                                             }
-                                                            else if (nokata > 480)
+                                                            else if (nHeight > 480)
                                                             {
                                                                 sQuality = "hd720"; // "1280x720";
                                                             }
-                                                            else if (nokata > 360)
+                                                            else if (nHeight > 360)
                                                             {
                                                                 sQuality = "large"; // "854x480";
                                                             }
-                                                            else if (nokata > 240)
+                                                            else if (nHeight > 240)
                                                             {
                                                                 sQuality = "medium"; // "640x360";
                                                             }
-                                                            else if (nokata > 0)
+                                                            else if (nHeight > 0)
                                                             {
                                                                 sQuality = "small"; // "426x240";
                                                             }

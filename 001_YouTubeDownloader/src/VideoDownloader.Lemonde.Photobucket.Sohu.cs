@@ -37,26 +37,26 @@ namespace YouTubeDownloader
             // contentUrl, or a data-id/data-provider pair, in that order.
             if (string.IsNullOrEmpty(Mid))
             {
-                HttpWebRequest hwr = null;
-                HttpWebResponse hwrs = null;
+                HttpWebRequest oRequest = null;
+                HttpWebResponse oResponse = null;
                 try
                 {
-                    hwr = (HttpWebRequest)WebRequest.Create(m_Videourl);
+                    oRequest = (HttpWebRequest)WebRequest.Create(m_Videourl);
                     if (m_UseProxy)
                     {
-                        WebProxy wp = new WebProxy(m_Address, m_Port);
-                        hwr.Proxy = wp;
+                        WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                        oRequest.Proxy = oProxy;
                     }
                     else
                     {
-                        hwr.Proxy = null;
+                        oRequest.Proxy = null;
                     }
-                    Program.DoNotUnEscape(hwr.Address);
-                    hwrs = (HttpWebResponse)hwr.GetResponse();
+                    Program.DoNotUnEscape(oRequest.Address);
+                    oResponse = (HttpWebResponse)oRequest.GetResponse();
                     // strSource is kept in the field because the og:image lookup after this block
                     // reads it; when Mid came from the fragment no fetch happens here, so that
                     // lookup runs on whatever strSource already holds.
-                    strSource = new StreamReader(hwrs.GetResponseStream(), Encoding.Default).ReadToEnd();
+                    strSource = new StreamReader(oResponse.GetResponseStream(), Encoding.Default).ReadToEnd();
                     if (!string.IsNullOrEmpty(strSource))
                     {
                         pattern = "myPlayer.loadInPlayer\\({(.*?)(\\);)";
@@ -65,10 +65,10 @@ namespace YouTubeDownloader
                         {
                             string value = m.Groups[1].Value;
                             pattern = "id:[ ]{0,}'(.*?)'";
-                            Match m2 = Regex.Match(value, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
-                            if (m2 != null && !string.IsNullOrEmpty(m2.Value) && m2.Groups.Count > 1)
+                            Match oIdMatch = Regex.Match(value, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
+                            if (oIdMatch != null && !string.IsNullOrEmpty(oIdMatch.Value) && oIdMatch.Groups.Count > 1)
                             {
-                                Mid = m2.Groups[1].Value;
+                                Mid = oIdMatch.Groups[1].Value;
                             }
                         }
 
@@ -186,7 +186,7 @@ namespace YouTubeDownloader
                 {
                     return;
                 }
-                string ctitle = string.Empty;
+                string sTitle = string.Empty;
                 if (!string.IsNullOrEmpty(Mid))
                 {
                     // The delivery endpoint returns JSON with the title and a jwconf playlist
@@ -195,21 +195,21 @@ namespace YouTubeDownloader
                     string jsource = this.GetStringFromUrl(jurl, "Mozilla/5.0");
                     if (!string.IsNullOrEmpty(jsource))
                     {
-                        object obj = cJson.JsonDecode(jsource);
-                        if (obj != null)
+                        object oJson = cJson.JsonDecode(jsource);
+                        if (oJson != null)
                         {
                             // The casts assume the decoder maps JSON objects to Hashtable and
                             // arrays to ArrayList; any other shape throws an InvalidCastException
                             // and is caught below.
-                            Hashtable obj1 = (Hashtable)obj;
-                            if (obj1.ContainsKey("title") && obj1["title"] != null)
+                            Hashtable htVideo = (Hashtable)oJson;
+                            if (htVideo.ContainsKey("title") && htVideo["title"] != null)
                             {
-                                ctitle = Convert.ToString(obj1["title"]);
+                                sTitle = Convert.ToString(htVideo["title"]);
                             }
 
-                            if (obj1.ContainsKey("jwconf") && obj1["jwconf"] != null)
+                            if (htVideo.ContainsKey("jwconf") && htVideo["jwconf"] != null)
                             {
-                                Hashtable jwconf = (Hashtable)obj1["jwconf"];
+                                Hashtable jwconf = (Hashtable)htVideo["jwconf"];
                                 if (jwconf.ContainsKey("playlist") && jwconf["playlist"] != null)
                                 {
                                     ArrayList playlist = (ArrayList)jwconf["playlist"];
@@ -225,32 +225,32 @@ namespace YouTubeDownloader
                                                     string label = Convert.ToString(source["label"]);
                                                     string file = Convert.ToString(source["file"]);
                                                     // The label is read as "ext_height", for example
-                                                    // "mp4_720" gives ext "mp4" and res "720". A label
-                                                    // without "_" makes x[1] throw, which ends the whole
+                                                    // "mp4_720" gives ext "mp4" and sHeight "720". A label
+                                                    // without "_" makes arrLabelParts[1] throw, which ends the whole
                                                     // parse through the catch.
-                                                    string[] x = label.Split(new string[] { "_" }, StringSplitOptions.None);
-                                                    string res = x[1];
-                                                    string q = string.Empty;
-                                                    string ext = x[0];
+                                                    string[] arrLabelParts = label.Split(new string[] { "_" }, StringSplitOptions.None);
+                                                    string sHeight = arrLabelParts[1];
+                                                    string sQuality = string.Empty;
+                                                    string ext = arrLabelParts[0];
                                                     // Only 720, 480 and 360 map to quality names;
-                                                    // sources at any other height leave q empty and are
+                                                    // sources at any other height leave sQuality empty and are
                                                     // not added to the table.
-                                                    if (res == "720")
+                                                    if (sHeight == "720")
                                                     {
-                                                        q = "hd720";
+                                                        sQuality = "hd720";
                                                     }
-                                                    else if (res == "480")
+                                                    else if (sHeight == "480")
                                                     {
-                                                        q = "medium";
+                                                        sQuality = "medium";
                                                     }
-                                                    else if (res == "360")
+                                                    else if (sHeight == "360")
                                                     {
-                                                        q = "small";
+                                                        sQuality = "small";
                                                     }
 
-                                                    if (!string.IsNullOrEmpty(file) && !string.IsNullOrEmpty(q))
+                                                    if (!string.IsNullOrEmpty(file) && !string.IsNullOrEmpty(sQuality))
                                                     {
-                                                        this.AddToDownloadTable(this.oTable, file, ext, q);
+                                                        this.AddToDownloadTable(this.oTable, file, ext, sQuality);
                                                     }
                                                 }
                                             }
@@ -262,28 +262,28 @@ namespace YouTubeDownloader
                     }
                 }
 
-                if (!string.IsNullOrEmpty(ctitle))
+                if (!string.IsNullOrEmpty(sTitle))
                 {
                     // Re-reads the title's bytes as UTF-8, which undoes UTF-8 text having been
                     // decoded with the system code page.
-                    byte[] bytes = Encoding.Default.GetBytes(ctitle);
-                    ctitle = Encoding.UTF8.GetString(bytes);
-                    VideoName = HttpUtility.HtmlDecode(ctitle);
-                    m_VideoTitle = ctitle = VideoName;
+                    byte[] bytes = Encoding.Default.GetBytes(sTitle);
+                    sTitle = Encoding.UTF8.GetString(bytes);
+                    VideoName = HttpUtility.HtmlDecode(sTitle);
+                    m_VideoTitle = sTitle = VideoName;
                     // Characters Windows forbids in file names are stripped, for example "A/B: C?"
                     // becomes "AB C".
                     string regex = new string(Path.GetInvalidFileNameChars());
                     VideoName = Regex.Replace(VideoName, "[" + Regex.Escape(regex) + "]", "");
                 }
 
-                Match m5;
+                Match oImageMatch;
                 Match m6;
                 // The og:image tag must have property or name first and content second, with
                 // single spaces and double quotes; group 2 holds the URL.
-                m5 = m6 = Regex.Match(strSource, "<meta\\ (property|name)=\"og:image\"\\ content=\"(.*?)\"", RegexOptions.IgnoreCase);
-                if (m5 != null && !string.IsNullOrEmpty(m5.Value) && m5.Groups.Count > 2)
+                oImageMatch = m6 = Regex.Match(strSource, "<meta\\ (property|name)=\"og:image\"\\ content=\"(.*?)\"", RegexOptions.IgnoreCase);
+                if (oImageMatch != null && !string.IsNullOrEmpty(oImageMatch.Value) && oImageMatch.Groups.Count > 2)
                 {
-                    m_ImagePath = m5.Groups[2].ToString();
+                    m_ImagePath = oImageMatch.Groups[2].ToString();
                 }
                 if (oTable.Rows.Count > 0)
                 {
@@ -364,12 +364,12 @@ namespace YouTubeDownloader
                     {
                         m_FileName = m_DownloadFileName = VideoName;
                     }
-                    m_VideoTitle = ctitle;
+                    m_VideoTitle = sTitle;
                     m_DownloadState = VideoDownloader.enumDownloadState.Downloading;
                     // The state is persisted before the started event and Start(), so a resume
                     // after a crash finds the chosen URL and file name.
                     this.SaveDetail();
-                    this.DownloadStartedHandler(this, ctitle, m_ImagePath);
+                    this.DownloadStartedHandler(this, sTitle, m_ImagePath);
                     this.Start();
                 }
                 else

@@ -691,9 +691,9 @@ namespace YouTubeDownloader
                 if (this.m_Resume && File.Exists(this.m_FileName))
                 {
 
-                    FileInfo fileInfo = new FileInfo(this.m_FileName);
-                    this.m_StartPoint = fileInfo.Length;
-                    fileInfo = null;
+                    FileInfo oFileInfo = new FileInfo(this.m_FileName);
+                    this.m_StartPoint = oFileInfo.Length;
+                    oFileInfo = null;
                 }
                 string sUrl = m_DownloadUrl;
                 string sFileName = m_FileName;
@@ -723,9 +723,9 @@ namespace YouTubeDownloader
                     oList.Add(sUrl);
                     oList.Add(sFileName);
                     oList.Add(nStartPoint);
-                    Thread thread = new Thread(new ParameterizedThreadStart(this.DoWorkCyroSe));
-                    thread.IsBackground = true;
-                    thread.Start(oList);
+                    Thread oThread = new Thread(new ParameterizedThreadStart(this.DoWorkCyroSe));
+                    oThread.IsBackground = true;
+                    oThread.Start(oList);
                 }
             }
             catch (Exception ex)
@@ -748,19 +748,19 @@ namespace YouTubeDownloader
             }
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(Program.sLanguageCode);
 
-            List<object> args = (List<object>)objArguments;
+            List<object> lstArguments = (List<object>)objArguments;
 
             HttpWebRequest csWebRequest = null;
             WebResponse csWebResponse = null;
 
-            Stream stream = null;
-            Stream stream2 = null;
+            Stream oResponseStream = null;
+            Stream oFileStream = null;
             bool bRetryDownload = false;
-            bool error = false;
+            bool bError = false;
             bool bNotAvailable = false;
             try
             {
-                string url = (string)args[0];
+                string url = (string)lstArguments[0];
                 string cookieVal = string.Empty;
                 string sCyroSesourcecode = this.GetStringFromUrlAndReturnCookie(url, "Mozilla/5.0", string.Empty, ref cookieVal);
                 string sDownloadpagePath = string.Empty;
@@ -769,10 +769,10 @@ namespace YouTubeDownloader
                 {
                     if ((!string.IsNullOrEmpty(oMatch.Value)) && (oMatch.Groups.Count > 1))
                     {
-                        string sin = oMatch.Groups[1].Value;
-                        if (sin.Contains("confirm"))
+                        string sHref = oMatch.Groups[1].Value;
+                        if (sHref.Contains("confirm"))
                         {
-                            sDownloadpagePath = sin;
+                            sDownloadpagePath = sHref;
                         }
                     }
                 }
@@ -789,13 +789,13 @@ namespace YouTubeDownloader
                 }
 
                 long contentLength = 0;
-                long startPoint = Convert.ToInt64(args[2]);
+                long startPoint = Convert.ToInt64(lstArguments[2]);
                 contentLength = m_FileSize;
                 csWebRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(sDownloadpagePath);
                 if (m_UseProxy)
                 {
-                    WebProxy wp = new WebProxy(m_Address, m_Port);
-                    csWebRequest.Proxy = wp;
+                    WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                    csWebRequest.Proxy = oProxy;
                 }
                 else
                 {
@@ -808,7 +808,7 @@ namespace YouTubeDownloader
                 {
                     MethodInfo methodCSWebRequest = typeof(WebHeaderCollection).GetMethod("AddWithoutValidate", BindingFlags.Instance | BindingFlags.NonPublic);
                     string sAddHeader = "Range";
-                    string sAddValue = string.Format("bytes={0}-{1}", Convert.ToInt64(args[2]), string.Empty);
+                    string sAddValue = string.Format("bytes={0}-{1}", Convert.ToInt64(lstArguments[2]), string.Empty);
                     methodCSWebRequest.Invoke(csWebRequest.Headers, new object[] { sAddHeader, sAddValue });
                 }
                 csWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
@@ -827,41 +827,41 @@ namespace YouTubeDownloader
                 SaveDetail();
                 if (startPoint < contentLength)
                 {
-                    stream = csWebResponse.GetResponseStream();
+                    oResponseStream = csWebResponse.GetResponseStream();
                     // An offset of zero creates or truncates the file; otherwise bytes are
                     // appended after the partial data.
-                    if (Convert.ToInt64(args[2]) == 0)
+                    if (Convert.ToInt64(lstArguments[2]) == 0)
                     {
-                        stream2 = new FileStream((string)args[1], FileMode.Create, FileAccess.Write, FileShare.None);
+                        oFileStream = new FileStream((string)lstArguments[1], FileMode.Create, FileAccess.Write, FileShare.None);
                     }
                     else
                     {
-                        stream2 = new FileStream((string)args[1], FileMode.Append, FileAccess.Write, FileShare.None);
+                        oFileStream = new FileStream((string)lstArguments[1], FileMode.Append, FileAccess.Write, FileShare.None);
                     }
-                    int count = 0;
-                    byte[] array = new byte[10240];
-                    Double iTest = 0;
-                    m_ReceiveSize = stream2.Length;
+                    int nBytesRead = 0;
+                    byte[] arrBuffer = new byte[10240];
+                    Double dLastPercent = 0;
+                    m_ReceiveSize = oFileStream.Length;
                     // Progress is based on bytes on disk, so a resumed file starts at its earlier
                     // percent. m_FileSize must be non-zero here.
-                    m_Progress = Convert.ToInt32((stream2.Length * 100) / m_FileSize);
+                    m_Progress = Convert.ToInt32((oFileStream.Length * 100) / m_FileSize);
 
                     ProgressChangedHandler(this, new ProgressChangedEventArgs(this.m_Progress, this.m_FileSize, this.m_ReceiveSize));
                     Application.DoEvents();
                     SaveDetail();
 
-                    while ((count = stream.Read(array, 0, array.Length)) > 0)
+                    while ((nBytesRead = oResponseStream.Read(arrBuffer, 0, arrBuffer.Length)) > 0)
                     {
-                        stream2.Write(array, 0, count);
-                        m_ReceiveSize = stream2.Length;
+                        oFileStream.Write(arrBuffer, 0, nBytesRead);
+                        m_ReceiveSize = oFileStream.Length;
 
-                        Double dTemp = ((stream2.Length * 100d) / m_FileSize);
-                        int iPercent = Convert.ToInt32((stream2.Length * 100) / m_FileSize);
+                        Double dPercent = ((oFileStream.Length * 100d) / m_FileSize);
+                        int iPercent = Convert.ToInt32((oFileStream.Length * 100) / m_FileSize);
                         // An event is raised only after a rise of more than 0.1 percent, which
                         // limits UI updates.
-                        if ((dTemp - iTest) > 0.1)
+                        if ((dPercent - dLastPercent) > 0.1)
                         {
-                            iTest = dTemp;
+                            dLastPercent = dPercent;
                             m_Progress = iPercent;
                             ProgressChangedHandler(this, new ProgressChangedEventArgs(this.m_Progress, this.m_FileSize, this.m_ReceiveSize));
                         }
@@ -882,16 +882,16 @@ namespace YouTubeDownloader
                         }
                     }
                     startPoint = m_ReceiveSize;
-                    if (stream2 != null)
+                    if (oFileStream != null)
                     {
-                        stream2.Close();
-                        stream2.Dispose();
-                        stream2 = null;
+                        oFileStream.Close();
+                        oFileStream.Dispose();
+                        oFileStream = null;
                     }
-                    if (stream != null)
+                    if (oResponseStream != null)
                     {                        
-                        stream.Close();
-                        stream = null;
+                        oResponseStream.Close();
+                        oResponseStream = null;
                     }
                     if (csWebResponse != null)
                     {                        
@@ -916,7 +916,7 @@ namespace YouTubeDownloader
                 this.bErrorFromDoWork = true;
                 this.DownloadErrorHandler(this, ex);
                 bRetryDownload = true;
-                error = true;
+                bError = true;
             }
             finally
             {
@@ -929,16 +929,16 @@ namespace YouTubeDownloader
                     csWebResponse.Close();
                     csWebResponse = null;
                 }
-                if (stream != null)
+                if (oResponseStream != null)
                 {
-                    stream.Close();
-                    stream = null;
+                    oResponseStream.Close();
+                    oResponseStream = null;
                 }
-                if (stream2 != null)
+                if (oFileStream != null)
                 {
-                    stream2.Close();
-                    stream2.Dispose();
-                    stream2 = null;
+                    oFileStream.Close();
+                    oFileStream.Dispose();
+                    oFileStream = null;
                 }
             }
             try
@@ -948,7 +948,7 @@ namespace YouTubeDownloader
                     CleanUp();
                     return;
                 }
-                if (!error)
+                if (!bError)
                 {
                     if (this.m_Stop)
                     {
@@ -966,10 +966,10 @@ namespace YouTubeDownloader
                     }
                     else if (m_ReceiveSize != m_FileSize)
                     {
-                        Exception exc = new Exception(this.GetCultureSpecificResourceString("VideoDownload_CheckConnection"));
+                        Exception oException = new Exception(this.GetCultureSpecificResourceString("VideoDownload_CheckConnection"));
                         m_DownloadState = enumDownloadState.ErrorOccured;
                         this.bErrorFromDoWork = true;
-                        this.DownloadErrorHandler(this, exc);
+                        this.DownloadErrorHandler(this, oException);
                         bRetryDownload = true;
                         SaveDetail();
                         if (!this.bRetryCountLeft)
@@ -1010,7 +1010,7 @@ namespace YouTubeDownloader
                 this.bErrorFromDoWork = true;
                 this.DownloadErrorHandler(this, ex);
                 bRetryDownload = true;
-                error = true;
+                bError = true;
                 if (!this.bRetryCountLeft)
                 {
                     CleanUp();

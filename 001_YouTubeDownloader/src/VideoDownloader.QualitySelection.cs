@@ -977,7 +977,7 @@ namespace YouTubeDownloader
                 // Cleared so that an error in this attempt can be reported again, even if an
                 // earlier attempt already reported one.
                 this.m_IsErrorReported = false;
-                this.m_StartPoint = (long)0; // default to 0
+                this.m_StartPoint = 0L; // default to 0
                 //if we are supposed to resume then check if there is anything downloaded (determined by file length)
                 if (this.m_Resume && File.Exists(this.m_FileName))
                 {
@@ -1059,7 +1059,7 @@ namespace YouTubeDownloader
                 UpdateStatusHandler(this);
                 this.m_IsErrorReported = false;
                 // Start from 0 unless a resumable partial file is found below.
-                this.m_StartPoint = (long)0; // default to 0
+                this.m_StartPoint = 0L; // default to 0
                 //if we are supposed to resume then check if there is anything downloaded (determined by file length)
                 if (this.m_Resume && File.Exists(this.m_FileName))
                 {

@@ -36,34 +36,34 @@ namespace YouTubeDownloader
                     // First source of the id is a "video" string field embedded in the page's
                     // script data. The lazy group stops at the first closing quote.
                     string pattern = "\"video\":\"(.*?)\"";
-                    Match mat1 = Regex.Match(htmlCode, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
-                    if (mat1 != null && !string.IsNullOrEmpty(mat1.Value))
+                    Match oVideoMatch = Regex.Match(htmlCode, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
+                    if (oVideoMatch != null && !string.IsNullOrEmpty(oVideoMatch.Value))
                     {
-                        if (mat1.Groups.Count > 1)
-                            sVideoId = mat1.Groups[1].Value;
+                        if (oVideoMatch.Groups.Count > 1)
+                            sVideoId = oVideoMatch.Groups[1].Value;
                     }
                     else
                     {
                         // Fallback when the page has no "video" field: the id is looked for in an
                         // embed iframe's src attribute.
                         pattern = "<iframe.*?</iframe>";
-                        MatchCollection maches = Regex.Matches(htmlCode, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
-                        if (maches != null && maches.Count > 0)
+                        MatchCollection oIframeMatches = Regex.Matches(htmlCode, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
+                        if (oIframeMatches != null && oIframeMatches.Count > 0)
                         {
-                            foreach (Match ma in maches)
+                            foreach (Match oIframeMatch in oIframeMatches)
                             {
-                                if (ma != null && !string.IsNullOrEmpty(ma.Value))
+                                if (oIframeMatch != null && !string.IsNullOrEmpty(oIframeMatch.Value))
                                 {   
-                                    string iFrameText = ma.Value;
+                                    string iFrameText = oIframeMatch.Value;
                                     string lower = iFrameText;
                                     if (!string.IsNullOrEmpty(lower))
                                         lower = lower.ToLower();
 
                                     pattern = "src=\"(.*?)\"";
-                                    Match mm = Regex.Match(iFrameText, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
-                                    if (mm != null && !string.IsNullOrEmpty(mm.Value) && mm.Groups.Count > 1)
+                                    Match oSrcMatch = Regex.Match(iFrameText, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
+                                    if (oSrcMatch != null && !string.IsNullOrEmpty(oSrcMatch.Value) && oSrcMatch.Groups.Count > 1)
                                     {
-                                        string vUrl = mm.Groups[1].Value;
+                                        string vUrl = oSrcMatch.Groups[1].Value;
                                         if (!string.IsNullOrEmpty(vUrl) && vUrl.ToLower().Contains("rumble.com/embed/"))
                                         {
                                             // Captures the text after "embed/" up to the next '$',
@@ -93,18 +93,18 @@ namespace YouTubeDownloader
                         // The embed service returns JSON with "title", "i" (thumbnail), "ua" and
                         // "u" (file formats) for the id.
                         string downloadUrl = "https://rumble.com/embedJS/u3/?request=video&ver=2&v=" + sVideoId;
-                        string htmlCode2 = GetStringFromUrl(downloadUrl, "Mozilla/5.0 (Windows NT 6.1; rv:59.0) Gecko/20100101 Firefox/59.0", true);
-                        if (!string.IsNullOrEmpty(htmlCode2))
+                        string sEmbedJson = GetStringFromUrl(downloadUrl, "Mozilla/5.0 (Windows NT 6.1; rv:59.0) Gecko/20100101 Firefox/59.0", true);
+                        if (!string.IsNullOrEmpty(sEmbedJson))
                         {
-                            var res2 = cJson.JsonDecode(htmlCode2);
-                            if (res2 != null)
+                            var oEmbedJson = cJson.JsonDecode(sEmbedJson);
+                            if (oEmbedJson != null)
                             {
                                 // If the decoded JSON is not an object, the cast throws and the
                                 // catch reports an error.
-                                Hashtable htable = (Hashtable)res2;
-                                if (htable.ContainsKey("title") && htable["title"] != null)
+                                Hashtable htEmbed = (Hashtable)oEmbedJson;
+                                if (htEmbed.ContainsKey("title") && htEmbed["title"] != null)
                                 {
-                                    sVideoTitle = Convert.ToString(htable["title"]);
+                                    sVideoTitle = Convert.ToString(htEmbed["title"]);
                                     // Takes the title's bytes in the system default code page and
                                     // reads those bytes as UTF-8. This turns text that was decoded
                                     // with the wrong code page back into the intended characters.
@@ -119,47 +119,47 @@ namespace YouTubeDownloader
                                     sVideoTitle = sVideoTitle.Replace("|", string.Empty);
                                     sVideoTitle = sVideoTitle.Trim();
                                 }
-                                if (htable.ContainsKey("i") && htable["i"] != null)
-                                    this.m_ImagePath = Convert.ToString(htable["i"]);
+                                if (htEmbed.ContainsKey("i") && htEmbed["i"] != null)
+                                    this.m_ImagePath = Convert.ToString(htEmbed["i"]);
 
                                 // Collects file urls already added from "ua", so the same url
                                 // listed under both mp4 and webm becomes only one table row. The
                                 // "u" entries below check this list but never add to it.
                                 List<string> uList = new List<string>();
                                 
-                                if (htable.ContainsKey("ua") && htable["ua"] != null)
+                                if (htEmbed.ContainsKey("ua") && htEmbed["ua"] != null)
                                 {
-                                    Hashtable ht2 = (Hashtable)htable["ua"];
-                                    if (ht2.ContainsKey("mp4") && ht2["mp4"] != null)
+                                    Hashtable htUa = (Hashtable)htEmbed["ua"];
+                                    if (htUa.ContainsKey("mp4") && htUa["mp4"] != null)
                                     {
-                                        Hashtable ht3 = (Hashtable)ht2["mp4"];
+                                        Hashtable htFormatVariants = (Hashtable)htUa["mp4"];
                                         // The keys are copied into an array first so the loop does
                                         // not enumerate the Hashtable's live key collection. Keys
                                         // are per-resolution entries and come back in no defined
                                         // order.
-                                        object[] keys = new object[ht3.Keys.Count];
-                                        ht3.Keys.CopyTo(keys, 0);
+                                        object[] keys = new object[htFormatVariants.Keys.Count];
+                                        htFormatVariants.Keys.CopyTo(keys, 0);
                                         foreach (object key in keys)
                                         {
-                                            Hashtable ht4 = (Hashtable)ht3[key];
-                                            if (ht4.ContainsKey("url") && ht4["url"] != null)
+                                            Hashtable htVariant = (Hashtable)htFormatVariants[key];
+                                            if (htVariant.ContainsKey("url") && htVariant["url"] != null)
                                             {
-                                                string m_FileUrl2 = Convert.ToString(ht4["url"]);
+                                                string sFileUrl = Convert.ToString(htVariant["url"]);
                                                 // Entries without "meta" are skipped, and so are
                                                 // entries whose "meta" lacks "h", because the
                                                 // quality name comes only from the height.
-                                                if (!uList.Contains(m_FileUrl2) && ht4.ContainsKey("meta") && ht4["meta"] != null)
+                                                if (!uList.Contains(sFileUrl) && htVariant.ContainsKey("meta") && htVariant["meta"] != null)
                                                 {
-                                                    if (ht4.ContainsKey("meta"))
+                                                    if (htVariant.ContainsKey("meta"))
                                                     {
-                                                        Hashtable ht5 = (Hashtable)ht4["meta"];
-                                                        if (ht5.ContainsKey("h") && ht5["h"] != null)
+                                                        Hashtable htMeta = (Hashtable)htVariant["meta"];
+                                                        if (htMeta.ContainsKey("h") && htMeta["h"] != null)
                                                         {
                                                             // A height that is not numeric throws here, and the
                                                             // catch below then fails the whole download rather
                                                             // than just this entry.
-                                                            int height = Convert.ToInt32(ht5["h"]);
-                                                            string qua = string.Empty;
+                                                            int height = Convert.ToInt32(htMeta["h"]);
+                                                            string sQuality = string.Empty;
                                                             // Maps pixel height to a quality name by the lowest
                                                             // band it exceeds. For example, 1080 gives "hd1080"
                                                             // because it is above 720, 1081 gives "highres",
@@ -168,25 +168,25 @@ namespace YouTubeDownloader
                                                             // strings that GetDownloadUrl and the user compare
                                                             // against.
                                                             if (height > 2160)
-                                                                qua = "8k";
+                                                                sQuality = "8k";
                                                             else if (height > 1440)
-                                                                qua = "4k";
+                                                                sQuality = "4k";
                                                             else if (height > 1080)
-                                                                qua = "highres";
+                                                                sQuality = "highres";
                                                             else if (height > 720)
-                                                                qua = "hd1080";
+                                                                sQuality = "hd1080";
                                                             else if (height > 480)
-                                                                qua = "hd720";
+                                                                sQuality = "hd720";
                                                             else if (height > 360)
-                                                                qua = "large";
+                                                                sQuality = "large";
                                                             else if (height > 240)
-                                                                qua = "medium";
+                                                                sQuality = "medium";
                                                             else if (height > 0)
-                                                                qua = "small";
+                                                                sQuality = "small";
                                                             else
-                                                                qua = string.Empty;
-                                                            this.AddToDownloadTable(this.oTable, m_FileUrl2, "mp4", qua);
-                                                            uList.Add(m_FileUrl2);
+                                                                sQuality = string.Empty;
+                                                            this.AddToDownloadTable(this.oTable, sFileUrl, "mp4", sQuality);
+                                                            uList.Add(sFileUrl);
                                                         }
                                                     }
                                                 }
@@ -194,46 +194,46 @@ namespace YouTubeDownloader
                                         }
                                     }
 
-                                    if (ht2.ContainsKey("webm") && ht2["webm"] != null)
+                                    if (htUa.ContainsKey("webm") && htUa["webm"] != null)
                                     {
-                                        Hashtable ht3 = (Hashtable)ht2["webm"];
-                                        object[] keys = new object[ht3.Keys.Count];
-                                        ht3.Keys.CopyTo(keys, 0);
+                                        Hashtable htFormatVariants = (Hashtable)htUa["webm"];
+                                        object[] keys = new object[htFormatVariants.Keys.Count];
+                                        htFormatVariants.Keys.CopyTo(keys, 0);
                                         foreach (object key in keys)
                                         {
-                                            Hashtable ht4 = (Hashtable)ht3[key];
-                                            if (ht4.ContainsKey("url") && ht4["url"] != null)
+                                            Hashtable htVariant = (Hashtable)htFormatVariants[key];
+                                            if (htVariant.ContainsKey("url") && htVariant["url"] != null)
                                             {
-                                                string m_FileUrl2 = Convert.ToString(ht4["url"]);
-                                                if (!uList.Contains(m_FileUrl2) && ht4.ContainsKey("meta") && ht4["meta"] != null)
+                                                string sFileUrl = Convert.ToString(htVariant["url"]);
+                                                if (!uList.Contains(sFileUrl) && htVariant.ContainsKey("meta") && htVariant["meta"] != null)
                                                 {
-                                                    if (ht4.ContainsKey("meta"))
+                                                    if (htVariant.ContainsKey("meta"))
                                                     {
-                                                        Hashtable ht5 = (Hashtable)ht4["meta"];
-                                                        if (ht5.ContainsKey("h") && ht5["h"] != null)
+                                                        Hashtable htMeta = (Hashtable)htVariant["meta"];
+                                                        if (htMeta.ContainsKey("h") && htMeta["h"] != null)
                                                         {
-                                                            int height = Convert.ToInt32(ht5["h"]);
-                                                            string qua = string.Empty;
+                                                            int height = Convert.ToInt32(htMeta["h"]);
+                                                            string sQuality = string.Empty;
                                                             if (height > 2160)
-                                                                qua = "8k";
+                                                                sQuality = "8k";
                                                             else if (height > 1440)
-                                                                qua = "4k";
+                                                                sQuality = "4k";
                                                             else if (height > 1080)
-                                                                qua = "highres";
+                                                                sQuality = "highres";
                                                             else if (height > 720)
-                                                                qua = "hd1080";
+                                                                sQuality = "hd1080";
                                                             else if (height > 480)
-                                                                qua = "hd720";
+                                                                sQuality = "hd720";
                                                             else if (height > 360)
-                                                                qua = "large";
+                                                                sQuality = "large";
                                                             else if (height > 240)
-                                                                qua = "medium";
+                                                                sQuality = "medium";
                                                             else if (height > 0)
-                                                                qua = "small";
+                                                                sQuality = "small";
                                                             else
-                                                                qua = string.Empty;
-                                                            this.AddToDownloadTable(this.oTable, m_FileUrl2, "webm", qua);
-                                                            uList.Add(m_FileUrl2);
+                                                                sQuality = string.Empty;
+                                                            this.AddToDownloadTable(this.oTable, sFileUrl, "webm", sQuality);
+                                                            uList.Add(sFileUrl);
                                                         }
                                                     }
                                                 }
@@ -245,83 +245,83 @@ namespace YouTubeDownloader
                                 // "u" holds one entry per format rather than a table keyed by
                                 // resolution, so each format is read directly. It runs after "ua",
                                 // so a url already taken from "ua" is not added twice.
-                                if (htable.ContainsKey("u") && htable["u"] != null)
+                                if (htEmbed.ContainsKey("u") && htEmbed["u"] != null)
                                 {
-                                    Hashtable ht2 = (Hashtable)htable["u"];
-                                    if (ht2.ContainsKey("mp4") && ht2["mp4"] != null)
+                                    Hashtable htU = (Hashtable)htEmbed["u"];
+                                    if (htU.ContainsKey("mp4") && htU["mp4"] != null)
                                     {
-                                        Hashtable ht3 = (Hashtable)ht2["mp4"];
-                                        if (ht3.ContainsKey("url") && ht3["url"] != null)
+                                        Hashtable htVariant = (Hashtable)htU["mp4"];
+                                        if (htVariant.ContainsKey("url") && htVariant["url"] != null)
                                         {
-                                            string m_FileUrl2 = Convert.ToString(ht3["url"]);
-                                            if (!uList.Contains(m_FileUrl2) && ht3.ContainsKey("meta") && ht3["meta"] != null)
+                                            string sFileUrl = Convert.ToString(htVariant["url"]);
+                                            if (!uList.Contains(sFileUrl) && htVariant.ContainsKey("meta") && htVariant["meta"] != null)
                                             {
-                                                if (ht3.ContainsKey("meta"))
+                                                if (htVariant.ContainsKey("meta"))
                                                 {
-                                                    Hashtable ht4 = (Hashtable)ht3["meta"];
-                                                    if (ht4.ContainsKey("h") && ht4["h"] != null)
+                                                    Hashtable htMeta = (Hashtable)htVariant["meta"];
+                                                    if (htMeta.ContainsKey("h") && htMeta["h"] != null)
                                                     {
-                                                        int height = Convert.ToInt32(ht4["h"]);
-                                                        string qua = string.Empty;
+                                                        int height = Convert.ToInt32(htMeta["h"]);
+                                                        string sQuality = string.Empty;
                                                         if (height > 2160)
-                                                            qua = "8k";
+                                                            sQuality = "8k";
                                                         else if (height > 1440)
-                                                            qua = "4k";
+                                                            sQuality = "4k";
                                                         else if (height > 1080)
-                                                            qua = "highres";
+                                                            sQuality = "highres";
                                                         else if (height > 720)
-                                                            qua = "hd1080";
+                                                            sQuality = "hd1080";
                                                         else if (height > 480)
-                                                            qua = "hd720";
+                                                            sQuality = "hd720";
                                                         else if (height > 360)
-                                                            qua = "large";
+                                                            sQuality = "large";
                                                         else if (height > 240)
-                                                            qua = "medium";
+                                                            sQuality = "medium";
                                                         else if (height > 0)
-                                                            qua = "small";
+                                                            sQuality = "small";
                                                         else
-                                                            qua = string.Empty;
-                                                        this.AddToDownloadTable(this.oTable, m_FileUrl2, "mp4", qua);
+                                                            sQuality = string.Empty;
+                                                        this.AddToDownloadTable(this.oTable, sFileUrl, "mp4", sQuality);
                                                     }
                                                 }
                                             }
                                         }
                                     }
 
-                                    if (ht2.ContainsKey("webm") && ht2["webm"] != null)
+                                    if (htU.ContainsKey("webm") && htU["webm"] != null)
                                     {
-                                        Hashtable ht3 = (Hashtable)ht2["webm"];
-                                        if (ht3.ContainsKey("url") && ht3["url"] != null)
+                                        Hashtable htVariant = (Hashtable)htU["webm"];
+                                        if (htVariant.ContainsKey("url") && htVariant["url"] != null)
                                         {
-                                            string m_FileUrl2 = Convert.ToString(ht3["url"]);
-                                            if (!uList.Contains(m_FileUrl2) && ht3.ContainsKey("meta") && ht3["meta"] != null)
+                                            string sFileUrl = Convert.ToString(htVariant["url"]);
+                                            if (!uList.Contains(sFileUrl) && htVariant.ContainsKey("meta") && htVariant["meta"] != null)
                                             {
-                                                if (ht3.ContainsKey("meta"))
+                                                if (htVariant.ContainsKey("meta"))
                                                 {
-                                                    Hashtable ht4 = (Hashtable)ht3["meta"];
-                                                    if (ht4.ContainsKey("h") && ht4["h"] != null)
+                                                    Hashtable htMeta = (Hashtable)htVariant["meta"];
+                                                    if (htMeta.ContainsKey("h") && htMeta["h"] != null)
                                                     {
-                                                        int height = Convert.ToInt32(ht4["h"]);
-                                                        string qua = string.Empty;
+                                                        int height = Convert.ToInt32(htMeta["h"]);
+                                                        string sQuality = string.Empty;
                                                         if (height > 2160)
-                                                            qua = "8k";
+                                                            sQuality = "8k";
                                                         else if (height > 1440)
-                                                            qua = "4k";
+                                                            sQuality = "4k";
                                                         else if (height > 1080)
-                                                            qua = "highres";
+                                                            sQuality = "highres";
                                                         else if (height > 720)
-                                                            qua = "hd1080";
+                                                            sQuality = "hd1080";
                                                         else if (height > 480)
-                                                            qua = "hd720";
+                                                            sQuality = "hd720";
                                                         else if (height > 360)
-                                                            qua = "large";
+                                                            sQuality = "large";
                                                         else if (height > 240)
-                                                            qua = "medium";
+                                                            sQuality = "medium";
                                                         else if (height > 0)
-                                                            qua = "small";
+                                                            sQuality = "small";
                                                         else
-                                                            qua = string.Empty;
-                                                        this.AddToDownloadTable(this.oTable, m_FileUrl2, "webm", qua);
+                                                            sQuality = string.Empty;
+                                                        this.AddToDownloadTable(this.oTable, sFileUrl, "webm", sQuality);
                                                     }
                                                 }
                                             }
@@ -342,18 +342,18 @@ namespace YouTubeDownloader
                     if (string.IsNullOrEmpty(sVideoTitle))
                     {
                         string pattern2 = "<meta name=\"title\" content=\"(.*?)\"[ ]{0,}>";
-                        Match mat2 = Regex.Match(htmlCode, pattern2, RegexOptions.IgnoreCase);
-                        if (mat2 == null || string.IsNullOrEmpty(mat2.Value))
-                            mat2 = Regex.Match(htmlCode, "<meta name=\"og:title\" content=\"(.*?)\"[ ]{0,}>", RegexOptions.IgnoreCase);
-                        if (mat2 == null || string.IsNullOrEmpty(mat2.Value))
-                            mat2 = Regex.Match(htmlCode, "<meta property=\"og:title\" content=\"(.*?)\"[ ]{0,}>", RegexOptions.IgnoreCase);
+                        Match oTitleMatch = Regex.Match(htmlCode, pattern2, RegexOptions.IgnoreCase);
+                        if (oTitleMatch == null || string.IsNullOrEmpty(oTitleMatch.Value))
+                            oTitleMatch = Regex.Match(htmlCode, "<meta name=\"og:title\" content=\"(.*?)\"[ ]{0,}>", RegexOptions.IgnoreCase);
+                        if (oTitleMatch == null || string.IsNullOrEmpty(oTitleMatch.Value))
+                            oTitleMatch = Regex.Match(htmlCode, "<meta property=\"og:title\" content=\"(.*?)\"[ ]{0,}>", RegexOptions.IgnoreCase);
 
 
                         // The fallback title goes through the same re-decoding and clean-up as the
                         // service title, so both sources give comparable file names.
-                        if (mat2 != null && !string.IsNullOrEmpty(mat2.Value) && mat2.Groups.Count > 1)
+                        if (oTitleMatch != null && !string.IsNullOrEmpty(oTitleMatch.Value) && oTitleMatch.Groups.Count > 1)
                         {
-                            sVideoTitle = mat2.Groups[1].Value;
+                            sVideoTitle = oTitleMatch.Groups[1].Value;
                             Byte[] infoBytes = System.Text.Encoding.Default.GetBytes(sVideoTitle);
                             sVideoTitle = System.Text.Encoding.UTF8.GetString(infoBytes);
 
@@ -511,10 +511,10 @@ namespace YouTubeDownloader
                     // yields no formats, and the method reports an error unless oTable already has
                     // rows.
                     string pattern = "\"embedurl\":\"(.*?)\"";
-                    Match mat1 = Regex.Match(htmlCode, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
-                    if (mat1 != null && !string.IsNullOrEmpty(mat1.Value) && mat1.Groups.Count > 1)
+                    Match oVideoMatch = Regex.Match(htmlCode, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Singleline);
+                    if (oVideoMatch != null && !string.IsNullOrEmpty(oVideoMatch.Value) && oVideoMatch.Groups.Count > 1)
                     {
-                        string url = mat1.Groups[1].Value;
+                        string url = oVideoMatch.Groups[1].Value;
                         if(!string.IsNullOrEmpty(url))
                         {
                             // Same id rule as above: ".../embed/abc12/" gives "abc12".
@@ -525,16 +525,16 @@ namespace YouTubeDownloader
                             {
                                 sVideoId = match.Groups[1].Value;
                                 string downloadUrl = "https://rumble.com/embedJS/u3/?request=video&ver=2&v=" + sVideoId;
-                                string htmlCode2 = GetStringFromUrl(downloadUrl, "Mozilla/5.0 (Windows NT 6.1; rv:59.0) Gecko/20100101 Firefox/59.0", true);
-                                if (!string.IsNullOrEmpty(htmlCode2))
+                                string sEmbedJson = GetStringFromUrl(downloadUrl, "Mozilla/5.0 (Windows NT 6.1; rv:59.0) Gecko/20100101 Firefox/59.0", true);
+                                if (!string.IsNullOrEmpty(sEmbedJson))
                                 {
-                                    var res2 = cJson.JsonDecode(htmlCode2);
-                                    if (res2 != null)
+                                    var oEmbedJson = cJson.JsonDecode(sEmbedJson);
+                                    if (oEmbedJson != null)
                                     {
-                                        Hashtable htable = (Hashtable)res2;
-                                        if (htable.ContainsKey("title") && htable["title"] != null)
+                                        Hashtable htEmbed = (Hashtable)oEmbedJson;
+                                        if (htEmbed.ContainsKey("title") && htEmbed["title"] != null)
                                         {
-                                            sVideoTitle = Convert.ToString(htable["title"]);
+                                            sVideoTitle = Convert.ToString(htEmbed["title"]);
                                             // Re-reads the default-code-page bytes as UTF-8, as in
                                             // the other method.
                                             Byte[] infoBytes = System.Text.Encoding.Default.GetBytes(sVideoTitle);
@@ -545,60 +545,60 @@ namespace YouTubeDownloader
                                             sVideoTitle = sVideoTitle.Replace("|", string.Empty);
                                             sVideoTitle = sVideoTitle.Trim();
                                         }
-                                        if (htable.ContainsKey("i") && htable["i"] != null)
-                                            this.m_ImagePath = Convert.ToString(htable["i"]);
+                                        if (htEmbed.ContainsKey("i") && htEmbed["i"] != null)
+                                            this.m_ImagePath = Convert.ToString(htEmbed["i"]);
 
                                         // Deduplicates urls across the "ua" mp4 and webm lists.
                                         // The "u" entries check this list but do not add to it.
                                         List<string> uList = new List<string>();
 
-                                        if (htable.ContainsKey("ua") && htable["ua"] != null)
+                                        if (htEmbed.ContainsKey("ua") && htEmbed["ua"] != null)
                                         {
-                                            Hashtable ht2 = (Hashtable)htable["ua"];
-                                            if (ht2.ContainsKey("mp4") && ht2["mp4"] != null)
+                                            Hashtable htUa = (Hashtable)htEmbed["ua"];
+                                            if (htUa.ContainsKey("mp4") && htUa["mp4"] != null)
                                             {
-                                                Hashtable ht3 = (Hashtable)ht2["mp4"];
+                                                Hashtable htFormatVariants = (Hashtable)htUa["mp4"];
                                                 // Keys are copied into an array before the loop, and
                                                 // their order is not defined.
-                                                object[] keys = new object[ht3.Keys.Count];
-                                                ht3.Keys.CopyTo(keys, 0);
+                                                object[] keys = new object[htFormatVariants.Keys.Count];
+                                                htFormatVariants.Keys.CopyTo(keys, 0);
                                                 foreach (object key in keys)
                                                 {
-                                                    Hashtable ht4 = (Hashtable)ht3[key];
-                                                    if (ht4.ContainsKey("url") && ht4["url"] != null)
+                                                    Hashtable htVariant = (Hashtable)htFormatVariants[key];
+                                                    if (htVariant.ContainsKey("url") && htVariant["url"] != null)
                                                     {
-                                                        string m_FileUrl2 = Convert.ToString(ht4["url"]);
-                                                        if (!uList.Contains(m_FileUrl2) && ht4.ContainsKey("meta") && ht4["meta"] != null)
+                                                        string sFileUrl = Convert.ToString(htVariant["url"]);
+                                                        if (!uList.Contains(sFileUrl) && htVariant.ContainsKey("meta") && htVariant["meta"] != null)
                                                         {
-                                                            if (ht4.ContainsKey("meta"))
+                                                            if (htVariant.ContainsKey("meta"))
                                                             {
-                                                                Hashtable ht5 = (Hashtable)ht4["meta"];
-                                                                if (ht5.ContainsKey("h") && ht5["h"] != null)
+                                                                Hashtable htMeta = (Hashtable)htVariant["meta"];
+                                                                if (htMeta.ContainsKey("h") && htMeta["h"] != null)
                                                                 {
-                                                                    int height = Convert.ToInt32(ht5["h"]);
-                                                                    string qua = string.Empty;
+                                                                    int height = Convert.ToInt32(htMeta["h"]);
+                                                                    string sQuality = string.Empty;
                                                                     // Same height bands as above: 1080 gives "hd1080",
                                                                     // 1081 gives "highres" and 0 gives an empty name.
                                                                     if (height > 2160)
-                                                                        qua = "8k";
+                                                                        sQuality = "8k";
                                                                     else if (height > 1440)
-                                                                        qua = "4k";
+                                                                        sQuality = "4k";
                                                                     else if (height > 1080)
-                                                                        qua = "highres";
+                                                                        sQuality = "highres";
                                                                     else if (height > 720)
-                                                                        qua = "hd1080";
+                                                                        sQuality = "hd1080";
                                                                     else if (height > 480)
-                                                                        qua = "hd720";
+                                                                        sQuality = "hd720";
                                                                     else if (height > 360)
-                                                                        qua = "large";
+                                                                        sQuality = "large";
                                                                     else if (height > 240)
-                                                                        qua = "medium";
+                                                                        sQuality = "medium";
                                                                     else if (height > 0)
-                                                                        qua = "small";
+                                                                        sQuality = "small";
                                                                     else
-                                                                        qua = string.Empty;
-                                                                    this.AddToDownloadTable(this.oTable, m_FileUrl2, "mp4", qua);
-                                                                    uList.Add(m_FileUrl2);
+                                                                        sQuality = string.Empty;
+                                                                    this.AddToDownloadTable(this.oTable, sFileUrl, "mp4", sQuality);
+                                                                    uList.Add(sFileUrl);
                                                                 }
                                                             }
                                                         }
@@ -606,46 +606,46 @@ namespace YouTubeDownloader
                                                 }
                                             }
 
-                                            if (ht2.ContainsKey("webm") && ht2["webm"] != null)
+                                            if (htUa.ContainsKey("webm") && htUa["webm"] != null)
                                             {
-                                                Hashtable ht3 = (Hashtable)ht2["webm"];
-                                                object[] keys = new object[ht3.Keys.Count];
-                                                ht3.Keys.CopyTo(keys, 0);
+                                                Hashtable htFormatVariants = (Hashtable)htUa["webm"];
+                                                object[] keys = new object[htFormatVariants.Keys.Count];
+                                                htFormatVariants.Keys.CopyTo(keys, 0);
                                                 foreach (object key in keys)
                                                 {
-                                                    Hashtable ht4 = (Hashtable)ht3[key];
-                                                    if (ht4.ContainsKey("url") && ht4["url"] != null)
+                                                    Hashtable htVariant = (Hashtable)htFormatVariants[key];
+                                                    if (htVariant.ContainsKey("url") && htVariant["url"] != null)
                                                     {
-                                                        string m_FileUrl2 = Convert.ToString(ht4["url"]);
-                                                        if (!uList.Contains(m_FileUrl2) && ht4.ContainsKey("meta") && ht4["meta"] != null)
+                                                        string sFileUrl = Convert.ToString(htVariant["url"]);
+                                                        if (!uList.Contains(sFileUrl) && htVariant.ContainsKey("meta") && htVariant["meta"] != null)
                                                         {
-                                                            if (ht4.ContainsKey("meta"))
+                                                            if (htVariant.ContainsKey("meta"))
                                                             {
-                                                                Hashtable ht5 = (Hashtable)ht4["meta"];
-                                                                if (ht5.ContainsKey("h") && ht5["h"] != null)
+                                                                Hashtable htMeta = (Hashtable)htVariant["meta"];
+                                                                if (htMeta.ContainsKey("h") && htMeta["h"] != null)
                                                                 {
-                                                                    int height = Convert.ToInt32(ht5["h"]);
-                                                                    string qua = string.Empty;
+                                                                    int height = Convert.ToInt32(htMeta["h"]);
+                                                                    string sQuality = string.Empty;
                                                                     if (height > 2160)
-                                                                        qua = "8k";
+                                                                        sQuality = "8k";
                                                                     else if (height > 1440)
-                                                                        qua = "4k";
+                                                                        sQuality = "4k";
                                                                     else if (height > 1080)
-                                                                        qua = "highres";
+                                                                        sQuality = "highres";
                                                                     else if (height > 720)
-                                                                        qua = "hd1080";
+                                                                        sQuality = "hd1080";
                                                                     else if (height > 480)
-                                                                        qua = "hd720";
+                                                                        sQuality = "hd720";
                                                                     else if (height > 360)
-                                                                        qua = "large";
+                                                                        sQuality = "large";
                                                                     else if (height > 240)
-                                                                        qua = "medium";
+                                                                        sQuality = "medium";
                                                                     else if (height > 0)
-                                                                        qua = "small";
+                                                                        sQuality = "small";
                                                                     else
-                                                                        qua = string.Empty;
-                                                                    this.AddToDownloadTable(this.oTable, m_FileUrl2, "webm", qua);
-                                                                    uList.Add(m_FileUrl2);
+                                                                        sQuality = string.Empty;
+                                                                    this.AddToDownloadTable(this.oTable, sFileUrl, "webm", sQuality);
+                                                                    uList.Add(sFileUrl);
                                                                 }
                                                             }
                                                         }
@@ -656,43 +656,43 @@ namespace YouTubeDownloader
 
                                         // The single-entry "u" formats are read after the
                                         // per-resolution "ua" table.
-                                        if (htable.ContainsKey("u") && htable["u"] != null)
+                                        if (htEmbed.ContainsKey("u") && htEmbed["u"] != null)
                                         {
-                                            Hashtable ht2 = (Hashtable)htable["u"];
-                                            if (ht2.ContainsKey("mp4") && ht2["mp4"] != null)
+                                            Hashtable htU = (Hashtable)htEmbed["u"];
+                                            if (htU.ContainsKey("mp4") && htU["mp4"] != null)
                                             {
-                                                Hashtable ht3 = (Hashtable)ht2["mp4"];
-                                                if (ht3.ContainsKey("url") && ht3["url"] != null)
+                                                Hashtable htVariant = (Hashtable)htU["mp4"];
+                                                if (htVariant.ContainsKey("url") && htVariant["url"] != null)
                                                 {
-                                                    string m_FileUrl2 = Convert.ToString(ht3["url"]);
-                                                    if (!uList.Contains(m_FileUrl2) && ht3.ContainsKey("meta") && ht3["meta"] != null)
+                                                    string sFileUrl = Convert.ToString(htVariant["url"]);
+                                                    if (!uList.Contains(sFileUrl) && htVariant.ContainsKey("meta") && htVariant["meta"] != null)
                                                     {
-                                                        if (ht3.ContainsKey("meta"))
+                                                        if (htVariant.ContainsKey("meta"))
                                                         {
-                                                            Hashtable ht4 = (Hashtable)ht3["meta"];
-                                                            if (ht4.ContainsKey("h") && ht4["h"] != null)
+                                                            Hashtable htMeta = (Hashtable)htVariant["meta"];
+                                                            if (htMeta.ContainsKey("h") && htMeta["h"] != null)
                                                             {
-                                                                int height = Convert.ToInt32(ht4["h"]);
-                                                                string qua = string.Empty;
+                                                                int height = Convert.ToInt32(htMeta["h"]);
+                                                                string sQuality = string.Empty;
                                                                 if (height > 2160)
-                                                                    qua = "8k";
+                                                                    sQuality = "8k";
                                                                 else if (height > 1440)
-                                                                    qua = "4k";
+                                                                    sQuality = "4k";
                                                                 else if (height > 1080)
-                                                                    qua = "highres";
+                                                                    sQuality = "highres";
                                                                 else if (height > 720)
-                                                                    qua = "hd1080";
+                                                                    sQuality = "hd1080";
                                                                 else if (height > 480)
-                                                                    qua = "hd720";
+                                                                    sQuality = "hd720";
                                                                 else if (height > 360)
-                                                                    qua = "large";
+                                                                    sQuality = "large";
                                                                 else if (height > 240)
-                                                                    qua = "medium";
+                                                                    sQuality = "medium";
                                                                 else if (height > 0)
-                                                                    qua = "small";
+                                                                    sQuality = "small";
                                                                 else
-                                                                    qua = string.Empty;
-                                                                this.AddToDownloadTable(this.oTable, m_FileUrl2, "mp4", qua);
+                                                                    sQuality = string.Empty;
+                                                                this.AddToDownloadTable(this.oTable, sFileUrl, "mp4", sQuality);
                                                             }
                                                         }
                                                     }
@@ -700,40 +700,40 @@ namespace YouTubeDownloader
                                                 }
                                             }
 
-                                            if (ht2.ContainsKey("webm") && ht2["webm"] != null)
+                                            if (htU.ContainsKey("webm") && htU["webm"] != null)
                                             {
-                                                Hashtable ht3 = (Hashtable)ht2["webm"];
-                                                if (ht3.ContainsKey("url") && ht3["url"] != null)
+                                                Hashtable htVariant = (Hashtable)htU["webm"];
+                                                if (htVariant.ContainsKey("url") && htVariant["url"] != null)
                                                 {
-                                                    string m_FileUrl2 = Convert.ToString(ht3["url"]);
-                                                    if (!uList.Contains(m_FileUrl2) && ht3.ContainsKey("meta") && ht3["meta"] != null)
+                                                    string sFileUrl = Convert.ToString(htVariant["url"]);
+                                                    if (!uList.Contains(sFileUrl) && htVariant.ContainsKey("meta") && htVariant["meta"] != null)
                                                     {
-                                                        if (ht3.ContainsKey("meta"))
+                                                        if (htVariant.ContainsKey("meta"))
                                                         {
-                                                            Hashtable ht4 = (Hashtable)ht3["meta"];
-                                                            if (ht4.ContainsKey("h") && ht4["h"] != null)
+                                                            Hashtable htMeta = (Hashtable)htVariant["meta"];
+                                                            if (htMeta.ContainsKey("h") && htMeta["h"] != null)
                                                             {
-                                                                int height = Convert.ToInt32(ht4["h"]);
-                                                                string qua = string.Empty;
+                                                                int height = Convert.ToInt32(htMeta["h"]);
+                                                                string sQuality = string.Empty;
                                                                 if (height > 2160)
-                                                                    qua = "8k";
+                                                                    sQuality = "8k";
                                                                 else if (height > 1440)
-                                                                    qua = "4k";
+                                                                    sQuality = "4k";
                                                                 else if (height > 1080)
-                                                                    qua = "highres";
+                                                                    sQuality = "highres";
                                                                 else if (height > 720)
-                                                                    qua = "hd1080";
+                                                                    sQuality = "hd1080";
                                                                 else if (height > 480)
-                                                                    qua = "hd720";
+                                                                    sQuality = "hd720";
                                                                 else if (height > 360)
-                                                                    qua = "large";
+                                                                    sQuality = "large";
                                                                 else if (height > 240)
-                                                                    qua = "medium";
+                                                                    sQuality = "medium";
                                                                 else if (height > 0)
-                                                                    qua = "small";
+                                                                    sQuality = "small";
                                                                 else
-                                                                    qua = string.Empty;
-                                                                this.AddToDownloadTable(this.oTable, m_FileUrl2, "webm", qua);
+                                                                    sQuality = string.Empty;
+                                                                this.AddToDownloadTable(this.oTable, sFileUrl, "webm", sQuality);
                                                             }
                                                         }
                                                     }
@@ -755,16 +755,16 @@ namespace YouTubeDownloader
                     if (string.IsNullOrEmpty(sVideoTitle))
                     {
                         string pattern2 = "<meta name=\"title\" content=\"(.*?)\"[ ]{0,}>";
-                        Match mat2 = Regex.Match(htmlCode, pattern2, RegexOptions.IgnoreCase);
-                        if (mat2 == null || string.IsNullOrEmpty(mat2.Value))
-                            mat2 = Regex.Match(htmlCode, "<meta name=\"og:title\" content=\"(.*?)\"[ ]{0,}>", RegexOptions.IgnoreCase);
-                        if (mat2 == null || string.IsNullOrEmpty(mat2.Value))
-                            mat2 = Regex.Match(htmlCode, "<meta property=\"og:title\" content=\"(.*?)\"[ ]{0,}>", RegexOptions.IgnoreCase);
+                        Match oTitleMatch = Regex.Match(htmlCode, pattern2, RegexOptions.IgnoreCase);
+                        if (oTitleMatch == null || string.IsNullOrEmpty(oTitleMatch.Value))
+                            oTitleMatch = Regex.Match(htmlCode, "<meta name=\"og:title\" content=\"(.*?)\"[ ]{0,}>", RegexOptions.IgnoreCase);
+                        if (oTitleMatch == null || string.IsNullOrEmpty(oTitleMatch.Value))
+                            oTitleMatch = Regex.Match(htmlCode, "<meta property=\"og:title\" content=\"(.*?)\"[ ]{0,}>", RegexOptions.IgnoreCase);
 
 
-                        if (mat2 != null && !string.IsNullOrEmpty(mat2.Value) && mat2.Groups.Count > 1)
+                        if (oTitleMatch != null && !string.IsNullOrEmpty(oTitleMatch.Value) && oTitleMatch.Groups.Count > 1)
                         {
-                            sVideoTitle = mat2.Groups[1].Value;
+                            sVideoTitle = oTitleMatch.Groups[1].Value;
                             Byte[] infoBytes = System.Text.Encoding.Default.GetBytes(sVideoTitle);
                             sVideoTitle = System.Text.Encoding.UTF8.GetString(infoBytes);
 

@@ -28,7 +28,7 @@ namespace YouTubeDownloader
             string strRegex = @"(http(s){0,1}.*?)(\?|$)";
             Match oMatch = Regex.Match(m_Videourl, strRegex, RegexOptions.IgnoreCase | RegexOptions.Multiline);
 
-            string shock = string.Empty, hd = string.Empty, sd = string.Empty, mobile = string.Empty;
+            string sVideoId = string.Empty, hd = string.Empty, sd = string.Empty, mobile = string.Empty;
             Hashtable oHashTable = null;
             if (oMatch != null && !string.IsNullOrEmpty(oMatch.Value))
             {
@@ -137,12 +137,12 @@ namespace YouTubeDownloader
 
                         // Third pass: no inline config was found, so fetch a separate config
                         // document. Its body replaces strSource and is decoded after this try
-                        // block. The last path segment of the URL is kept in shock for the
+                        // block. The last path segment of the URL is kept in sVideoId for the
                         // fallback config address.
                         if (oHashTable == null)
                         {
                             string[] temp = oMatch.Groups[1].Value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
-                            shock = temp[temp.Length - 1];
+                            sVideoId = temp[temp.Length - 1];
                             strRegex = @"data-config-url=""(.*?)""";
                             Match oMatchPlayer = Regex.Match(strSource, strRegex, RegexOptions.IgnoreCase | RegexOptions.Multiline);
                             string strConfigUrl = string.Empty;
@@ -168,10 +168,10 @@ namespace YouTubeDownloader
                                 // casing is kept by taking the substring from m_Videourl at that
                                 // index. Replace then inserts "/data" after every occurrence of
                                 // that segment.
-                                string shockLower = m_Videourl.ToLower();
-                                if (shockLower.Contains("review"))
+                                string sVideoUrlLower = m_Videourl.ToLower();
+                                if (sVideoUrlLower.Contains("review"))
                                 {
-                                    string sreview = m_Videourl.Substring(shockLower.IndexOf("review"), 6);
+                                    string sreview = m_Videourl.Substring(sVideoUrlLower.IndexOf("review"), 6);
                                     string strReviewUrl = m_Videourl.Replace(sreview, sreview + "/data");
                                     strSource = GetStringFromUrl(strReviewUrl, "Mozilla/5.0 (Windows NT 6.1; rv:59.0) Gecko/20100101 Firefox/59.0");
                                     if (!string.IsNullOrEmpty(strSource))
@@ -196,7 +196,7 @@ namespace YouTubeDownloader
                             // address from the trailing path segment.
                             if (string.IsNullOrEmpty(strConfigUrl))
                             {
-                                strConfigUrl = "http://player.vimeo.com/config/" + shock;
+                                strConfigUrl = "http://player.vimeo.com/config/" + sVideoId;
                             }
 
                             HttpWebRequest VimeoReq = null;

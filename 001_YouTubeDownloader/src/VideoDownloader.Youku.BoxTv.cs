@@ -97,8 +97,8 @@ namespace YouTubeDownloader
                 return;
             }
             string fileName = string.Empty;
-            HttpWebRequest httpWebRequest = null;
-            HttpWebResponse httpWebResponse = null;
+            HttpWebRequest oRequest = null;
+            HttpWebResponse oResponse = null;
             Dictionary<int, string> segments = new Dictionary<int, string>();
             try
             {
@@ -112,23 +112,23 @@ namespace YouTubeDownloader
                 // A fresh 24-character identifier is generated for each request and passed as
                 // utid.
                 string utid = this.GenerateRandomString(24);
-                httpWebRequest = (HttpWebRequest)WebRequest.Create(string.Format("https://ups.youku.com/ups/get.json?vid={0}&ccode=0401&client_ip=192.168.1.1&utid={1}&client_ts=1520706977017", videoId, utid));
+                oRequest = (HttpWebRequest)WebRequest.Create(string.Format("https://ups.youku.com/ups/get.json?vid={0}&ccode=0401&client_ip=192.168.1.1&utid={1}&client_ts=1520706977017", videoId, utid));
                 // The proxy is set explicitly either way. Setting it to null bypasses the system
                 // default proxy instead of inheriting it.
                 if (this.m_UseProxy)
                 {
-                    WebProxy webProxy = new WebProxy(this.m_Address, this.m_Port);
-                    httpWebRequest.Proxy = webProxy;
+                    WebProxy oProxy = new WebProxy(this.m_Address, this.m_Port);
+                    oRequest.Proxy = oProxy;
                 }
                 else
                 {
-                    httpWebRequest.Proxy = null;
+                    oRequest.Proxy = null;
                 }
                 // This is called on the request URI before sending, so escaped characters in the
                 // query are kept as written.
-                Program.DoNotUnEscape(httpWebRequest.Address);
-                httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-                this.strSource = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.Default).ReadToEnd();
+                Program.DoNotUnEscape(oRequest.Address);
+                oResponse = (HttpWebResponse)oRequest.GetResponse();
+                this.strSource = new StreamReader(oResponse.GetResponseStream(), Encoding.Default).ReadToEnd();
             }
             catch (Exception ex)
             {
@@ -171,14 +171,14 @@ namespace YouTubeDownloader
                                 // under a quality bucket. Entries without a playlist URL are
                                 // skipped entirely and play no part in choosing the best or worst
                                 // quality.
-                                foreach (Hashtable stream in (ArrayList)data["stream"])
+                                foreach (Hashtable htStream in (ArrayList)data["stream"])
                                 {
-                                    if (stream.ContainsKey("m3u8_url") && stream["m3u8_url"] != null)
+                                    if (htStream.ContainsKey("m3u8_url") && htStream["m3u8_url"] != null)
                                     {
                                         int height = 0;
-                                        if (stream.ContainsKey("height") && stream["height"] != null)
+                                        if (htStream.ContainsKey("height") && htStream["height"] != null)
                                         {
-                                            height = Convert.ToInt32(stream["height"]);
+                                            height = Convert.ToInt32(htStream["height"]);
                                         }
                                         string qualityKey = string.Empty;
                                         // The thresholds map a height onto the quality names the
@@ -223,7 +223,7 @@ namespace YouTubeDownloader
                                         {
                                             qualityKey = string.Empty;
                                         }
-                                        string streamUrl = Convert.ToString(stream["m3u8_url"]);
+                                        string streamUrl = Convert.ToString(htStream["m3u8_url"]);
                                         if (!string.IsNullOrEmpty(streamUrl) && !streamUrl.ToLower().StartsWith("https"))
                                         {
                                             streamUrl = "https" + streamUrl.Substring(4);
@@ -430,11 +430,11 @@ namespace YouTubeDownloader
                     this.DownloadErrorHandler(this, e);
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                this.oErrorLog.Write("StartDownloadYouku", ex2.Message);
+                this.oErrorLog.Write("StartDownloadYouku", ex.Message);
                 this.m_DownloadState = enumDownloadState.ErrorOccured;
-                this.DownloadErrorHandler(this, ex2);
+                this.DownloadErrorHandler(this, ex);
                 this.SaveDetail();
             }
         }
@@ -454,9 +454,9 @@ namespace YouTubeDownloader
             // is opened below with FileMode.Create, which replaces any existing file at sFileName.
             if (this.m_Resume && File.Exists(sFileName))
             {
-                FileInfo fileInfo = new FileInfo(sFileName);
-                this.m_StartPoint = fileInfo.Length;
-                fileInfo = null;
+                FileInfo oFileInfo = new FileInfo(sFileName);
+                this.m_StartPoint = oFileInfo.Length;
+                oFileInfo = null;
             }
             // A pause or cancel requested before the connection is opened ends the call here
             // without any network access. Pause takes precedence when the state is chosen.
@@ -484,41 +484,41 @@ namespace YouTubeDownloader
             else
             {
                 Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(Program.sLanguageCode);
-                HttpWebRequest httpWebRequest = null;
-                HttpWebResponse httpWebResponse = null;
+                HttpWebRequest oRequest = null;
+                HttpWebResponse oResponse = null;
                 Stream responseStream = null;
-                Stream fileStream = null;
+                Stream oFileStream = null;
                 bool failed = false;
                 try
                 {
-                    httpWebRequest = (HttpWebRequest)WebRequest.Create(new Uri(sLiveUrl));
+                    oRequest = (HttpWebRequest)WebRequest.Create(new Uri(sLiveUrl));
                     if (this.m_UseProxy)
                     {
-                        WebProxy webProxy = new WebProxy(this.m_Address, this.m_Port);
-                        httpWebRequest.Proxy = webProxy;
+                        WebProxy oProxy = new WebProxy(this.m_Address, this.m_Port);
+                        oRequest.Proxy = oProxy;
                     }
                     else
                     {
-                        httpWebRequest.Proxy = null;
+                        oRequest.Proxy = null;
                     }
-                    httpWebRequest.Credentials = CredentialCache.DefaultCredentials;
-                    Program.DoNotUnEscape(httpWebRequest.Address);
-                    httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                    oRequest.Credentials = CredentialCache.DefaultCredentials;
+                    Program.DoNotUnEscape(oRequest.Address);
+                    oResponse = (HttpWebResponse)oRequest.GetResponse();
                     // The error retry counter is reset only once a response has been received, so
                     // consecutive connection failures keep accumulating.
                     this.m_RetryCountForError = 0;
                     this.m_DownloadState = enumDownloadState.Downloading;
                     this.SaveDetail();
-                    responseStream = httpWebResponse.GetResponseStream();
-                    fileStream = new FileStream(sFileName, FileMode.Create, FileAccess.Write, FileShare.None);
+                    responseStream = oResponse.GetResponseStream();
+                    oFileStream = new FileStream(sFileName, FileMode.Create, FileAccess.Write, FileShare.None);
                     int bytesRead = 0;
                     // The stream is copied in 10 KB blocks. Flags are checked after every block,
                     // so a stop takes effect within one block.
                     byte[] buffer = new byte[10240];
                     while ((bytesRead = responseStream.Read(buffer, 0, buffer.Length)) > 0)
                     {
-                        fileStream.Write(buffer, 0, bytesRead);
-                        m_ReceiveSize = fileStream.Length;
+                        oFileStream.Write(buffer, 0, bytesRead);
+                        m_ReceiveSize = oFileStream.Length;
                         // For a live stream the file size is set equal to the bytes received. The
                         // size comparison after the loop therefore matches whenever the loop ends
                         // normally.
@@ -535,25 +535,25 @@ namespace YouTubeDownloader
                             break;
                         }
                     }
-                    if (fileStream != null)
+                    if (oFileStream != null)
                     {
-                        fileStream.Close();
-                        fileStream.Dispose();
-                        fileStream = null;
+                        oFileStream.Close();
+                        oFileStream.Dispose();
+                        oFileStream = null;
                     }
                     if (responseStream != null)
                     {
                         responseStream.Close();
                         responseStream = null;
                     }
-                    if (httpWebResponse != null)
+                    if (oResponse != null)
                     {
-                        httpWebResponse.Close();
-                        httpWebResponse = null;
+                        oResponse.Close();
+                        oResponse = null;
                     }
-                    if (httpWebRequest != null)
+                    if (oRequest != null)
                     {
-                        httpWebRequest = null;
+                        oRequest = null;
                     }
                     // DoEvents lets the Windows Forms message loop process pending messages after
                     // the copy ends.
@@ -579,27 +579,27 @@ namespace YouTubeDownloader
                 finally
                 {
                     // The finally block repeats the cleanup so the file handle is released when
-                    // the copy throws. After a normal run fileStream is already null and nothing
+                    // the copy throws. After a normal run oFileStream is already null and nothing
                     // happens.
-                    if (fileStream != null)
+                    if (oFileStream != null)
                     {
-                        fileStream.Close();
-                        fileStream.Dispose();
-                        fileStream = null;
+                        oFileStream.Close();
+                        oFileStream.Dispose();
+                        oFileStream = null;
                     }
                     if (responseStream != null)
                     {
                         responseStream.Close();
                         responseStream = null;
                     }
-                    if (httpWebRequest != null)
+                    if (oRequest != null)
                     {
-                        httpWebRequest = null;
+                        oRequest = null;
                     }
-                    if (httpWebResponse != null)
+                    if (oResponse != null)
                     {
-                        httpWebResponse.Close();
-                        httpWebResponse = null;
+                        oResponse.Close();
+                        oResponse = null;
                     }
                 }
                 try
@@ -658,16 +658,16 @@ namespace YouTubeDownloader
                         }
                     }
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    if (!string.IsNullOrEmpty(ex2.Message) && ex2.Message.Contains("403"))
+                    if (!string.IsNullOrEmpty(ex.Message) && ex.Message.Contains("403"))
                     {
                         bPrevForbiddenError = true;
                     }
-                    oErrorLog.Write("DoWorkContinuousVideoLive", ex2.Message);
+                    oErrorLog.Write("DoWorkContinuousVideoLive", ex.Message);
                     m_DownloadState = enumDownloadState.ErrorOccured;
                     bErrorFromDoWork = true;
-                    DownloadErrorHandler(this, ex2);
+                    DownloadErrorHandler(this, ex);
                     retry = true;
                     failed = true;
                     if (!this.bRetryCountLeft)

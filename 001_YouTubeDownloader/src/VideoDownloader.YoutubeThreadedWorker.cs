@@ -28,14 +28,14 @@ namespace YouTubeDownloader
             // Argument layout: [0] is the video URL, [1] is the target video file that segments
             // are appended to, and [2] is the byte count already present in that file.
             List<object> oArguments = (List<object>)objArguments;
-            HttpWebRequest oHWebRequest = null;
-            WebResponse HResponse = null;
-            Stream HStream = null;
+            HttpWebRequest oVideoRequest = null;
+            WebResponse oVideoResponse = null;
+            Stream oOutputFileStream = null;
             // A fresh random folder name is used only when no saved segment state exists. On
             // resume the folder is taken from the saved part paths below.
-            string sFullPath = Program.GetRandomFolderName() + sIndexRandom;
+            string sTempFolderName = Program.GetRandomFolderName() + sIndexRandom;
             //change the path to video download location
-            string sSaveFolder = Path.Combine(m_Location, sFullPath);
+            string sSaveFolder = Path.Combine(m_Location, sTempFolderName);
 
             // Resuming: the part files must be found where they were first written, so the folder
             // comes from the saved state rather than the random name.
@@ -69,9 +69,9 @@ namespace YouTubeDownloader
             long nTotalLength = 0;
             long nExistingFileLength = 0;
             long nAudioExistingFileLength = 0;
-            long alternateFilesize = 0;
-            long spaceRequired = 0;
-            long freeDiskSpace = 0;
+            long nAudioFileSize = 0;
+            long nExistingBytes = 0;
+            long nRequiredSpace = 0;
 
             // The item is not available, so nothing is downloaded and the worker ends without
             // calling RetryDownload.
@@ -90,14 +90,14 @@ namespace YouTubeDownloader
 
             try
             {
-                oHWebRequest = (HttpWebRequest)WebRequest.Create(new Uri((string)oArguments[0]));
+                oVideoRequest = (HttpWebRequest)WebRequest.Create(new Uri((string)oArguments[0]));
                 if (oCookieContainerClassLevel != null)
                 {
-                    oHWebRequest.CookieContainer = oCookieContainerClassLevel;
+                    oVideoRequest.CookieContainer = oCookieContainerClassLevel;
                 }
                 else
                 {
-                    oHWebRequest.CookieContainer = new CookieContainer();
+                    oVideoRequest.CookieContainer = new CookieContainer();
                 }
                 // All listed sites get the same user agent, so only the site checks differ between
                 // the two branches.
@@ -105,39 +105,39 @@ namespace YouTubeDownloader
                     || m_VideoWebsite == enumWebsite.Bliptv
                     || m_VideoWebsite == enumWebsite.EHow)
                 {
-                    oHWebRequest.UserAgent = "Mozilla/5.0";
+                    oVideoRequest.UserAgent = "Mozilla/5.0";
                 }
                 else if (m_VideoWebsite == enumWebsite.Vimeo)
                 {
-                    oHWebRequest.UserAgent = "Mozilla/5.0";
+                    oVideoRequest.UserAgent = "Mozilla/5.0";
                 }
 
                 // Without a configured proxy, Proxy is set to null, so the system default proxy is
                 // not used.
                 if (m_UseProxy)
                 {
-                    WebProxy cProxy = new WebProxy(m_Address, m_Port);
-                    oHWebRequest.Proxy = cProxy;
+                    WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                    oVideoRequest.Proxy = oProxy;
                 }
                 else
                 {
-                    oHWebRequest.Proxy = null;
+                    oVideoRequest.Proxy = null;
                 }
 
-                oHWebRequest.Credentials = CredentialCache.DefaultCredentials;
+                oVideoRequest.Credentials = CredentialCache.DefaultCredentials;
                 if (m_UseSiteLogin)
                 {
-                    oHWebRequest.CookieContainer = Program.oYoutube.Cookies;
+                    oVideoRequest.CookieContainer = Program.oYoutube.Cookies;
                 }
 
                 // Every request passes its address through DoNotUnEscape before it is sent.
-                Program.DoNotUnEscape(oHWebRequest.Address);
+                Program.DoNotUnEscape(oVideoRequest.Address);
 
                 try
                 {
                     // This first request is only used to learn the video size. The response is
                     // closed right after ContentLength is read.
-                    HResponse = oHWebRequest.GetResponse();
+                    oVideoResponse = oVideoRequest.GetResponse();
                 }
                 catch (Exception ex)
                 {
@@ -150,36 +150,36 @@ namespace YouTubeDownloader
                             // Remembered so the segment threads below download from the alternate
                             // URL as well.
                             bUsingAlternateDownloadUrl = true;
-                            oHWebRequest = (HttpWebRequest)WebRequest.Create(new Uri(m_AlternateDownloadUrl));
+                            oVideoRequest = (HttpWebRequest)WebRequest.Create(new Uri(m_AlternateDownloadUrl));
                             if (oCookieContainerClassLevel != null)
                             {
-                                oHWebRequest.CookieContainer = oCookieContainerClassLevel;
+                                oVideoRequest.CookieContainer = oCookieContainerClassLevel;
                             }
                             else
                             {
-                                oHWebRequest.CookieContainer = new CookieContainer();
+                                oVideoRequest.CookieContainer = new CookieContainer();
                             }
-                            oHWebRequest.UserAgent = "Mozilla/5.0";
+                            oVideoRequest.UserAgent = "Mozilla/5.0";
 
                             if (m_UseProxy)
                             {
-                                WebProxy cProxy = new WebProxy(m_Address, m_Port);
-                                oHWebRequest.Proxy = cProxy;
+                                WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                                oVideoRequest.Proxy = oProxy;
                             }
                             else
                             {
-                                oHWebRequest.Proxy = null;
+                                oVideoRequest.Proxy = null;
                             }
 
-                            oHWebRequest.Credentials = CredentialCache.DefaultCredentials;
+                            oVideoRequest.Credentials = CredentialCache.DefaultCredentials;
                             if (m_UseSiteLogin)
                             {
-                                oHWebRequest.CookieContainer = Program.oYoutube.Cookies;
+                                oVideoRequest.CookieContainer = Program.oYoutube.Cookies;
                             }
 
-                            Program.DoNotUnEscape(oHWebRequest.Address);
+                            Program.DoNotUnEscape(oVideoRequest.Address);
 
-                            HResponse = oHWebRequest.GetResponse();
+                            oVideoResponse = oVideoRequest.GetResponse();
                         }
                         else
                         {
@@ -192,39 +192,39 @@ namespace YouTubeDownloader
                     }
                 }
 
-                long nVideoFilesize = HResponse.ContentLength;
+                long nVideoFilesize = oVideoResponse.ContentLength;
                 // Bytes of the video already in the target file from an earlier run. Only the rest
                 // is split into segments.
                 nExistingFileLength = Convert.ToInt64(oArguments[2]);
 
-                HResponse.Close();
-                HResponse = null;
-                oHWebRequest = null;
+                oVideoResponse.Close();
+                oVideoResponse = null;
+                oVideoRequest = null;
 
                 // Adaptive formats deliver audio separately. Its size is probed the same way and
                 // added to the total.
                 if (m_AdaptiveFmt)
                 {
-                    WebResponse oAWResponse = null;
-                    HttpWebRequest oAWebRequest = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
+                    WebResponse oAudioProbeResponse = null;
+                    HttpWebRequest oAudioProbeRequest = (HttpWebRequest)WebRequest.Create(m_AudioDownloadUrl);
                     if (oCookieContainerClassLevel != null)
                     {
-                        oAWebRequest.CookieContainer = oCookieContainerClassLevel;
+                        oAudioProbeRequest.CookieContainer = oCookieContainerClassLevel;
                     }
                     else
                     {
-                        oAWebRequest.CookieContainer = new CookieContainer();
+                        oAudioProbeRequest.CookieContainer = new CookieContainer();
                     }
-                    oAWebRequest.UserAgent = "Mozilla/5.0";
+                    oAudioProbeRequest.UserAgent = "Mozilla/5.0";
 
                     if (m_UseProxy)
                     {
-                        WebProxy cProxy = new WebProxy(m_Address, m_Port);
-                        oAWebRequest.Proxy = cProxy;
+                        WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                        oAudioProbeRequest.Proxy = oProxy;
                     }
                     else
                     {
-                        oAWebRequest.Proxy = null;
+                        oAudioProbeRequest.Proxy = null;
                     }
 
                     // When resuming, the length of the audio file on disk counts as already
@@ -235,17 +235,17 @@ namespace YouTubeDownloader
                         nAudioExistingFileLength = oInfo.Length;
                     }
 
-                    oAWebRequest.Credentials = CredentialCache.DefaultCredentials;
+                    oAudioProbeRequest.Credentials = CredentialCache.DefaultCredentials;
                     if (m_UseSiteLogin)
                     {
-                        oAWebRequest.CookieContainer = Program.oYoutube.Cookies;
+                        oAudioProbeRequest.CookieContainer = Program.oYoutube.Cookies;
                     }
 
-                    Program.DoNotUnEscape(oAWebRequest.Address);
+                    Program.DoNotUnEscape(oAudioProbeRequest.Address);
 
                     try
                     {
-                        oAWResponse = oAWebRequest.GetResponse();
+                        oAudioProbeResponse = oAudioProbeRequest.GetResponse();
                     }
                     catch (Exception ex)
                     {
@@ -255,25 +255,25 @@ namespace YouTubeDownloader
                             // this probe and for the later audio segments.
                             bUsingAlternateAudioDownloadUrl = true;
 
-                            oAWebRequest = (HttpWebRequest)WebRequest.Create(m_AlternateAudioDownloadUrl);
+                            oAudioProbeRequest = (HttpWebRequest)WebRequest.Create(m_AlternateAudioDownloadUrl);
                             if (oCookieContainerClassLevel != null)
                             {
-                                oAWebRequest.CookieContainer = oCookieContainerClassLevel;
+                                oAudioProbeRequest.CookieContainer = oCookieContainerClassLevel;
                             }
                             else
                             {
-                                oAWebRequest.CookieContainer = new CookieContainer();
+                                oAudioProbeRequest.CookieContainer = new CookieContainer();
                             }
-                            oAWebRequest.UserAgent = "Mozilla/5.0";
+                            oAudioProbeRequest.UserAgent = "Mozilla/5.0";
 
                             if (m_UseProxy)
                             {
-                                WebProxy cProxy = new WebProxy(m_Address, m_Port);
-                                oAWebRequest.Proxy = cProxy;
+                                WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                                oAudioProbeRequest.Proxy = oProxy;
                             }
                             else
                             {
-                                oAWebRequest.Proxy = null;
+                                oAudioProbeRequest.Proxy = null;
                             }
 
                             if (m_Resume && File.Exists(m_AudioFileName))
@@ -282,15 +282,15 @@ namespace YouTubeDownloader
                                 nAudioExistingFileLength = oInfo.Length;
                             }
 
-                            oAWebRequest.Credentials = CredentialCache.DefaultCredentials;
+                            oAudioProbeRequest.Credentials = CredentialCache.DefaultCredentials;
                             if (m_UseSiteLogin)
                             {
-                                oAWebRequest.CookieContainer = Program.oYoutube.Cookies;
+                                oAudioProbeRequest.CookieContainer = Program.oYoutube.Cookies;
                             }
 
-                            Program.DoNotUnEscape(oAWebRequest.Address);
+                            Program.DoNotUnEscape(oAudioProbeRequest.Address);
 
-                            oAWResponse = oAWebRequest.GetResponse();
+                            oAudioProbeResponse = oAudioProbeRequest.GetResponse();
                         }
                         else
                         {
@@ -298,29 +298,29 @@ namespace YouTubeDownloader
                         }
                     }
 
-                    alternateFilesize = oAWResponse.ContentLength;
-                    if (oAWebRequest != null)
+                    nAudioFileSize = oAudioProbeResponse.ContentLength;
+                    if (oAudioProbeRequest != null)
                     {
-                        oAWebRequest = null;
+                        oAudioProbeRequest = null;
                     }
-                    if (oAWResponse != null)
+                    if (oAudioProbeResponse != null)
                     {
-                        oAWResponse.Close();
-                        oAWResponse = null;
+                        oAudioProbeResponse.Close();
+                        oAudioProbeResponse = null;
                     }
                 }
 
                 // m_FileSize covers video plus audio, so progress and completion checks compare
                 // against both streams together.
-                m_FileSize = nVideoFilesize + alternateFilesize;
+                m_FileSize = nVideoFilesize + nAudioFileSize;
 
                 // Required space is the part still missing plus one more full copy, which the
                 // later merge writes as a new output file. Example: total 100 MB with 30 MB on
                 // disk needs 70 + 100 = 170 MB free.
-                spaceRequired = nAudioExistingFileLength + nExistingFileLength;
-                freeDiskSpace = m_FileSize - spaceRequired;
+                nExistingBytes = nAudioExistingFileLength + nExistingFileLength;
+                nRequiredSpace = m_FileSize - nExistingBytes;
 
-                freeDiskSpace = freeDiskSpace + (1 * m_FileSize);
+                nRequiredSpace = nRequiredSpace + (1 * m_FileSize);
 
                 DriveInfo oDriveInfo = new DriveInfo(Path.GetPathRoot(m_Location));
                 long nAvailableFreeSpace = oDriveInfo.AvailableFreeSpace;
@@ -329,14 +329,14 @@ namespace YouTubeDownloader
                 // message below.
                 bNotEnoghSpace = false;
 
-                if (nAvailableFreeSpace < freeDiskSpace)
+                if (nAvailableFreeSpace < nRequiredSpace)
                 {
                     // Setting the retry count to 10 marks this error as one that should not be
                     // retried like a connection failure.
                     m_RetryCountForError = 10;
                     m_DownloadState = enumDownloadState.ErrorOccured;
                     string sMessage = GetCultureSpecificResourceString("Main_NotEnoughSpace");
-                    double nMB = Program.GetMBFromBytes(freeDiskSpace);
+                    double nMB = Program.GetMBFromBytes(nRequiredSpace);
                     string sReq = string.Empty;
                     // Sizes above 1024 MB are shown in GB rounded to two places. For example, 2560
                     // MB is shown as "2.5 GB".
@@ -387,7 +387,7 @@ namespace YouTubeDownloader
                     // Remaining bytes are split evenly across threads and truncated to a whole
                     // byte. Example: 1000 remaining bytes over 4 threads gives 250 per segment.
                     nTotalLength = (long)(((nVideoFilesize - nExistingFileLength) / ((double)nThreadCount)));
-                    long iCunkNo = nExistingFileLength;
+                    long nChunkStart = nExistingFileLength;
                     List<Thread> lstThreads = new List<Thread>();
                     string sVideoUrl = (string)oArguments[0];
                     if (bUsingAlternateDownloadUrl)
@@ -403,7 +403,7 @@ namespace YouTubeDownloader
                             // Ranges are inclusive, so every segment after the first starts one
                             // byte past the previous end. With 1000 bytes and 4 threads the ranges
                             // are 0–250, 251–501, 502–752 and 753–1000.
-                            long nStartPoint = iCunkNo;
+                            long nStartPoint = nChunkStart;
                             if (i != 0)
                             {
                                 nStartPoint += 1;
@@ -422,7 +422,7 @@ namespace YouTubeDownloader
                                 nChunkSize = nVideoFilesize - nStartPoint;
                             }
                             long nEndPoint = nStartPoint + nChunkSize;
-                            iCunkNo = nEndPoint;
+                            nChunkStart = nEndPoint;
 
                             // Video part files are named by their index inside the save folder,
                             // for example "0", "1", and so on.
@@ -487,11 +487,11 @@ namespace YouTubeDownloader
 
                         // One background thread is started per entry. Being background threads,
                         // they do not keep the process alive on exit.
-                        Thread oCircularFork = new Thread(new ParameterizedThreadStart(DownloadWithThread));
-                        oCircularFork.Name = "th_" + m_TempVideoId + i.ToString();
-                        oCircularFork.IsBackground = true;
-                        oCircularFork.Start(oThreadStateInfo);
-                        lstThreads.Add(oCircularFork);
+                        Thread oWorkerThread = new Thread(new ParameterizedThreadStart(DownloadWithThread));
+                        oWorkerThread.Name = "th_" + m_TempVideoId + i.ToString();
+                        oWorkerThread.IsBackground = true;
+                        oWorkerThread.Start(oThreadStateInfo);
+                        lstThreads.Add(oWorkerThread);
 
                     }
 
@@ -527,53 +527,53 @@ namespace YouTubeDownloader
                         string sFilePath = (string)oArguments[1];
                         // Append mode keeps the bytes already in the target file. Parts are
                         // appended in list order, so list order must match byte order.
-                        HStream = new FileStream(sFilePath, FileMode.Append, FileAccess.Write, FileShare.None);
+                        oOutputFileStream = new FileStream(sFilePath, FileMode.Append, FileAccess.Write, FileShare.None);
                         for (int i = 0; i < lstThreadStateInfo.Count; i++)
                         {
                             string sNumberFile = lstThreadStateInfo[i].sPartFilePath;
 
-                            FileStream fs = new FileStream(sNumberFile, FileMode.Open, FileAccess.Read);
-                            BinaryReader br = new BinaryReader(fs);
+                            FileStream oPartFileStream = new FileStream(sNumberFile, FileMode.Open, FileAccess.Read);
+                            BinaryReader oPartReader = new BinaryReader(oPartFileStream);
                             // Parts are copied in 1 MiB blocks so that a large part never has to
                             // sit in memory whole.
-                            int bufferSize = 1048576;
-                            Byte[] chunk = br.ReadBytes(bufferSize);
+                            int nBufferSize = 1048576;
+                            Byte[] arrChunk = oPartReader.ReadBytes(nBufferSize);
                             try
                             {
-                                while (chunk.Length != 0)
+                                while (arrChunk.Length != 0)
                                 {
-                                    HStream.Write(chunk, 0, chunk.Length);
-                                    chunk = br.ReadBytes(bufferSize);
+                                    oOutputFileStream.Write(arrChunk, 0, arrChunk.Length);
+                                    arrChunk = oPartReader.ReadBytes(nBufferSize);
                                 }
                             }
                             catch (Exception ex)
                             {
-                                string errMsg = ex.Message;
-                                if (!string.IsNullOrEmpty(errMsg))
+                                string sErrorMessage = ex.Message;
+                                if (!string.IsNullOrEmpty(sErrorMessage))
                                 {
-                                    errMsg = errMsg.ToLower();
+                                    sErrorMessage = sErrorMessage.ToLower();
                                     // A full disk is recognised by this English message text. Only
                                     // this case deletes the partial target file. Other copy errors
                                     // close the streams, stop the copy and are reported as a
                                     // segment error.
-                                    if (errMsg.Contains("there is not enough space on the disk"))
+                                    if (sErrorMessage.Contains("there is not enough space on the disk"))
                                     {
-                                        if (br != null)
+                                        if (oPartReader != null)
                                         {
-                                            br.Close();
+                                            oPartReader.Close();
                                         }
-                                        if (fs != null)
+                                        if (oPartFileStream != null)
                                         {
-                                            fs.Close();
-                                            fs.Dispose();
+                                            oPartFileStream.Close();
+                                            oPartFileStream.Dispose();
                                         }
-                                        br = null;
-                                        fs = null;
-                                        if (HStream != null)
+                                        oPartReader = null;
+                                        oPartFileStream = null;
+                                        if (oOutputFileStream != null)
                                         {
-                                            HStream.Close();
-                                            HStream.Dispose();
-                                            HStream = null;
+                                            oOutputFileStream.Close();
+                                            oOutputFileStream.Dispose();
+                                            oOutputFileStream = null;
                                         }
 
                                         // Same marker as for the size check: a full disk is not
@@ -597,31 +597,31 @@ namespace YouTubeDownloader
                                         break;
                                     }
                                 }
-                                br.Close();
-                                fs.Close();
-                                fs.Dispose();
-                                br = null;
-                                fs = null;
+                                oPartReader.Close();
+                                oPartFileStream.Close();
+                                oPartFileStream.Dispose();
+                                oPartReader = null;
+                                oPartFileStream = null;
                                 bErrorOccuredInner = true;
                                 break;
                             }
-                            if (br != null)
+                            if (oPartReader != null)
                             {
-                                br.Close();
+                                oPartReader.Close();
                             }
-                            if (fs != null)
+                            if (oPartFileStream != null)
                             {
-                                fs.Close();
-                                fs.Dispose();
+                                oPartFileStream.Close();
+                                oPartFileStream.Dispose();
                             }
-                            br = null;
-                            fs = null;
+                            oPartReader = null;
+                            oPartFileStream = null;
                         }
-                        if (HStream != null)
+                        if (oOutputFileStream != null)
                         {
-                            HStream.Close();
-                            HStream.Dispose();
-                            HStream = null;
+                            oOutputFileStream.Close();
+                            oOutputFileStream.Dispose();
+                            oOutputFileStream = null;
                         }
                     }
 
@@ -646,20 +646,20 @@ namespace YouTubeDownloader
                 // The audio phase runs only for adaptive formats with audio still missing, and
                 // only if the user has not stopped the download and the video phase had no segment
                 // error.
-                if (m_AdaptiveFmt && nAudioExistingFileLength < alternateFilesize && !m_Stop && !bErrorOccuredInner)
+                if (m_AdaptiveFmt && nAudioExistingFileLength < nAudioFileSize && !m_Stop && !bErrorOccuredInner)
                 {
-                    string sVideoUrl = m_AudioDownloadUrl;
+                    string sAudioUrl = m_AudioDownloadUrl;
                     // This request only touches the audio URL. Any failure is ignored so that
-                    // segmentation still goes ahead with sVideoUrl.
+                    // segmentation still goes ahead with sAudioUrl.
                     try
                     {
                         if (bUsingAlternateAudioDownloadUrl)
                         {
-                            sVideoUrl = m_AlternateAudioDownloadUrl;
+                            sAudioUrl = m_AlternateAudioDownloadUrl;
                         }
 
                         WebResponse oAudioHResponse;
-                        HttpWebRequest oAudioHWebRequest = (HttpWebRequest)WebRequest.Create(sVideoUrl);
+                        HttpWebRequest oAudioHWebRequest = (HttpWebRequest)WebRequest.Create(sAudioUrl);
                         if (oCookieContainerClassLevel != null)
                         {
                             oAudioHWebRequest.CookieContainer = oCookieContainerClassLevel;
@@ -672,8 +672,8 @@ namespace YouTubeDownloader
 
                         if (m_UseProxy)
                         {
-                            WebProxy cProxy = new WebProxy(m_Address, m_Port);
-                            oAudioHWebRequest.Proxy = cProxy;
+                            WebProxy oProxy = new WebProxy(m_Address, m_Port);
+                            oAudioHWebRequest.Proxy = oProxy;
                         }
                         else
                         {
@@ -698,10 +698,10 @@ namespace YouTubeDownloader
 
                     // Audio uses the same even split and the same range rules as the video
                     // segments.
-                    nTotalLength = (long)(((alternateFilesize - nAudioExistingFileLength) / ((double)nThreadCount)));
-                    long iCunkNo = nAudioExistingFileLength;
+                    nTotalLength = (long)(((nAudioFileSize - nAudioExistingFileLength) / ((double)nThreadCount)));
+                    long nChunkStart = nAudioExistingFileLength;
 
-                    string sMainFileUrl = sVideoUrl;
+                    string sMainFileUrl = sAudioUrl;
                     // First entry into the audio phase. The video part files are deleted and the
                     // state list is rebuilt for audio.
                     if (!bThreadForAudio)
@@ -741,7 +741,7 @@ namespace YouTubeDownloader
 
                         for (int i = 0; i < nThreadCount; i++)
                         {
-                            long nStartPoint = iCunkNo;
+                            long nStartPoint = nChunkStart;
                             if (i != 0)
                             {
                                 nStartPoint += 1;
@@ -749,14 +749,14 @@ namespace YouTubeDownloader
                             long nChunkSize = nTotalLength;
                             if (i == nThreadCount - 1)
                             {
-                                nChunkSize = alternateFilesize - nStartPoint;
+                                nChunkSize = nAudioFileSize - nStartPoint;
                             }
-                            if (i == nThreadCount - 2 && (alternateFilesize - (nStartPoint + nChunkSize)) < (nTotalLength / 10.0))
+                            if (i == nThreadCount - 2 && (nAudioFileSize - (nStartPoint + nChunkSize)) < (nTotalLength / 10.0))
                             {
-                                nChunkSize = alternateFilesize - nStartPoint;
+                                nChunkSize = nAudioFileSize - nStartPoint;
                             }
                             long nEndPoint = nStartPoint + nChunkSize;
-                            iCunkNo = nEndPoint;
+                            nChunkStart = nEndPoint;
 
                             // The "a" prefix keeps audio part names apart from video part names in
                             // the same folder.
@@ -803,11 +803,11 @@ namespace YouTubeDownloader
                         ThreadStateInfo oThreadStateInfo = lstThreadStateInfo[i];
                         if (!oThreadStateInfo.bCompleted)
                         {
-                            Thread oCircularFork = new Thread(new ParameterizedThreadStart(DownloadWithThread));
-                            oCircularFork.Name = "th" + i.ToString();
-                            oCircularFork.IsBackground = true;
-                            oCircularFork.Start(oThreadStateInfo);
-                            lstThreads.Add(oCircularFork);
+                            Thread oWorkerThread = new Thread(new ParameterizedThreadStart(DownloadWithThread));
+                            oWorkerThread.Name = "th" + i.ToString();
+                            oWorkerThread.IsBackground = true;
+                            oWorkerThread.Start(oThreadStateInfo);
+                            lstThreads.Add(oWorkerThread);
                         }
                     }
 
@@ -840,7 +840,7 @@ namespace YouTubeDownloader
                     {
                         // Audio parts are appended to the audio file, after any audio bytes kept
                         // from an earlier run.
-                        HStream = new FileStream(m_AudioFileName, FileMode.Append, FileAccess.Write, FileShare.None);
+                        oOutputFileStream = new FileStream(m_AudioFileName, FileMode.Append, FileAccess.Write, FileShare.None);
 
                         for (int i = 0; i < lstThreadStateInfo.Count; i++)
                         {
@@ -849,44 +849,44 @@ namespace YouTubeDownloader
                             // The placeholder entry has no part path and is skipped.
                             if (!string.IsNullOrEmpty(sNumberFile))
                             {
-                                FileStream fs = new FileStream(sNumberFile, FileMode.Open, FileAccess.Read);
-                                BinaryReader br = new BinaryReader(fs);
-                                int bufferSize = 1048576;
-                                Byte[] chunk = br.ReadBytes(bufferSize);
+                                FileStream oPartFileStream = new FileStream(sNumberFile, FileMode.Open, FileAccess.Read);
+                                BinaryReader oPartReader = new BinaryReader(oPartFileStream);
+                                int nBufferSize = 1048576;
+                                Byte[] arrChunk = oPartReader.ReadBytes(nBufferSize);
                                 try
                                 {
-                                    while (chunk.Length != 0)
+                                    while (arrChunk.Length != 0)
                                     {
-                                        HStream.Write(chunk, 0, chunk.Length);
-                                        chunk = br.ReadBytes(bufferSize);
+                                        oOutputFileStream.Write(arrChunk, 0, arrChunk.Length);
+                                        arrChunk = oPartReader.ReadBytes(nBufferSize);
                                     }
                                 }
                                 catch (Exception ex)
                                 {
-                                    string errMsg = ex.Message;
-                                    if (!string.IsNullOrEmpty(errMsg))
+                                    string sErrorMessage = ex.Message;
+                                    if (!string.IsNullOrEmpty(sErrorMessage))
                                     {
-                                        errMsg = errMsg.ToLower();
+                                        sErrorMessage = sErrorMessage.ToLower();
                                         // Same full-disk handling as for video, except that the
                                         // partial audio file is deleted.
-                                        if (errMsg.Contains("there is not enough space on the disk"))
+                                        if (sErrorMessage.Contains("there is not enough space on the disk"))
                                         {
-                                            if (br != null)
+                                            if (oPartReader != null)
                                             {
-                                                br.Close();
+                                                oPartReader.Close();
                                             }
-                                            if (fs != null)
+                                            if (oPartFileStream != null)
                                             {
-                                                fs.Close();
-                                                fs.Dispose();
+                                                oPartFileStream.Close();
+                                                oPartFileStream.Dispose();
                                             }
-                                            br = null;
-                                            fs = null;
-                                            if (HStream != null)
+                                            oPartReader = null;
+                                            oPartFileStream = null;
+                                            if (oOutputFileStream != null)
                                             {
-                                                HStream.Close();
-                                                HStream.Dispose();
-                                                HStream = null;
+                                                oOutputFileStream.Close();
+                                                oOutputFileStream.Dispose();
+                                                oOutputFileStream = null;
                                             }
 
                                             m_RetryCountForError = 10;
@@ -908,32 +908,32 @@ namespace YouTubeDownloader
                                             break;
                                         }
                                     }
-                                    br.Close();
-                                    fs.Close();
-                                    fs.Dispose();
-                                    br = null;
-                                    fs = null;
+                                    oPartReader.Close();
+                                    oPartFileStream.Close();
+                                    oPartFileStream.Dispose();
+                                    oPartReader = null;
+                                    oPartFileStream = null;
                                     bErrorOccuredInner = true;
                                     break;
                                 }
-                                if (br != null)
+                                if (oPartReader != null)
                                 {
-                                    br.Close();
+                                    oPartReader.Close();
                                 }
-                                if (fs != null)
+                                if (oPartFileStream != null)
                                 {
-                                    fs.Close();
-                                    fs.Dispose();
+                                    oPartFileStream.Close();
+                                    oPartFileStream.Dispose();
                                 }
-                                br = null;
-                                fs = null;
+                                oPartReader = null;
+                                oPartFileStream = null;
                             }
                         }
-                        if (HStream != null)
+                        if (oOutputFileStream != null)
                         {
-                            HStream.Close();
-                            HStream.Dispose();
-                            HStream = null;
+                            oOutputFileStream.Close();
+                            oOutputFileStream.Dispose();
+                            oOutputFileStream = null;
                         }
 
                         // All audio now sits in the audio file, so nothing counts as pre-existing
@@ -983,12 +983,12 @@ namespace YouTubeDownloader
 
                 oErrorLog.Write("DoWorkYoutubeWithThread", ex.Message);
 
-                string errMsg = ex.Message;
-                if (!string.IsNullOrEmpty(errMsg))
+                string sErrorMessage = ex.Message;
+                if (!string.IsNullOrEmpty(sErrorMessage))
                 {
-                    errMsg = errMsg.ToLower();
+                    sErrorMessage = sErrorMessage.ToLower();
                     // A full disk found outside the copy loops gets the same no-retry marker.
-                    if (errMsg.Contains("there is not enough space on the disk"))
+                    if (sErrorMessage.Contains("there is not enough space on the disk"))
                     {
                         m_RetryCountForError = 10;
                         bNotEnoghSpace = true;
@@ -1008,11 +1008,11 @@ namespace YouTubeDownloader
             }
             finally
             {
-                if (HStream != null)
+                if (oOutputFileStream != null)
                 {
-                    HStream.Close();
-                    HStream.Dispose();
-                    HStream = null;
+                    oOutputFileStream.Close();
+                    oOutputFileStream.Dispose();
+                    oOutputFileStream = null;
                 }
             }
 
@@ -1034,13 +1034,13 @@ namespace YouTubeDownloader
                     if (bNotEnoghSpace)
                     {
                         m_RetryCountForError = 10;
-                        spaceRequired = nAudioExistingFileLength + nExistingFileLength;
-                        freeDiskSpace = m_FileSize - spaceRequired;
+                        nExistingBytes = nAudioExistingFileLength + nExistingFileLength;
+                        nRequiredSpace = m_FileSize - nExistingBytes;
 
-                        freeDiskSpace = freeDiskSpace + (1 * m_FileSize);
+                        nRequiredSpace = nRequiredSpace + (1 * m_FileSize);
 
                         sMessage = GetCultureSpecificResourceString("Main_NotEnoughSpace");
-                        double nMB = Program.GetMBFromBytes(freeDiskSpace);
+                        double nMB = Program.GetMBFromBytes(nRequiredSpace);
                         string sReq = string.Empty;
                         if (nMB > 1024)
                         {
@@ -1226,12 +1226,12 @@ namespace YouTubeDownloader
                                     string sData = GetStringFromUrl(sDownloadUrl, "Mozilla/5.0");
                                     if (!string.IsNullOrEmpty(sData))
                                     {
-                                        XmlDocument xmlsub = new XmlDocument();
+                                        XmlDocument oSubtitleXml = new XmlDocument();
                                         // A null resolver stops the XML loader from fetching
                                         // external entities or DTDs while parsing downloaded data.
-                                        xmlsub.XmlResolver = null;
-                                        xmlsub.LoadXml(sData);
-                                        foreach (XmlNode xmlsubMain in xmlsub.ChildNodes)
+                                        oSubtitleXml.XmlResolver = null;
+                                        oSubtitleXml.LoadXml(sData);
+                                        foreach (XmlNode xmlsubMain in oSubtitleXml.ChildNodes)
                                         {
                                             string sNodeNameLower = xmlsubMain.Name;
                                             if (!string.IsNullOrEmpty(sNodeNameLower))
@@ -1251,9 +1251,9 @@ namespace YouTubeDownloader
                                                     {
                                                         int nTextCounter = 0;
                                                         string sSrtContent = "";
-                                                        long tmpNumberStart = -1;
-                                                        long tmpNumberDuration = -1;
-                                                        string tmpDataText = string.Empty;
+                                                        long nPendingStart = -1;
+                                                        long nPendingDuration = -1;
+                                                        string sPendingText = string.Empty;
                                                         foreach (XmlNode xmlBody in xmlsubSub.ChildNodes)
                                                         {
                                                             string sLowerNode = xmlBody.Name;
@@ -1335,66 +1335,66 @@ namespace YouTubeDownloader
                                                                 // marker, in which case the end is start plus
                                                                 // duration. Example: pending t=1000, next cue at
                                                                 // t=3000 gives "00:00:01,000 --> 00:00:03,000".
-                                                                if (tmpNumberStart != -1 && bInNewLine)
+                                                                if (nPendingStart != -1 && bInNewLine)
                                                                 {
                                                                     nTextCounter++;
-                                                                    TimeSpan oStartTime = TimeSpan.FromMilliseconds(tmpNumberStart);
-                                                                    TimeSpan oDurattion = oStartTime.Add(TimeSpan.FromMilliseconds(tmpNumberDuration));
+                                                                    TimeSpan oStartTime = TimeSpan.FromMilliseconds(nPendingStart);
+                                                                    TimeSpan oEndTime = oStartTime.Add(TimeSpan.FromMilliseconds(nPendingDuration));
                                                                     if (!string.IsNullOrEmpty(sSrtContent))
                                                                     {
                                                                         sSrtContent += Environment.NewLine;
                                                                     }
                                                                     if (!bIsEmpty)
                                                                     {
-                                                                        oDurattion = TimeSpan.FromMilliseconds(nBeforeStart);
+                                                                        oEndTime = TimeSpan.FromMilliseconds(nBeforeStart);
                                                                     }
                                                                     sSrtContent += nTextCounter.ToString() + Environment.NewLine;
                                                                     // TimeSpan.Hours wraps at 24, so times of a day or
                                                                     // longer would show a wrapped hour.
                                                                     sSrtContent += string.Format("{0:d2}:{1:d2}:{2:d2},{3:d3}", oStartTime.Hours, oStartTime.Minutes, oStartTime.Seconds, oStartTime.Milliseconds) +
-                                                                        " --> " + string.Format("{0:d2}:{1:d2}:{2:d2},{3:d3}", oDurattion.Hours, oDurattion.Minutes, oDurattion.Seconds, oDurattion.Milliseconds) + Environment.NewLine;
-                                                                    sSrtContent += tmpDataText + Environment.NewLine;
+                                                                        " --> " + string.Format("{0:d2}:{1:d2}:{2:d2},{3:d3}", oEndTime.Hours, oEndTime.Minutes, oEndTime.Seconds, oEndTime.Milliseconds) + Environment.NewLine;
+                                                                    sSrtContent += sPendingText + Environment.NewLine;
 
-                                                                    tmpNumberStart = nBeforeStart;
-                                                                    tmpNumberDuration = nBeforeDuration;
-                                                                    tmpDataText = sBeforeText;
+                                                                    nPendingStart = nBeforeStart;
+                                                                    nPendingDuration = nBeforeDuration;
+                                                                    sPendingText = sBeforeText;
                                                                 }
 
                                                                 // The first cue with text only becomes pending.
                                                                 // Nothing is written until a later node or the end
                                                                 // of the body.
-                                                                if (tmpNumberStart == -1 && !string.IsNullOrEmpty(sBeforeText))
+                                                                if (nPendingStart == -1 && !string.IsNullOrEmpty(sBeforeText))
                                                                 {
-                                                                    tmpNumberStart = nBeforeStart;
-                                                                    tmpNumberDuration = nBeforeDuration;
-                                                                    tmpDataText = sBeforeText;
+                                                                    nPendingStart = nBeforeStart;
+                                                                    nPendingDuration = nBeforeDuration;
+                                                                    sPendingText = sBeforeText;
                                                                 }
 
                                                                 // After a blank marker nothing is pending, so the
                                                                 // next cue with text starts fresh.
                                                                 if (bIsEmpty)
                                                                 {
-                                                                    tmpNumberStart = -1;
-                                                                    tmpNumberDuration = -1;
-                                                                    tmpDataText = string.Empty;
+                                                                    nPendingStart = -1;
+                                                                    nPendingDuration = -1;
+                                                                    sPendingText = string.Empty;
                                                                 }
                                                             }
                                                         }
                                                         // The last pending cue has no following node, so its
                                                         // end is start plus duration.
-                                                        if (!string.IsNullOrEmpty(tmpDataText))
+                                                        if (!string.IsNullOrEmpty(sPendingText))
                                                         {
                                                             nTextCounter++;
-                                                            TimeSpan oStartTime = TimeSpan.FromMilliseconds(tmpNumberStart);
-                                                            TimeSpan oDurattion = oStartTime.Add(TimeSpan.FromMilliseconds(tmpNumberDuration));
+                                                            TimeSpan oStartTime = TimeSpan.FromMilliseconds(nPendingStart);
+                                                            TimeSpan oEndTime = oStartTime.Add(TimeSpan.FromMilliseconds(nPendingDuration));
                                                             if (!string.IsNullOrEmpty(sSrtContent))
                                                             {
                                                                 sSrtContent += Environment.NewLine;
                                                             }
                                                             sSrtContent += nTextCounter.ToString() + Environment.NewLine;
                                                             sSrtContent += string.Format("{0:d2}:{1:d2}:{2:d2},{3:d3}", oStartTime.Hours, oStartTime.Minutes, oStartTime.Seconds, oStartTime.Milliseconds) +
-                                                                " --> " + string.Format("{0:d2}:{1:d2}:{2:d2},{3:d3}", oDurattion.Hours, oDurattion.Minutes, oDurattion.Seconds, oDurattion.Milliseconds) + Environment.NewLine;
-                                                            sSrtContent += tmpDataText + Environment.NewLine;
+                                                                " --> " + string.Format("{0:d2}:{1:d2}:{2:d2},{3:d3}", oEndTime.Hours, oEndTime.Minutes, oEndTime.Seconds, oEndTime.Milliseconds) + Environment.NewLine;
+                                                            sSrtContent += sPendingText + Environment.NewLine;
                                                         }
                                                         if (!string.IsNullOrEmpty(sSrtContent))
                                                         {

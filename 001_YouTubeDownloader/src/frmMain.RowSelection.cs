@@ -712,10 +712,10 @@ namespace YouTubeDownloader
                                 if (oConversionCompleteList.ContainsKey(sVideoid))
                                 {
                                     // play download video file
-                                    cVideoConvertor oOvideoConcertor = oConversionCompleteList[sVideoid];
+                                    cVideoConvertor oVideoConvertor = oConversionCompleteList[sVideoid];
                                     // The path is wrapped in quotes so a path that contains spaces
                                     // reaches the player as one argument.
-                                    Program.PlayVideo("\"" + oOvideoConcertor.DestinationFileFullPath + "\"");
+                                    Program.PlayVideo("\"" + oVideoConvertor.DestinationFileFullPath + "\"");
                                 }
                                 else if (oDownloadDict.ContainsKey(sVideoid))
                                 {
@@ -777,12 +777,12 @@ namespace YouTubeDownloader
                             nfirstrow = nfirstrow + 1;
                             for (int i = nfirstrow; i < nlastrow; i++)
                             {
-                                DataGridViewCheckBoxCell ocheckbox = (DataGridViewCheckBoxCell)gvDownloadList.Rows[i].Cells["colCheck"];
-                                ocheckbox.Value = bCurrentSelectedRow;
+                                DataGridViewCheckBoxCell oCheckbox = (DataGridViewCheckBoxCell)gvDownloadList.Rows[i].Cells["colCheck"];
+                                oCheckbox.Value = bCurrentSelectedRow;
                                 // Both the stored value and the editing value are set, so the
                                 // shown checkbox and the value read back through
                                 // EditedFormattedValue agree.
-                                ocheckbox.EditingCellFormattedValue = bCurrentSelectedRow;
+                                oCheckbox.EditingCellFormattedValue = bCurrentSelectedRow;
                             }
                         }
                     }

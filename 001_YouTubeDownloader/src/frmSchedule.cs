@@ -186,13 +186,13 @@ namespace YouTubeDownloader
                 // The full picker values are stored as ticks, so the registry holds a date and a
                 // time-of-day picker value. LoadSettings rebuilds each picker from its own value
                 // with new DateTime(ticks).
-                nLongDate = (long)dtStartDate.Value.Ticks;
-                nStartTime = (long)dtStartTime.Value.Ticks;
+                nLongDate = dtStartDate.Value.Ticks;
+                nStartTime = dtStartTime.Value.Ticks;
                 // An unchecked end-time picker leaves nEndTime at -1. LoadSettings reads -1 as "no
                 // end time" and unchecks the picker.
                 if (dtEndTime.Checked == true)
                 {
-                    nEndTime = (long)dtEndTime.Value.Ticks;
+                    nEndTime = dtEndTime.Value.Ticks;
                 }
                 using (TaskService ts = new TaskService())
                 {

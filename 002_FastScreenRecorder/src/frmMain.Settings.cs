@@ -392,7 +392,7 @@ namespace FastScreenRecorder
         }
 
         // This method is called by Win32Apis.msgShowMe in WndProc message when Win32Apis.FindWindow call is made.
-        // Intefce method ShoeMe is called by the second instance of the application 
+        // Interface method ShowMe is called by the second instance of the application 
         // This allows application supress launching secondary instnce
         public void ShowMe()
         {

@@ -597,13 +597,7 @@ namespace YouTubeDownloader
                                         break;
                                     }
                                 }
-                                oPartReader.Close();
-                                oPartFileStream.Close();
-                                oPartFileStream.Dispose();
-                                oPartReader = null;
-                                oPartFileStream = null;
                                 bErrorOccuredInner = true;
-                                break;
                             }
                             if (oPartReader != null)
                             {
@@ -616,6 +610,11 @@ namespace YouTubeDownloader
                             }
                             oPartReader = null;
                             oPartFileStream = null;
+                            // A copy error other than a full disk stops the copy after the part is closed.
+                            if (bErrorOccuredInner)
+                            {
+                                break;
+                            }
                         }
                         if (oOutputFileStream != null)
                         {
@@ -908,13 +907,7 @@ namespace YouTubeDownloader
                                             break;
                                         }
                                     }
-                                    oPartReader.Close();
-                                    oPartFileStream.Close();
-                                    oPartFileStream.Dispose();
-                                    oPartReader = null;
-                                    oPartFileStream = null;
                                     bErrorOccuredInner = true;
-                                    break;
                                 }
                                 if (oPartReader != null)
                                 {
@@ -927,6 +920,11 @@ namespace YouTubeDownloader
                                 }
                                 oPartReader = null;
                                 oPartFileStream = null;
+                                // A copy error other than a full disk stops the copy after the part is closed.
+                                if (bErrorOccuredInner)
+                                {
+                                    break;
+                                }
                             }
                         }
                         if (oOutputFileStream != null)

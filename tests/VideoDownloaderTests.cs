@@ -65,6 +65,20 @@ namespace Tests
         }
 
         [Fact]
+        public void PlayerConfigWithoutAScriptGivesARowForEachFormat()
+        {
+            // No player script is known: a stream map entry with a part that has no "=", another with an
+            // 82-character signature, and a player-response format whose signature has 83 characters.
+            string sMap = "itag=18&url=http%3A%2F%2Fh%2Fv18&type=video%2Fmp4%3B&quality=medium&stray,"
+                + "itag=22&url=http%3A%2F%2Fh%2Fv22&type=video%2Fmp4%3B&quality=large&s=" + new string('a', 82);
+            string sResponse = ("{'streamingData':{'formats':[{'signatureCipher':'s=" + new string('b', 83) + "&sp=sig&url=http%3A%2F%2Fh%2Fv136',"
+                + "'mimeType':'video/mp4;','height':720,'bitrate':1000,'itag':136,'approxDurationMs':'1000'}]}}").Replace("'", "\\\"");
+            VideoDownloader oVD = new VideoDownloader(true);
+            Call(oVD, "GetUrlFromYoutube2", "ytplayer.config = {\"args\":{\"url_encoded_fmt_stream_map\":\"" + sMap + "\",\"player_response\":\"" + sResponse + "\"}};");
+            Assert.Equal(new[] { "medium", "large", "hd720" }, System.Array.ConvertAll(oVD.oTable.Select(), oRow => oRow[2].ToString()));
+        }
+
+        [Fact]
         public void SavedDetailsComeBackAsFrmHistoryReadsThem()
         {
             VideoDownloader oVD = new VideoDownloader("http://127.0.0.1:8080/clip.mp4", "HD 720", "/tmp", false, string.Empty, 0);

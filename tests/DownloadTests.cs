@@ -46,6 +46,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ResumedLiveRecordingKeepsWhatWasRecordedBeforeThePause()
+        {
+            Directory.CreateDirectory(Path.Combine(oWeb.sDir, "components"));
+            File.WriteAllText(Path.Combine(oWeb.sDir, "components", "live.ts"), "after");
+            string sFile = Path.Combine(oWeb.sDir, "live.ts");
+            File.WriteAllText(sFile, "before");
+            VideoDownloader oVD = new VideoDownloader("https://vendor.example/app/files/live.ts", "Best Available", oWeb.sDir, true, "127.0.0.1", oWeb.nPort);
+            oVD.Resume = true;
+            typeof(VideoDownloader).GetMethod("DoWorkContinuousVideoLive", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(oVD, new object[] { oVD.Videourl, sFile });
+            Assert.Equal(VideoDownloader.enumDownloadState.Completed, oVD.DownloadState);
+            Assert.Equal("beforeafter", File.ReadAllText(sFile));
+            using (Microsoft.Win32.RegistryKey oKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(Program.sRegistryLocation + "\\DownloadList", true))
+                oKey?.DeleteValue(oVD.Id, false);
+        }
+
+        [Fact]
         public void DirectFileOnAnAddressWithAPortIsAccepted()
         {
             Assert.Equal(string.Empty, frmMain.CheckVideoUrl("http://127.0.0.1:8080/media/clip.mp4"));

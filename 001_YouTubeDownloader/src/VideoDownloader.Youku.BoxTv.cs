@@ -450,8 +450,8 @@ namespace YouTubeDownloader
             this.UpdateStatusHandler(this);
             this.m_IsErrorReported = false;
             this.m_StartPoint = 0L;
-            // m_StartPoint records the length of an existing file when resuming. The file itself
-            // is opened below with FileMode.Create, which replaces any existing file at sFileName.
+            // m_StartPoint records the length of an existing file when resuming, and the file is
+            // then opened below for appending, so the part recorded before the pause is kept.
             if (this.m_Resume && File.Exists(sFileName))
             {
                 FileInfo oFileInfo = new FileInfo(sFileName);
@@ -510,7 +510,7 @@ namespace YouTubeDownloader
                     this.m_DownloadState = enumDownloadState.Downloading;
                     this.SaveDetail();
                     responseStream = oResponse.GetResponseStream();
-                    oFileStream = new FileStream(sFileName, FileMode.Create, FileAccess.Write, FileShare.None);
+                    oFileStream = new FileStream(sFileName, this.m_StartPoint == 0L ? FileMode.Create : FileMode.Append, FileAccess.Write, FileShare.None);
                     int bytesRead = 0;
                     // The stream is copied in 10 KB blocks. Flags are checked after every block,
                     // so a stop takes effect within one block.

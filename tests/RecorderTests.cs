@@ -162,6 +162,36 @@ namespace Tests
         }
 
         [Fact]
+        public void SpeakerSoundIsWrittenAsCapturedThoughTheCaptureReusesItsBuffer()
+        {
+            string sRoot = NewWorkingDirectory();
+            using (frmMain oForm = new frmMain())
+            {
+                IntPtr hWindow = oForm.Handle;
+                typeof(frmMain).GetField("captureDevice", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(oForm, new NAudio.Wave.WaveInEvent());
+                List<string> lstFiles = new List<string>();
+                typeof(frmMain).GetField("lstAudioFiles", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(oForm, lstFiles);
+                byte[] arrBuffer = new byte[1600];
+                for (int i = 0; i < arrBuffer.Length; i++)
+                {
+                    arrBuffer[i] = 7;
+                }
+                // The capture thread hands its buffer on and fills it again before the window gets to it.
+                Thread oCapture = new Thread(() => Call(oForm, "OnDataAvailable", null, new NAudio.Wave.WaveInEventArgs(arrBuffer, arrBuffer.Length)));
+                oCapture.Start();
+                oCapture.Join();
+                Array.Clear(arrBuffer, 0, arrBuffer.Length);
+                Application.DoEvents();
+                Call(oForm, "FinalizeWaveFile");
+
+                byte[] arrFile = File.ReadAllBytes(Assert.Single(lstFiles));
+                // The samples are the file's last bytes, after its WAV header.
+                Assert.All(new ArraySegment<byte>(arrFile, arrFile.Length - 1600, 1600), b => Assert.Equal(7, b));
+            }
+            Directory.Delete(sRoot, true);
+        }
+
+        [Fact]
         public void AShortcutKeyPressGivesItsTextModifiersAndKey()
         {
             using (frmMain oForm = new frmMain())

@@ -527,8 +527,9 @@ namespace FastScreenRecorder
         #region OnDataAvailable
 
         /// <summary>
-        /// NAudio raises this on a capture thread, so the call is marshalled to the UI thread.
-        /// writer and the file list are then only touched there.
+        /// NAudio raises this on a capture thread, so the call is marshalled to the UI thread with a
+        /// copy of the buffer, which the capture reuses. writer and the file list are then only
+        /// touched there.
         /// </summary>
         private void OnDataAvailable(object sender, WaveInEventArgs e)
         {
@@ -536,7 +537,7 @@ namespace FastScreenRecorder
             {
                 if (this.InvokeRequired)
                 {
-                    this.BeginInvoke(new EventHandler<WaveInEventArgs>(OnDataAvailable), new object[] { sender, e });
+                    this.BeginInvoke(new EventHandler<WaveInEventArgs>(OnDataAvailable), new object[] { sender, new WaveInEventArgs((byte[])e.Buffer.Clone(), e.BytesRecorded) });
                 }
                 else
                 {

@@ -167,6 +167,7 @@ namespace Tests
             string sRoot = NewWorkingDirectory();
             using (frmMain oForm = new frmMain())
             {
+                // The window needs its handle for a capture thread's call to be queued to it.
                 IntPtr hWindow = oForm.Handle;
                 typeof(frmMain).GetField("captureDevice", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(oForm, new NAudio.Wave.WaveInEvent());
                 List<string> lstFiles = new List<string>();
